@@ -29,7 +29,7 @@ namespace Soldevan.SW_VerUp_APL
         public void SetFirmVersion(string version)
         {
             //5(4.1)から""内を切り出す用：4.1
-            Regex regex = new Regex(@"(^)\((\d)+.(\d)+\)");
+            Regex regex = new Regex(@"(^)\((\d+).(\d+)\)");
             Match match = regex.Match(version);
             
             if (match.Success)

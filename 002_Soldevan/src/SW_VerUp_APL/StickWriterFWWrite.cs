@@ -44,7 +44,6 @@ namespace Soldevan.SW_VerUp_APL
         public StickwriterResult FirmwareUpdate(byte by_update)
         {
             StickwriterResult firmupResult = StickwriterResult.OtherError;
-            // The resource file name is appended to the working directory with no separator added.
             string path = Directory.GetCurrentDirectory();
 
             string upName = "";
@@ -55,7 +54,7 @@ namespace Soldevan.SW_VerUp_APL
             {
                 upName = "(for version up)";
                 //ver upファイルへのパスを追加
-                path += Resources.VER_UP_FIRM;
+                path = Path.Combine(path, Resources.VER_UP_FIRM);
 
                 // The signature that must appear at offset 0x70 of a block for it to be taken as
                 // firmware for this mode.
@@ -66,7 +65,7 @@ namespace Soldevan.SW_VerUp_APL
             {
                 upName = "(new version)";
                 //新ファームウェアへのパスを追加
-                path += Resources.NEW_SW_FIRM;
+                path = Path.Combine(path, Resources.NEW_SW_FIRM);
 
                 kw = new byte[] { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
 
@@ -79,7 +78,7 @@ namespace Soldevan.SW_VerUp_APL
                 // ファイルの存在チェック
                 if (!File.Exists(path))
                 {
-                    MessageBox.Show(StickWriterVerUpResource.FileNotFound
+                    MessageBox.Show(string.Format(StickWriterVerUpResource.FileNotFound, path)
                     , StickWriterVerUpResource.MessageBoxTitleError
                     , MessageBoxButtons.OK
                     , MessageBoxIcon.Question);
@@ -91,7 +90,7 @@ namespace Soldevan.SW_VerUp_APL
 
                 
                 HexFile file = new HexFile(path);
-                if (file.Analyze() == HexFileProcessorErrors.NoError)
+                if (file.Analyze() == AnalyzeResults.Ok)
                 {
                     // Hexファイルの解析結果から、ファームウェアプログラムが含まれているか判定する
                     foreach (Soldevan.StickWriter.IO.HexData data in file.HexData)

@@ -171,7 +171,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
 			// delivered. Element 1 is then taken as the information record.
 			receiveDataList.Clear();
 			DataReceive cmd = new DataReceive("Stickwriter Initialization", 
-				StickwriterCommandCode.Stickwriter_Initialization,
+				StickwriterCommandCode.StartUp,
 				CommandCallBack);
 			cmd.WorkMethod ();
 
@@ -215,7 +215,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         public StickwriterResult FirmWareVersionUp (List<byte[]> firmwareData)
 		{
 			DataSend cmd = new DataSend ("Firmware Update Command", 
-				StickwriterCommandCode.Firmware_Update_Command, 
+				StickwriterCommandCode.FirmwareVersionUp, 
 				CommandCallBack, firmwareData);
 			cmd.WorkMethod ();
 			// A fixed wait follows the update before the result is returned.
@@ -235,7 +235,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
 			StickwriterResult result = 0;
 			receiveDataList.Clear ();
 			CommandResponse cmd = new CommandResponse ("Convert Management Info",
-				StickwriterCommandCode.Convert_ManagementInfo,
+				StickwriterCommandCode.Convert,
 				CommandCallBack);
 			cmd.WorkMethod ();
 			result = cmd.ThreadResult;
@@ -273,7 +273,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
 
 			receiveDataList.Clear ();
 			CommandResponse cmd = new CommandResponse ("Initialization Completion",
-				StickwriterCommandCode.Initialization_Completion,
+				StickwriterCommandCode.GetFirmWareBuildNo,
 				CommandCallBack);
 			cmd.WorkMethod ();
 

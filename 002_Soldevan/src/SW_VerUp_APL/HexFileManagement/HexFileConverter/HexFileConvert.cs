@@ -1,4 +1,3 @@
-using Soldevan.SW_VerUp_APL.BinaryDataManagement;
 using System;
 using System.Collections.Generic;
 using System.IO;
