@@ -6,12 +6,11 @@ using System.IO;
 using System.Security.AccessControl;
 using System.Windows.Forms;
 
-using GarriNix.StickGangWriter.FileUtility;
-using GarriNix.StickGangWriter.IO;
+using Soldevan.StickWriter.IO;
 using GarriNix.StickGangWriter.Messaging;
 using GarriNix.StickGangWriter.LogHistory;
-using GarriNix.StickGangWriter.Service;
 using GarriNix.StickGangWriter.Setup;
+using GarriNix.StickGangWriter.Setup.enumType;
 using GarriNix.StickGangWriter.StickWriterAccess;
 using GarriNix.StickGangWriter.StickWriterAccess.GangController;
 using GarriNix.StickGangWriter.SettingFileSelect;
@@ -93,10 +92,8 @@ namespace GarriNix.StickGangWriter
 					return null;
 				}
 				HexFile obj;
-				// Reads openFileDialog.FileName, not the fileName parameter, so both must name the
-				// same file. The existence check above is done on the parameter.
-				obj = new HexFile(openFileDialog.FileName);
-				if (obj.Analyze() == HexFileAnalysisResult.Normality) {
+				obj = new HexFile(fileName);
+				if (obj.Analyze() == AnalyzeResults.Ok) {
 					foreach (HexData parts in obj.HexData) {
 						// The length test must come first: it makes indexes 0x70 through 0x79
 						// valid, so a short block is skipped instead of throwing. Only the first
@@ -311,7 +308,7 @@ namespace GarriNix.StickGangWriter
 				return;
 			}
 
-			Instance.saveFileDialog.FileName = "";
+			saveFileDialog.FileName = "";
 			saveFileDialog.DefaultExt="s";
 			saveFileDialog.Title = StickWriterMessageResources.DialogTitleDeviceRead;
 			saveFileDialog.Filter = StickWriterMessageResources.FilterSRecord2;
@@ -691,7 +688,7 @@ namespace GarriNix.StickGangWriter
 					if (TargetCommandResult.GetSwResultStatus(i) == true) {
 						// For Renesas, the low box gets the program checksum; the high box gets
 						// the data/user checksum only under FlowF and is cleared otherwise.
-						if (GetManufacture() == ManufactureType.Renesas) {
+						if (GetManufacture() == ManufactureType.Necel) {
 							swSerialNoLow[i].Text = TargetCommandResult.GetReneChekuSumPro(i);
 							if (GetFlowType() == FlowType.FlowF) {
 								swSerialNoHi[i].Text = TargetCommandResult.GetReneChekuSumDataUser(i);
@@ -742,7 +739,7 @@ namespace GarriNix.StickGangWriter
 					if ((TargetCommandCode.Checksum == TargetCommandResult.RunningCommand) &&
 						(TargetCommandCode.Checksum == TargetCommandResult.RequestCommand) &&
 						TargetCommandResult.GetSwResultStatus(i) == true) {
-							if (GetManufacture() == ManufactureType.Renesas) {
+							if (GetManufacture() == ManufactureType.Necel) {
 								swSerialNoLow[i].Text = TargetCommandResult.GetReneChekuSumPro(i);
 								if (GetFlowType() == FlowType.FlowF) {
 									swSerialNoHi[i].Text = TargetCommandResult.GetReneChekuSumDataUser(i);

@@ -6,10 +6,10 @@ using System.Xml.XPath;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using Renesas = GarriNix.StickGangWriter.Setup.Renesas;
-using TPP00 = GarriNix.StickGangWriter.TargetProcessor.Renesas.TPP00;
 using System.Globalization;
 using GarriNix.StickGangWriter.Setup;
 using GarriNix.StickGangWriter.StickWriterAccess;
+using GangController = GarriNix.StickGangWriter.StickWriterAccess.GangController;
 using GarriNix.StickGangWriter.SettingFileSelect;
 using GarriNix.StickGangWriter.Messaging;
 

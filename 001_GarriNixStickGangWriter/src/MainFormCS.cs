@@ -6,14 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime;
-using Common;
 using GarriNix.StickGangWriter.StickWriterAccess;
 using GarriNix.StickGangWriter.Setup;
 using GarriNix.StickGangWriter.SettingFileSelect;
-using GarriNix.StickGangWriter.PassWordGenerator;
 using GarriNix.StickGangWriter.Messaging;
-using GarriNix.StickGangWriter.HexEditor;
-using GarriNix.StickGangWriter.CommonIO;
 
 
 namespace GarriNix.StickGangWriter

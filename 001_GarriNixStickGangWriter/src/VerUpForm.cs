@@ -6,7 +6,7 @@ using System.IO;
 using System.Collections.Generic;
 using GarriNix.StickGangWriter.VerUp.Message;
 using GarriNix.StickGangWriter.StickWriterAccess;
-using GarriNix.StickGangWriter.IO;
+using Soldevan.StickWriter.IO;
 
 namespace GarriNix.StickGangWriter
 {

@@ -3,7 +3,7 @@
  * (libftd2xx.so, found by Mono for [DllImport("ftd2xx.dll")]).
  *
  * This is not the unit's firmware. It keeps in memory what the program writes
- * (EEPROM words, firmware images, ...) and answers from that.
+ * (EEPROM words, files, images, firmware, ...) and answers from that.
  *
  * Frames both ways: [code][lenHi][lenLo][payload][crcLo][crcHi], CRC-16
  * reflected 0x8408, init 0, over code, length and payload. Each host frame is
@@ -11,16 +11,33 @@
  * which FT_Read hands out.
  *
  * Connected units: environment variable FTD2XX_STUB_UNITS, a comma list read
- * at the first call ("single" = Stick Writer of the version-up tool; unset
- * means "single,gang"; "none" = nothing connected). Unit kinds not known here
- * are skipped. A unit opens by the product description its EEPROM holds now.
+ * at the first call ("single" = Stick Writer of the version-up tool; "gang" =
+ * Stick GANG Writer of program 001, "gang-old" = the same unit not yet
+ * updated, which opens as "FT245R USB FIFO GANG" until the host rewrites its
+ * EEPROM; unset means "single,gang"; "none" = nothing connected). Unit kinds
+ * not known here are skipped. A unit opens by the product description its
+ * EEPROM holds now.
  *
  * Single Stick Writer settings: FTD2XX_STUB_SW_VERSION ("4.1"),
  * FTD2XX_STUB_SW_BUILD (1), FTD2XX_STUB_SW_CONTROL_TABLE=broken (Convert
- * answers 0x18).
+ * answers 0x18; the gang's Convert too).
+ *
+ * Gang settings: FTD2XX_STUB_GANG_SOCKETS (sockets with a stick, numbers 1..8,
+ * "1,2"), FTD2XX_STUB_GANG_FW ("1.0"), FTD2XX_STUB_GANG_BUILD (100),
+ * FTD2XX_STUB_STICK_FW ("1.0"), FTD2XX_STUB_STICK_BUILD (100).
+ * The gang keeps parameter files by PNo, 8 setting files, 16 hex slots, the
+ * system information, an NG log (error codes of failed sockets), the start
+ * button and a memory per socket. The default setting file number is 1 at
+ * first (file 1 empty); writing setting file n makes n the default.
+ * Target commands run on every connected socket at once; the memory size is
+ * the 32-bit value at 0xC0 of the default setting file, the image is hex slot
+ * n (the host's Slot1 of setting file n).
  *
  * For tests: stub_connect(units) resets everything and connects the list;
- * stub_firmware(buf, max) gives the last firmware image received.
+ * stub_firmware(buf, max) gives the last firmware image any unit received
+ * (single or gang firmware, or stick firmware sent through the gang);
+ * stub_press_start() presses the gang's start button once (ignored while the
+ * host masks the button).
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -35,10 +52,26 @@
 
 /* Status bytes (StickwriterResult) */
 #define ST_NORMAL_END   0x01
+#define ST_NAND_FULL    0x04
+#define ST_PARAM_NONE   0x05
+#define ST_SETTING_NONE 0x06
+#define ST_HEX_NONE     0x08
 #define ST_CRC_ERROR    0x10
 #define ST_TABLE_BROKEN 0x18
+#define ST_DEFAULT_NONE 0x1A
 #define ST_FLOW_ERROR   0x1B
 #define ST_UNKNOWN      0x1E
+#define ST_TARGET_ERROR 0x1F
+#define ST_HEX_TOO_BIG  0x21
+
+/* Target error codes (TargetErrorCode), per socket in the progress record */
+#define TE_PARAMETER    0x05
+#define TE_ACK          0x06
+#define TE_VERIFY       0x0A
+#define TE_PROTECT      0x10
+#define TE_HEX_SIZE     0x22
+#define TE_NOT_BLANK    0x28
+#define TE_NOT_CONNECT  0x2C
 
 /* Command codes (StickwriterCommandCode) */
 #define CMD_START_UP     0x01
@@ -49,9 +82,60 @@
 #define CMD_FIRM_DATA    0x33
 #define CMD_CONVERT      0x50
 
+/* Command codes of the gang unit only */
+#define CMD_SET_PARAM     0x03
+#define CMD_PARAM_LIST    0x04
+#define CMD_GET_PARAM     0x05
+#define CMD_SET_DEFAULT   0x06
+#define CMD_SETTING_NAMES 0x07
+#define CMD_SET_SETTING   0x08
+#define CMD_GET_SETTING   0x09
+#define CMD_SET_HEX       0x0B
+#define CMD_GET_HEX       0x0C
+#define CMD_CLEAR_OK_NG   0x10
+#define CMD_NG_LIST       0x11
+#define CMD_GET_DEFAULT   0x12
+#define CMD_HEX_NAME      0x13
+#define CMD_ERASE_SETTING 0x14
+#define CMD_HEX_CHECKSUM  0x15
+#define CMD_END           0x16
+#define CMD_GET_SYSINFO   0x19
+#define CMD_SET_SYSINFO   0x1A
+#define CMD_BUTTON_STATE  0x1C      /* the single unit uses 0x1C for its build number */
+#define CMD_BUTTON_MASK   0x1D
+#define CMD_ERASE_HEX     0x1E
+#define CMD_PROGRESS      0x20
+#define CMD_STICK_FW      0x2C
+#define CMD_HEX_DATA      0x32
+#define CMD_PARAM_DATA    0x34
+#define CMD_SETTING_DATA  0x35
+
+/* Target commands (TargetCommandCode) */
+#define TG_ERASE      0x21
+#define TG_BLANK      0x22
+#define TG_PROGRAM    0x23
+#define TG_VERIFY     0x24
+#define TG_EPV        0x25
+#define TG_READ       0x26
+#define TG_SECURITY   0x27
+#define TG_CHECKSUM   0x28
+#define TG_SIGNATURE  0x29
+#define TG_SERIAL_EPV 0x2A
+
 #define EE_WORDS    64
 #define MAX_UNITS   4
 #define MAX_HANDLES 16
+
+#define SOCKETS     8
+#define SETTINGS    8
+#define HEX_SLOTS   16
+#define MAX_PARAMS  64
+#define BLOCK       512
+#define RECORD_LEN  30              /* progress-check record */
+#define MEM_MAX     (16u << 20)     /* largest socket memory */
+#define SET_SIGNATURE 0xA0          /* setting file: signature of the device */
+#define SET_MEMSIZE   0xC0          /* setting file: program memory size, LE32 */
+#define NG_MAX      1024            /* NG log entries kept */
 
 /* ---------------------------------------------------------------- buffers */
 
@@ -136,6 +220,54 @@ struct single {
     struct buf image;           /* last complete firmware image */
 };
 
+/* State of the Stick GANG Writer (program 001). */
+struct hex_slot {
+    int used;
+    uint8_t name[BLOCK];        /* name block as sent (ASCII, NUL-terminated) */
+    char time[14];              /* yyyyMMddHHmmss as sent */
+    struct buf image;
+};
+
+struct param_file {
+    int used;
+    uint32_t pno;
+    struct buf data;
+};
+
+struct socket {
+    int connected;
+    uint8_t major, minor;
+    uint16_t build;
+    int secured;                /* set by security, cleared by erase */
+    uint8_t *mem;               /* the target's memory */
+    size_t mem_len;
+    uint8_t record[RECORD_LEN]; /* answer to the next progress check */
+};
+
+struct gang {
+    uint8_t major, minor;
+    uint16_t build;
+    uint8_t rotary;
+    uint8_t default_file;       /* 1..8 */
+    int table_broken;           /* Convert answers 0x18 */
+    struct socket sockets[SOCKETS];
+    struct param_file params[MAX_PARAMS];
+    struct buf settings[SETTINGS];
+    struct hex_slot hex[HEX_SLOTS];
+    struct buf ng_log;          /* BE uint16 error codes */
+    struct buf sysinfo;         /* as the host wrote it */
+    int button_pressed, button_mask;
+    uint8_t transfer;           /* command of the DataReceive/DataSend under way, 0 none */
+    struct buf out;             /* blocks still to hand out: [lenHi][lenLo][data] each */
+    size_t out_pos;
+    uint32_t arg;               /* file number, slot or PNo of the data being received */
+    int in_blocks;
+    struct buf in;              /* data blocks received */
+    struct hex_slot hex_in;     /* hex slot being received */
+    struct buf gang_image;      /* last complete gang firmware */
+    struct buf stick_image;     /* last complete stick firmware */
+};
+
 struct unit;
 /* Handles one complete host frame (CRC already checked); appends replies to out. */
 typedef void (*command_fn)(struct unit *u, uint8_t code, const uint8_t *data, size_t len,
@@ -152,7 +284,7 @@ struct unit {
     uint16_t ee[EE_WORDS];      /* EEPROM words */
     struct buf in;              /* host bytes not yet a whole frame */
     struct single sw;           /* kind "single" */
-    /* the gang unit's state (program 001) goes here beside it */
+    struct gang gang;           /* kinds "gang" and "gang-old" */
 };
 
 struct handle {
@@ -167,6 +299,7 @@ static struct unit units[MAX_UNITS];
 static int unit_count;
 static struct handle handles[MAX_HANDLES];
 static uint32_t next_handle = 1;
+static const struct buf *last_image;   /* last complete firmware image of any unit */
 
 /* ---------------------------------------------------------------- EEPROM */
 
@@ -350,6 +483,7 @@ static void single_command(struct unit *u, uint8_t code, const uint8_t *data, si
         sw->transfer = 0;
         sw->image.len = 0;
         buf_add(&sw->image, sw->image_in.data, sw->image_in.len);
+        last_image = &sw->image;
         reply_status(out, code, ST_NORMAL_END);
         break;
 
@@ -368,15 +502,721 @@ static void single_command(struct unit *u, uint8_t code, const uint8_t *data, si
     }
 }
 
-static void single_free(struct unit *u)
+/* ---------------------------------------------------------------- Stick GANG Writer */
+
+static uint32_t get_le32(const uint8_t *p)
 {
+    return (uint32_t)p[0] | (uint32_t)p[1] << 8 | (uint32_t)p[2] << 16 | (uint32_t)p[3] << 24;
+}
+
+static void put_le32(uint8_t *p, uint32_t v)
+{
+    for (int i = 0; i < 4; i++)
+        p[i] = (uint8_t)(v >> (8 * i));
+}
+
+static uint32_t byte_sum(const uint8_t *p, size_t n)
+{
+    uint32_t sum = 0;
+    for (size_t i = 0; i < n; i++)
+        sum += p[i];
+    return sum;
+}
+
+/* Reads "major.minor" from the environment variable name. */
+static void env_version(const char *name, uint8_t *major, uint8_t *minor)
+{
+    const char *v = getenv(name);
+    unsigned a = 1, b = 0;
+    if (v)
+        sscanf(v, "%u.%u", &a, &b);
+    *major = (uint8_t)a;
+    *minor = (uint8_t)b;
+}
+
+static uint16_t env_number(const char *name, unsigned deflt)
+{
+    const char *v = getenv(name);
+    return (uint16_t)(v ? strtoul(v, NULL, 0) : deflt);
+}
+
+static void gang_init(struct unit *u)
+{
+    struct gang *g = &u->gang;
+    const char *v;
+    uint8_t major, minor;
+    uint16_t build;
+
+    ee_init(u->ee, 0x0403, 0x6001, "Soldevan.", "Stick GANG Writer", "GW000001");
+    env_version("FTD2XX_STUB_GANG_FW", &g->major, &g->minor);
+    g->build = env_number("FTD2XX_STUB_GANG_BUILD", 100);
+    env_version("FTD2XX_STUB_STICK_FW", &major, &minor);
+    build = env_number("FTD2XX_STUB_STICK_BUILD", 100);
+    v = getenv("FTD2XX_STUB_SW_CONTROL_TABLE");
+    g->table_broken = v && strcmp(v, "broken") == 0;
+    g->default_file = 1;
+
+    v = getenv("FTD2XX_STUB_GANG_SOCKETS");
+    if (!v)
+        v = "1,2";
+    while (*v) {
+        char *end;
+        long n = strtol(v, &end, 10);
+        if (end == v) {
+            v++;
+            continue;
+        }
+        if (n >= 1 && n <= SOCKETS) {
+            struct socket *s = &g->sockets[n - 1];
+            s->connected = 1;
+            s->major = major;
+            s->minor = minor;
+            s->build = build;
+        }
+        v = end;
+    }
+    for (int i = 0; i < SOCKETS; i++) {
+        g->sockets[i].record[4] = 1;                    /* nothing running */
+        g->sockets[i].record[6] = 0x1C;                 /* NotProgressCommand */
+    }
+}
+
+/* The same unit before its update: FTDI's IDs and the old description. */
+static void gang_old_init(struct unit *u)
+{
+    gang_init(u);
+    ee_init(u->ee, 0x05E0, 0xFB1C, "FTDI", "FT245R USB FIFO GANG", "GW000001");
+}
+
+static void gang_free(struct gang *g)
+{
+    for (int i = 0; i < SOCKETS; i++)
+        free(g->sockets[i].mem);
+    for (int i = 0; i < MAX_PARAMS; i++)
+        buf_free(&g->params[i].data);
+    for (int i = 0; i < SETTINGS; i++)
+        buf_free(&g->settings[i]);
+    for (int i = 0; i < HEX_SLOTS; i++)
+        buf_free(&g->hex[i].image);
+    buf_free(&g->hex_in.image);
+    buf_free(&g->ng_log);
+    buf_free(&g->sysinfo);
+    buf_free(&g->out);
+    buf_free(&g->in);
+    buf_free(&g->gang_image);
+    buf_free(&g->stick_image);
+}
+
+/* Appends one block to hand out on a data request. */
+static void out_block(struct gang *g, const void *p, size_t n)
+{
+    uint8_t head[2] = { (uint8_t)(n >> 8), (uint8_t)n };
+    buf_add(&g->out, head, 2);
+    buf_add(&g->out, p, n);
+}
+
+/* Appends p in blocks of BLOCK bytes. */
+static void out_blocks(struct gang *g, const uint8_t *p, size_t n)
+{
+    for (size_t o = 0; o < n; o += BLOCK)
+        out_block(g, p + o, n - o < BLOCK ? n - o : BLOCK);
+}
+
+/* Starts a DataReceive: first reply [01], the blocks follow one per data request. */
+static void out_start(struct gang *g, uint8_t code)
+{
+    g->transfer = code;
+    g->out.len = 0;
+    g->out_pos = 0;
+}
+
+/* Commands whose data the host sends (DataSend, DataSendNoWait). */
+static int incoming(uint8_t transfer)
+{
+    return transfer == CMD_SET_PARAM || transfer == CMD_SET_SETTING || transfer == CMD_SET_HEX ||
+           transfer == CMD_FIRMWARE || transfer == CMD_STICK_FW;
+}
+
+/* Starts a DataSend of data blocks into g->in. */
+static void in_start(struct gang *g, uint8_t code, uint32_t arg)
+{
+    g->transfer = code;
+    g->arg = arg;
+    g->in_blocks = 0;
+    g->in.len = 0;
+    memset(g->hex_in.name, 0, sizeof g->hex_in.name);
+    memset(g->hex_in.time, 0, sizeof g->hex_in.time);
+    g->hex_in.image.len = 0;
+}
+
+static struct param_file *find_param(struct gang *g, uint32_t pno)
+{
+    for (int i = 0; i < MAX_PARAMS; i++)
+        if (g->params[i].used && g->params[i].pno == pno)
+            return &g->params[i];
+    return NULL;
+}
+
+/* Setting file no (1..8), or NULL if the number is wrong or the file is empty. */
+static struct buf *setting(struct gang *g, unsigned no)
+{
+    if (no < 1 || no > SETTINGS || g->settings[no - 1].len == 0)
+        return NULL;
+    return &g->settings[no - 1];
+}
+
+/* Hex slot no (1..16), or NULL. */
+static struct hex_slot *hex_slot(struct gang *g, unsigned no)
+{
+    return no >= 1 && no <= HEX_SLOTS ? &g->hex[no - 1] : NULL;
+}
+
+/* Program memory size that a setting file gives. */
+static size_t memory_size(const struct buf *set)
+{
+    uint32_t n = set->len >= SET_MEMSIZE + 4 ? get_le32(set->data + SET_MEMSIZE) : 0;
+    return n > MEM_MAX ? MEM_MAX : n;
+}
+
+/* Sum of the memory that EPV with this image leaves (image, then 0xFF). */
+static uint32_t image_sum(const struct buf *image, size_t size)
+{
+    size_t n = image->len < size ? image->len : size;
+    return byte_sum(image->data, n) + (uint32_t)(size - n) * 0xFF;
+}
+
+/* Gives the socket's memory the size; new bytes are blank (0xFF). */
+static void socket_resize(struct socket *s, size_t size)
+{
+    if (size == s->mem_len)
+        return;
+    s->mem = realloc(s->mem, size ? size : 1);
+    if (!s->mem)
+        abort();
+    if (size > s->mem_len)
+        memset(s->mem + s->mem_len, 0xFF, size - s->mem_len);
+    s->mem_len = size;
+}
+
+/* The start-up record (block 1 of the start-up read). */
+static void gang_record(const struct gang *g, uint8_t r[65])
+{
+    memset(r, 0, 65);
+    r[1] = g->rotary;
+    r[2] = g->default_file;
+    r[3] = g->minor;
+    r[4] = g->major;
+    r[21] = (uint8_t)g->build;
+    r[22] = (uint8_t)(g->build >> 8);
+    for (int i = 0; i < SOCKETS; i++) {
+        const struct socket *s = &g->sockets[i];
+        r[5 + 2 * i] = s->connected ? s->major : 0xFF;
+        r[6 + 2 * i] = s->connected ? s->minor : 0xFF;
+        r[23 + 2 * i] = s->connected ? (uint8_t)(s->build >> 8) : 0xFF;
+        r[24 + 2 * i] = s->connected ? (uint8_t)s->build : 0xFF;
+        r[57 + i] = s->connected ? 2 : 0xFF;            /* SG2 */
+    }
+}
+
+/*
+ * Runs a target command on one connected socket. image is the hex slot of the
+ * default setting file (NULL if the command needs none). Returns the target
+ * error code, TE_ACK for success.
+ */
+static uint16_t socket_run(struct socket *s, uint8_t code, const struct buf *image,
+                           const uint8_t *data, size_t len, int index)
+{
+    size_t n;
+
+    switch (code) {
+    case TG_ERASE:
+        memset(s->mem, 0xFF, s->mem_len);
+        s->secured = 0;
+        return TE_ACK;
+
+    case TG_BLANK:
+        for (size_t i = 0; i < s->mem_len; i++)
+            if (s->mem[i] != 0xFF)
+                return TE_NOT_BLANK;
+        return TE_ACK;
+
+    case TG_PROGRAM:
+    case TG_VERIFY:
+    case TG_EPV:
+    case TG_SERIAL_EPV:
+        if (image->len > s->mem_len)
+            return TE_HEX_SIZE;
+        if (code == TG_EPV || code == TG_SERIAL_EPV) {
+            memset(s->mem, 0xFF, s->mem_len);
+            s->secured = 0;
+        }
+        if (code != TG_VERIFY)
+            memcpy(s->mem, image->data, image->len);
+        if (memcmp(s->mem, image->data, image->len) != 0)
+            return TE_VERIFY;
+        if (code != TG_SERIAL_EPV)
+            return TE_ACK;
+        /* [address LE32][size][8 bytes per socket]: the socket's serial, as sent, at the address */
+        if (len < 5 + 8 * SOCKETS)
+            return TE_PARAMETER;
+        n = data[4];
+        if (n > 8 || get_le32(data) > s->mem_len || n > s->mem_len - get_le32(data))
+            return TE_PARAMETER;
+        memcpy(s->mem + get_le32(data), data + 5 + 8 * index, n);
+        return TE_ACK;
+
+    case TG_SECURITY:
+        s->secured = 1;
+        return TE_ACK;
+
+    case TG_READ:
+        return s->secured ? TE_PROTECT : TE_ACK;
+
+    default:                    /* checksum, signature: the record carries them */
+        return TE_ACK;
+    }
+}
+
+/* Adds a failed socket's error code to the NG log. */
+static void ng_add(struct gang *g, uint16_t err)
+{
+    uint8_t b[2] = { (uint8_t)(err >> 8), (uint8_t)err };
+    if (g->ng_log.len < 2 * NG_MAX)
+        buf_add(&g->ng_log, b, 2);
+}
+
+/*
+ * Target commands: the first reply accepts or refuses; then every connected
+ * socket has run and the progress check hands out its record. Read answers
+ * with the memory frames and a closing frame 0x0F [result][error BE].
+ */
+static void target_command(struct gang *g, uint8_t code, const uint8_t *data, size_t len,
+                           struct buf *out)
+{
+    const struct buf *set = setting(g, g->default_file);
+    const struct buf *image = NULL;
+
+    if (!set) {
+        reply_status(out, code, ST_DEFAULT_NONE);
+        return;
+    }
+    if (code == TG_PROGRAM || code == TG_VERIFY || code == TG_EPV || code == TG_SERIAL_EPV) {
+        const struct hex_slot *h = hex_slot(g, g->default_file);
+        if (!h || !h->used) {
+            reply_status(out, code, ST_HEX_NONE);
+            return;
+        }
+        image = &h->image;
+    }
+    if (code == TG_READ && (len < 1 || data[0] < 1 || data[0] > SOCKETS)) {
+        reply_status(out, code, ST_UNKNOWN);
+        return;
+    }
+    reply_status(out, code, ST_NORMAL_END);
+
+    for (int i = 0; i < SOCKETS; i++) {
+        struct socket *s = &g->sockets[i];
+        uint8_t *r = s->record;
+        uint16_t err = TE_NOT_CONNECT;
+
+        if (code == TG_READ && i != data[0] - 1)
+            continue;
+        if (s->connected) {
+            socket_resize(s, memory_size(set));
+            err = socket_run(s, code, image, data, len, i);
+        }
+        if (s->connected && err != TE_ACK)
+            ng_add(g, err);
+
+        if (code == TG_READ) {
+            uint8_t end[3] = { err == TE_ACK ? ST_NORMAL_END : ST_TARGET_ERROR,
+                               (uint8_t)(err >> 8), (uint8_t)err };
+            for (size_t o = 0; err == TE_ACK && o < s->mem_len; o += BLOCK)
+                reply(out, code, s->mem + o, s->mem_len - o < BLOCK ? s->mem_len - o : BLOCK);
+            reply(out, CMD_DATA_END, end, 3);
+            continue;
+        }
+
+        memset(r, 0, RECORD_LEN);
+        r[0] = (uint8_t)(s->mem_len >> 24);             /* done address, BE */
+        r[1] = (uint8_t)(s->mem_len >> 16);
+        r[2] = (uint8_t)(s->mem_len >> 8);
+        r[3] = (uint8_t)s->mem_len;
+        r[4] = 1;                                       /* end flag */
+        r[5] = code;
+        r[6] = err == TE_ACK ? ST_NORMAL_END : ST_TARGET_ERROR;
+        r[7] = (uint8_t)(err >> 8);
+        r[8] = (uint8_t)err;
+        put_le32(r + 9, byte_sum(s->mem, s->mem_len)); /* program checksum; no data/boot areas */
+        if (code == TG_SIGNATURE && set->len >= SET_SIGNATURE + 17)
+            memcpy(r + 13, set->data + SET_SIGNATURE, 17);
+    }
+}
+
+/* 0x0F after the data blocks of a DataSend: keeps what came. */
+static void in_commit(struct gang *g, struct buf *out)
+{
+    struct buf *dst = NULL;
+
+    switch (g->transfer) {
+    case CMD_SET_PARAM: {
+        struct param_file *p = find_param(g, g->arg);
+        for (int i = 0; !p && i < MAX_PARAMS; i++)
+            if (!g->params[i].used)
+                p = &g->params[i];
+        p->used = 1;            /* a free place was checked at the start */
+        p->pno = g->arg;
+        dst = &p->data;
+        break;
+    }
+    case CMD_SET_SETTING:
+        dst = &g->settings[g->arg - 1];
+        g->default_file = (uint8_t)g->arg;
+        break;
+    case CMD_SET_HEX: {
+        struct hex_slot *h = &g->hex[g->arg - 1];
+        struct hex_slot t = *h;
+        *h = g->hex_in;
+        h->used = g->in_blocks > 0;
+        g->hex_in = t;          /* keeps the old image's buffer for reuse */
+        break;
+    }
+    case CMD_FIRMWARE:
+        dst = &g->gang_image;
+        last_image = dst;
+        break;
+    case CMD_STICK_FW:
+        dst = &g->stick_image;
+        last_image = dst;
+        break;
+    }
+    if (dst) {
+        dst->len = 0;
+        buf_add(dst, g->in.data, g->in.len);
+    }
+    g->transfer = 0;
+    reply_status(out, CMD_DATA_END, ST_NORMAL_END);
+}
+
+static void gang_command(struct unit *u, uint8_t code, const uint8_t *data, size_t len,
+                         struct buf *out)
+{
+    struct gang *g = &u->gang;
+    uint8_t r[66];
+    unsigned no = len > 0 ? data[0] : 0;    /* file number or slot, where the command has one */
+
+    switch (code) {
+    case CMD_START_UP:          /* blocks: [01], the start-up record */
+        out_start(g, code);
+        r[0] = ST_NORMAL_END;
+        out_block(g, r, 1);
+        gang_record(g, r);
+        out_block(g, r, 65);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_DATA_REQUEST:
+        if (g->transfer == 0 || incoming(g->transfer)) {
+            reply_status(out, CMD_DATA_END, ST_FLOW_ERROR);
+        } else if (g->out_pos == g->out.len) {
+            g->transfer = 0;
+            reply_status(out, CMD_DATA_END, ST_NORMAL_END);
+        } else {
+            const uint8_t *b = g->out.data + g->out_pos;
+            size_t n = (size_t)b[0] << 8 | b[1];
+            reply(out, g->transfer, b + 2, n);
+            g->out_pos += 2 + n;
+        }
+        break;
+
+    case CMD_PARAM_LIST: {      /* [01,00] none, [01,01] then [PNo LE32][name][00] per file */
+        int count = 0;
+        out_start(g, code);
+        for (int i = 0; i < MAX_PARAMS; i++) {
+            const struct param_file *p = &g->params[i];
+            size_t n = 0;
+            if (!p->used)
+                continue;
+            put_le32(r, p->pno);
+            while (n < 32 && 0x10 + n < p->data.len && p->data.data[0x10 + n])
+                n++;
+            memcpy(r + 4, p->data.data + 0x10, n);
+            r[4 + n] = 0;
+            out_block(g, r, 5 + n);
+            count++;
+        }
+        r[0] = ST_NORMAL_END;
+        r[1] = count > 0;
+        reply(out, code, r, 2);
+        if (count == 0)
+            g->transfer = 0;
+        break;
+    }
+
+    case CMD_GET_PARAM: {
+        const struct param_file *p = len >= 4 ? find_param(g, get_le32(data)) : NULL;
+        if (!p) {
+            reply_status(out, code, ST_PARAM_NONE);
+            break;
+        }
+        out_start(g, code);
+        out_blocks(g, p->data.data, p->data.len);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+    }
+
+    case CMD_SETTING_NAMES:     /* per file: [No][setting name (0x30)][parameter name (0x10)][00] */
+        out_start(g, code);
+        for (unsigned i = 1; i <= SETTINGS; i++) {
+            const struct buf *set = setting(g, i);
+            memset(r, 0, 66);
+            r[0] = (uint8_t)i;
+            for (size_t k = 0; set && k < 32; k++) {
+                r[1 + k] = 0x30 + k < set->len ? set->data[0x30 + k] : 0;
+                r[33 + k] = 0x10 + k < set->len ? set->data[0x10 + k] : 0;
+            }
+            out_block(g, r, 66);
+        }
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_GET_SETTING: {
+        const struct buf *set = setting(g, no);
+        if (!set) {
+            reply_status(out, code, ST_SETTING_NONE);
+            break;
+        }
+        out_start(g, code);
+        out_blocks(g, set->data, set->len);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+    }
+
+    case CMD_HEX_NAME: {        /* name block, then time and checksum (LE32 at 14); empty: no blocks */
+        const struct hex_slot *h = hex_slot(g, no);
+        out_start(g, code);
+        if (h && h->used) {
+            out_block(g, h->name, BLOCK);
+            memcpy(r, h->time, 14);
+            put_le32(r + 14, byte_sum(h->image.data, h->image.len));
+            out_block(g, r, 18);
+        }
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+    }
+
+    case CMD_GET_HEX: {         /* name block, status block (size BE at 9), image */
+        const struct hex_slot *h = hex_slot(g, no);
+        if (!h || !h->used) {
+            reply_status(out, code, ST_HEX_NONE);
+            break;
+        }
+        out_start(g, code);
+        out_block(g, h->name, BLOCK);
+        memset(r, 0, 13);
+        r[9] = (uint8_t)(h->image.len >> 24);
+        r[10] = (uint8_t)(h->image.len >> 16);
+        r[11] = (uint8_t)(h->image.len >> 8);
+        r[12] = (uint8_t)h->image.len;
+        out_block(g, r, 13);
+        out_blocks(g, h->image.data, h->image.len);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+    }
+
+    case CMD_SET_PARAM:         /* DataSend, PNo LE32 */
+        if (len < 4) {
+            reply_status(out, code, ST_UNKNOWN);
+            break;
+        }
+        if (!find_param(g, get_le32(data))) {
+            int i = 0;
+            while (i < MAX_PARAMS && g->params[i].used)
+                i++;
+            if (i == MAX_PARAMS) {
+                reply_status(out, code, ST_NAND_FULL);
+                break;
+            }
+        }
+        in_start(g, code, get_le32(data));
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_SET_SETTING:       /* DataSend, file number */
+    case CMD_SET_HEX:           /* DataSendNoWait, slot */
+        if (no < 1 || no > (code == CMD_SET_HEX ? HEX_SLOTS : SETTINGS)) {
+            reply_status(out, code, ST_UNKNOWN);
+            break;
+        }
+        in_start(g, code, no);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_FIRMWARE:          /* gang firmware */
+    case CMD_STICK_FW:          /* stick firmware */
+        in_start(g, code, 0);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_FIRM_DATA:
+    case CMD_PARAM_DATA:
+    case CMD_SETTING_DATA:
+        if ((code == CMD_FIRM_DATA && g->transfer != CMD_FIRMWARE && g->transfer != CMD_STICK_FW) ||
+            (code == CMD_PARAM_DATA && g->transfer != CMD_SET_PARAM) ||
+            (code == CMD_SETTING_DATA && g->transfer != CMD_SET_SETTING)) {
+            reply_status(out, code, ST_FLOW_ERROR);
+            break;
+        }
+        buf_add(&g->in, data, len);
+        g->in_blocks++;
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_HEX_DATA:          /* no reply: name block, time block, then the image */
+        if (g->transfer != CMD_SET_HEX)
+            break;
+        if (g->in_blocks == 0)
+            memcpy(g->hex_in.name, data, len < BLOCK - 1 ? len : BLOCK - 1);
+        else if (g->in_blocks == 1)
+            memcpy(g->hex_in.time, data, len < 14 ? len : 14);
+        else
+            buf_add(&g->hex_in.image, data, len);
+        g->in_blocks++;
+        break;
+
+    case CMD_DATA_END:
+        if (!incoming(g->transfer)) {
+            reply_status(out, code, ST_FLOW_ERROR);
+            break;
+        }
+        in_commit(g, out);
+        break;
+
+    case CMD_SET_DEFAULT:
+        if (no < 1 || no > SETTINGS) {
+            reply_status(out, code, ST_UNKNOWN);
+            break;
+        }
+        g->default_file = (uint8_t)no;
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_GET_DEFAULT:       /* the number itself */
+        reply_status(out, code, g->default_file);
+        break;
+
+    case CMD_ERASE_SETTING:
+        if (no < 1 || no > SETTINGS) {
+            reply_status(out, code, ST_UNKNOWN);
+            break;
+        }
+        g->settings[no - 1].len = 0;
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_ERASE_HEX:
+        if (!hex_slot(g, no)) {
+            reply_status(out, code, ST_UNKNOWN);
+            break;
+        }
+        g->hex[no - 1].used = 0;
+        g->hex[no - 1].image.len = 0;
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_HEX_CHECKSUM: {    /* [No]: program, data, boot sums (LE32) that EPV would give */
+        const struct buf *set = setting(g, no);
+        const struct hex_slot *h = hex_slot(g, no);
+        if (!set) {
+            reply_status(out, code, ST_SETTING_NONE);
+        } else if (!h || !h->used) {
+            reply_status(out, code, ST_HEX_NONE);
+        } else if (h->image.len > memory_size(set)) {
+            reply_status(out, code, ST_HEX_TOO_BIG);
+        } else {
+            memset(r, 0, 12);
+            put_le32(r, image_sum(&h->image, memory_size(set)));
+            reply(out, code, r, 12);
+        }
+        break;
+    }
+
+    case CMD_CLEAR_OK_NG:
+        g->ng_log.len = 0;
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_NG_LIST:
+        reply(out, code, g->ng_log.data, g->ng_log.len);
+        break;
+
+    case CMD_GET_SYSINFO:
+        reply(out, code, g->sysinfo.data, g->sysinfo.len);
+        break;
+
+    case CMD_SET_SYSINFO:
+        g->sysinfo.len = 0;
+        buf_add(&g->sysinfo, data, len);
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_BUTTON_STATE:      /* [01][1 = pressed since the last look] */
+        r[0] = ST_NORMAL_END;
+        r[1] = (uint8_t)g->button_pressed;
+        g->button_pressed = 0;
+        reply(out, code, r, 2);
+        break;
+
+    case CMD_BUTTON_MASK:
+        g->button_mask = no;
+        reply_status(out, code, ST_NORMAL_END);
+        break;
+
+    case CMD_END:               /* no reply */
+        break;
+
+    case CMD_CONVERT:
+        reply_status(out, code, g->table_broken ? ST_TABLE_BROKEN : ST_NORMAL_END);
+        break;
+
+    case CMD_PROGRESS:          /* [socket 1..8]: its record */
+        if (no < 1 || no > SOCKETS)
+            reply_status(out, code, ST_UNKNOWN);
+        else
+            reply(out, code, g->sockets[no - 1].record, RECORD_LEN);
+        break;
+
+    case TG_ERASE:
+    case TG_BLANK:
+    case TG_PROGRAM:
+    case TG_VERIFY:
+    case TG_EPV:
+    case TG_READ:
+    case TG_SECURITY:
+    case TG_CHECKSUM:
+    case TG_SIGNATURE:
+    case TG_SERIAL_EPV:
+        target_command(g, code, data, len, out);
+        break;
+
+    default:
+        reply_status(out, code, ST_UNKNOWN);
+        break;
+    }
+}
+
+static void unit_free(struct unit *u)
+{
+    buf_free(&u->in);
     buf_free(&u->sw.image_in);
     buf_free(&u->sw.image);
+    gang_free(&u->gang);
 }
 
 static const struct unit_kind kinds[] = {
     { "single", single_init, single_command },
-    /* { "gang", gang_init, gang_command }, { "gang-old", ... }: program 001 */
+    { "gang", gang_init, gang_command },
+    { "gang-old", gang_old_init, gang_command },
 };
 
 /* ---------------------------------------------------------------- connection */
@@ -388,12 +1228,11 @@ static int connect_units(const char *list)
         buf_free(&handles[i].replies);
         memset(&handles[i], 0, sizeof handles[i]);
     }
-    for (int i = 0; i < unit_count; i++) {
-        buf_free(&units[i].in);
-        single_free(&units[i]);
-    }
+    for (int i = 0; i < unit_count; i++)
+        unit_free(&units[i]);
     memset(units, 0, sizeof units);
     unit_count = 0;
+    last_image = NULL;
     started = 1;
 
     while (list && *list && unit_count < MAX_UNITS) {
@@ -445,21 +1284,32 @@ int stub_connect(const char *list)
     return n;
 }
 
-/* Copies up to max bytes of the last firmware image received; returns its length. */
+/* Copies up to max bytes of the last firmware image any unit received; returns its length. */
 int stub_firmware(uint8_t *buf, int max)
 {
     int n = 0;
     enter();
+    if (last_image) {
+        n = (int)last_image->len;
+        if (buf && max > 0 && n > 0)
+            memcpy(buf, last_image->data, (size_t)(n < max ? n : max));
+    }
+    leave();
+    return n;
+}
+
+/* Presses the start button of the (first) gang unit once; ignored while the host masks it. */
+void stub_press_start(void)
+{
+    enter();
     for (int i = 0; i < unit_count; i++) {
-        if (units[i].kind->command == single_command) {
-            n = (int)units[i].sw.image.len;
-            if (buf && max > 0)
-                memcpy(buf, units[i].sw.image.data, (size_t)(n < max ? n : max));
+        if (units[i].kind->command == gang_command) {
+            if (!units[i].gang.button_mask)
+                units[i].gang.button_pressed = 1;
             break;
         }
     }
     leave();
-    return n;
 }
 
 /* ---------------------------------------------------------------- exports: D2XX */

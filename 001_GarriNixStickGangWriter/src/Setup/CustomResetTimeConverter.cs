@@ -8,6 +8,13 @@ namespace GarriNix.StickGangWriter.Setup {
     using GarriNix.StickGangWriter.Setup.Renesas;
 
     /// <summary>
+    /// Holds whether the reset time error message is being shown.
+    /// </summary>
+    internal static class CustomResetTimeConverterShown {
+        public static bool shown;
+    }
+
+    /// <summary>
     /// カスタムリセット待ち時間の設定を取得・設定する
     /// </summary>
     class CustomResetTimeConverter : TypeConverter {

@@ -229,6 +229,7 @@ namespace GarriNix.StickGangWriter.Setup
         }
         
         [Browsable(false)]
+        [TypeConverter(typeof(SupplyOscllatorTypeConverter))]
         public SupplyOscllator SupplyOscllatorProperty
         {
             get { return supplyOscllator; }
@@ -1832,7 +1833,7 @@ namespace GarriNix.StickGangWriter.Setup
         private void OnDisplayAddResschange(object sender, DisplayFormatChangedEventArgs e)
         {
             #region Convert Value of BootBlockEnd
-            if (e.DisplayAddress == DisplayAddType.Block)
+            if (e.DisplayAddress == ShowAddressType.Block)
             {
                 int index = 0;
                 for (ushort a = this.parameterFile.SignatureSetting[this.settingFile.SaveNo].MEMBO;

@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
-using GarriNix.StickGangWriter.Devices;
 using GarriNix.StickGangWriter.ComponentModel;
 using System.Collections.Generic;
 using GarriNix.StickGangWriter.HexFileManagement;
-using GarriNix.StickGangWriter.PropertyType;
-using GarriNix.StickGangWriter.PropertyType.PropertyTypeConverter;
 using GarriNix.StickGangWriter.Messaging;
 
 namespace GarriNix.StickGangWriter.Setup
@@ -180,6 +177,7 @@ namespace GarriNix.StickGangWriter.Setup
         }
 
         [Browsable(false)]
+        [TypeConverter(typeof(SupplyOscllatorTypeConverter))]
         public SupplyOscllator SupplyOscllatorProperty
         {
             get { return supplyOscllator; }
@@ -2427,7 +2425,7 @@ namespace GarriNix.StickGangWriter.Setup
         {
             // bootBlockEnd switches between a hex address and a block number. In block view, an
             // address with no match becomes PBLOCK, one past the last index.
-            if (e.DisplayAddress == DisplayFormat.Block)
+            if (e.DisplayAddress == ShowAddressType.Block)
             {
                 SignatureNewFlow sig = parameterFile.SignatureSetting[settingFile.SaveNo];
                 ushort StartBlock = sig.PMEMBO;

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter.Messaging;
-using GarriNix.StickGangWriter.Utility;
 using GarriNix.StickGangWriter.ComponentModel;
 using GarriNix.StickGangWriter.HexFileManagement;
-using GarriNix.StickGangWriter.Util;
 
 namespace GarriNix.StickGangWriter.Setup
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using GarriNix.CommonFx.Xml;
-using GarriNix.CommonFx.GlobalCode;
 using GarriNix.StickGangWriter.HexFileManagement;
-using TnwFlashTypeDefine;
 
 namespace GarriNix.StickGangWriter.Setup
 {

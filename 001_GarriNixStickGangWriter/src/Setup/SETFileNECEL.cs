@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using Soldevan.IO;
 using GarriNix.StickGangWriter.HexFileManagement;
 
 namespace GarriNix.StickGangWriter.Setup
@@ -443,7 +442,7 @@ namespace GarriNix.StickGangWriter.Setup
 		public override string GetSupplyOscillatorString()
 		{
 			//内部発振の場合
-			if ((customFlag & CustomFlagType.InternalOscillator) == CustomFlagType.InternalOscillator)
+			if ((customFlag & CustomFlagType.NotEntry) == CustomFlagType.NotEntry)
 			{
 				return "Internal";
 			}
@@ -542,10 +541,10 @@ namespace GarriNix.StickGangWriter.Setup
 		public override string GetProgramFlashUseHexFileSlotString()
 		{
 			StringBuilder hexFlash = new StringBuilder();
-			if (hexFileSlotType >= HexFileSaveSlotNoNECEL.Slot1 && hexFileSlotType <= HexFileSaveSlotNoNECEL.Slot4)
+			if (hexFileSlotType >= HexFileSaveSlotNoNECEL.Slot1 && hexFileSlotType <= HexFileSaveSlotNoNECEL.Slot2)
 			{
 				// The stored slots run from 0 to 3 while the displayed names run from 1 to 4, so
-				// Slot1 (stored as 0) appears as "Hex File 1". Values outside Slot1 to Slot4 show
+				// Slot1 (stored as 0) appears as "Hex File 1". Values outside Slot1 to Slot2 show
 				// as "-".
 				int index = (int)hexFileSlotType + 1;	// プログラムフラッシュに使用するHEXファイルのスロットの内部フォーマットが 0～3 の為１プラスして調整
 				hexFlash.Append("Hex File " + index.ToString());
@@ -1680,7 +1679,7 @@ namespace GarriNix.StickGangWriter.Setup
 			uint clk = this.Clkx1;
 			// When the selected communication mode supplies its own clock, the timing uses that
 			// mode's CCLK, looked up by cmmNo, instead of the clkx1 value.
-			if ((CFLG & CustomFlagType.CommunicationModeClockOutput) == CustomFlagType.CommunicationModeClockOutput)
+			if ((CFLG & CustomFlagType.CCLK) == CustomFlagType.CCLK)
 			{
 				//プロトコル別なら
 				clk = paramData.CommunicationModeSetting[cmmNo].CCLK;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using GarriNix.StickGangWriter.HexFileManagement;
-using GarriNix.CommonFx.Xml;
-using TnwFlashTypeDefine;
 
 namespace GarriNix.StickGangWriter.Setup
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GarriNix.StickGangWriter.HexFileManagement;
-using GarriNix.StickGangWriter.Converter;
 using System.Windows.Forms;
 					
 namespace GarriNix.StickGangWriter.Setup
@@ -521,7 +520,7 @@ namespace GarriNix.StickGangWriter.Setup
 			String retString = String.Empty;
 			// The internal oscillator flag overrides the clock value, so "Internal" is shown and
 			// the multiplier and clock mode are ignored.
-			if ((customFlag & CustomFlagType.LsiUseInternalOscillator) == CustomFlagType.LsiUseInternalOscillator)
+			if ((customFlag & CustomFlagType.NotEntry) == CustomFlagType.NotEntry)
 			{
 				retString = "Internal";
 			}
@@ -616,7 +615,7 @@ namespace GarriNix.StickGangWriter.Setup
 				= new System.Text.StringBuilder();
 
 			if (this.hexFileProgSlotType >= HexFileSaveSlotNoNECEL.Slot1 &&
-			    this.hexFileProgSlotType <= HexFileSaveSlotNoNECEL.Slot4)
+			    this.hexFileProgSlotType <= HexFileSaveSlotNoNECEL.Slot2)
 			{
 				// The label is the enum value plus one.
 				builder.Append("Hex File " + ((int)this.hexFileProgSlotType + 1));
@@ -1038,12 +1037,12 @@ namespace GarriNix.StickGangWriter.Setup
 			{
 				prmBlock[i] = paramData.PrmBlock[tableOffset, i];
 			}
-			// Clkx1 is used unless ConstantClock is set below.
+			// Clkx1 is used unless CCLK is set below.
 			uint cclk = this.Clkx1;
 			//Constant Clock時にはパラメタのCCLKよりデータ領域に周波数が入っているデータを読みだす
-			if ((byte)(this.CFLG & CustomFlagType.ConstantClock) == (byte)CustomFlagType.ConstantClock)
+			if ((byte)(this.CFLG & CustomFlagType.CCLK) == (byte)CustomFlagType.CCLK)
 			{
-				// With ConstantClock set, the clock written into the parameter table comes from
+				// With CCLK set, the clock written into the parameter table comes from
 				// the CCLK of the communication mode selected by CMMNO. In that case Clkx1 is
 				// ignored.
 				cclk = paramData.CommunicationModeSetting[(int)CMMNO].CCLK;

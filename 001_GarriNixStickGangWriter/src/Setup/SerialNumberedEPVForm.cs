@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
 using GarriNix.StickGangWriter.StickWriterAccess;
+using GangController = GarriNix.StickGangWriter.StickWriterAccess.GangController;
 using GarriNix.StickGangWriter.Messaging;
 using GarriNix.StickGangWriter.SettingFileSelect;
 using GarriNix.StickGangWriter.LogHistory;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using GarriNix.StickGangWriter.Messaging;
 using GarriNix.StickGangWriter.HexFileManagement;
-using GarriNix.StickGangWriter.Execution.Main;
 using GarriNix.StickGangWriter.Setup.enumType;
 using GarriNix.StickGangWriter.Setup.Renesas;
 
@@ -183,7 +182,7 @@ namespace GarriNix.StickGangWriter.Setup
             bool isNoHex = false;
             bool checkFlg = false;
 
-            if (SetupInfoFactroty.Instance.ManufactureType == ManufactureType.Renesas)
+            if (SetupInfoFactroty.Instance.ManufactureType == ManufactureType.Necel)
             {
 
                 if(SetupInfoFactroty.Instance.FlowType == FlowType.FlowF)

@@ -1,7 +1,6 @@
 namespace GarriNix.StickGangWriter.Setup
 {
     using GarriNix.StickGangWriter.ComponentModel;
-    using GarriNix.StickGangWriter.WriteOperation.SerialCommunication;
 
     /// <summary>
     /// Bundles the chosen SET file, PRM file and property holder into one object. The constructor

@@ -64,7 +64,7 @@ namespace GarriNix.StickGangWriter.Setup
 			bool secure = false;
 			int securePos = 0;
 			Setup.enumType.ManufactureType manufacture = (Setup.enumType.ManufactureType)parameterFile[1];
-			if (manufacture == Setup.enumType.ManufactureType.NECEL)
+			if (manufacture == Setup.enumType.ManufactureType.Necel)
 			{
 				// The flag offset depends on the maker, so the setting file must be longer than
 				// 15872 bytes here (16224 otherwise) or indexing throws IndexOutOfRangeException.
@@ -98,7 +98,7 @@ namespace GarriNix.StickGangWriter.Setup
 			SETFile set = null;              // セッティングファイルクラス
 
 			//２Ｍ系
-			if (manufacture == Setup.enumType.ManufactureType.NECEL)
+			if (manufacture == Setup.enumType.ManufactureType.Necel)
 			{
 				// Byte 48 is cast without a range check; any value other than FlowE or FlowF falls
 				// through to the generic NECEL reader. The parameter data needs at least 49 bytes.
@@ -189,7 +189,7 @@ namespace GarriNix.StickGangWriter.Setup
 			SETFile set = null;              // セッティングファイルクラス
 
 			//２Ｍ系製品
-			if (manufacture == Setup.enumType.ManufactureType.NECEL)
+			if (manufacture == Setup.enumType.ManufactureType.Necel)
 			{
 				flowType = (FlowType)parameterFileData[48];
 

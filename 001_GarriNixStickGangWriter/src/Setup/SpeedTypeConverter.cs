@@ -41,7 +41,7 @@ namespace GarriNix.StickGangWriter.Setup
             // holder of another type makes the cast throw InvalidCastException.
             PropertyHolder basePropertyHolder = (PropertyHolder)context.Instance;
 
-            if (SetupInfoFactroty.Instance.ManufactureType == ManufactureType.NEC)
+            if (SetupInfoFactroty.Instance.ManufactureType == ManufactureType.Necel)
             {
                 FlowType flow = SetupInfoFactroty.Instance.FlowType;
                 if (flow==FlowType.FlowE)

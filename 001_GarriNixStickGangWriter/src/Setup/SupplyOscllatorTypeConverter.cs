@@ -77,7 +77,7 @@ namespace GarriNix.StickGangWriter.Setup
                     stb.Append(" * " + supplyOscllator.MultipleRate.ToString());
                 }
 
-                if (supplyOscllator.OnTarget != Setup.OnTargetStatus.Off)
+                if (supplyOscllator.OnTarget != Setup.OnTargetType.Internal)
                 {
                     stb.Append(" (OnTarget)");
                 }

@@ -1,10 +1,7 @@
 using System;
-using GarriNix.StickGangWriter.LogFileManager;
 
 namespace GarriNix.StickGangWriter.StickWriterAccess
 {
-    public delegate void CallBack();
-
     class EepromAccess : WorkThread
     {
 

@@ -244,7 +244,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         while (true)
                         {
                             //Receive data
-                            if (!Send(StickwriterCommandCode.ReceiveRequest))
+                            if (!Send(StickwriterCommandCode.DataRequest))
                             {
                                 this.threadResult = StickwriterResult.OtherError;
                                 this.procResult = ProcessResult.USBWriteErr;
@@ -278,7 +278,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                                 
                                 // The completion packet ends the loop and is not added to
                                 // receiveData.
-                                if (receiveCommandCode == (byte)StickwriterCommandCode.ReceiveCompletion)
+                                if (receiveCommandCode == (byte)StickwriterCommandCode.DataEnd)
                                 {
                                     //Receiving complete
                                     this.threadResult = StickwriterResult.NormalEnd;

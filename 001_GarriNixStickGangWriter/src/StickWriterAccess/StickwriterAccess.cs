@@ -537,7 +537,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 // Startup contact uses timeout 0. The finally block always puts back 60 000, even
                 // when parsing the reply throws.
                 Ftdi.SetTimeoutNum(0);
-                DataReceive saCmd = new DataReceive(StickWriterMessageResources.ProgressInitialization, StickwriterCommandCode.StartUpCommand, new CallBack(this.CommandCallBack));
+                DataReceive saCmd = new DataReceive(StickWriterMessageResources.ProgressInitialization, StickwriterCommandCode.StartUp, new CallBack(this.CommandCallBack));
                 saCmd.WorkMethod();
                 
                 // SET RETURN VALUE
@@ -645,7 +645,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressSettingFileUpload;
             
             // READ SETTING FILE
-            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.SettingFileUploadCommand, new CallBack(this.CommandCallBack), updateProgress, new byte[] { (byte)settingFileNo });
+            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.GetSettingFileData, new CallBack(this.CommandCallBack), updateProgress, new byte[] { (byte)settingFileNo });
             saCmd.WorkMethod();
             
             // SET RETURN VALUE
@@ -856,7 +856,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressParameterFileDownload;
 
             // READ PARAMETER FILE
-            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.PrmDownloadCommand, new CallBack(this.CommandCallBack), ppData.Data, BitConverter.GetBytes(ppData.PNo));
+            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.SetParameterFileData, new CallBack(this.CommandCallBack), ppData.Data, BitConverter.GetBytes(ppData.PNo));
             saCmd.WorkMethod();
             
             // SET RETURN VALUE
@@ -956,7 +956,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressSetDefaultSettingFile;
             
             // START UP SETTING FILE SETTING
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.SettingFileStartUpCommand, new CallBack(this.CommandCallBack), new byte[] { (byte)settingFileNo });
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.SetDefaultSettingFileNo, new CallBack(this.CommandCallBack), new byte[] { (byte)settingFileNo });
             saCmd.WorkMethod();
             return saCmd.ThreadResult;
         }
@@ -982,7 +982,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressSettingFileDelete;
             
             // START UP SETTING FILE DELETION
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.EraseSettingFileCommand, new CallBack(this.CommandCallBack), new byte[] { (byte)settingFileNo });
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.EraseSettingFile, new CallBack(this.CommandCallBack), new byte[] { (byte)settingFileNo });
             saCmd.WorkMethod();
 
             // RETURN RESULT
@@ -1077,7 +1077,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             int settingFileNo;
 
             // START UP SETTING FILE READ
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.SettingFileStartUpNoReadCommand, new CallBack(this.CommandCallBack));
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.GetDefaultSettingFileNo, new CallBack(this.CommandCallBack));
             saCmd.WorkMethod();
             if (saCmd.ThreadResult == StickwriterResult.NormalEnd)
             {
@@ -1113,7 +1113,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressSettingFileDownload;
             
             // WRITE SETTING FILE DATA
-            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.SettingFileDownloadCommand, new CallBack(this.CommandCallBack), StickwriterAccess.ByteArrayToByteArrayList(sfData.Data), new byte[] { (byte)sfData.No });
+            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.SetSettingFileData, new CallBack(this.CommandCallBack), StickwriterAccess.ByteArrayToByteArrayList(sfData.Data), new byte[] { (byte)sfData.No });
             saCmd.WorkMethod();
             
             // PROCESS RETURN VALUE
@@ -1234,7 +1234,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             // A new worker is made for every download. Its completion handler runs on the thread
             // that started it, and it touches MainForm.
             this.bgWorker = new BackgroundWorker();
-            DataSendNoWait saCmd = new DataSendNoWait(msg, StickwriterCommandCode.HexFileDownloadCommand, new CallBack(this.CommandCallBack), hexFileDownloadData, new byte[] { StickwriterInfo.Instance.GetSlotNumber(slotNo) });
+            DataSendNoWait saCmd = new DataSendNoWait(msg, StickwriterCommandCode.SetHexFileData, new CallBack(this.CommandCallBack), hexFileDownloadData, new byte[] { StickwriterInfo.Instance.GetSlotNumber(slotNo) });
             this.bgWorker.DoWork += new DoWorkEventHandler(this.BackGroundWorkerDoWork);
             this.bgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.HexFileDownloadCompleted);
             
@@ -1360,7 +1360,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressEraseHexFile;
             
             // START UP HEXFILE ERASURE
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.HexFileDeleteCommand, new CallBack(this.CommandCallBack), new byte[] { StickwriterInfo.Instance.GetSlotNumber(slotNo) });
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.EraseHexFile, new CallBack(this.CommandCallBack), new byte[] { StickwriterInfo.Instance.GetSlotNumber(slotNo) });
             saCmd.WorkMethod();
         }
 
@@ -1390,7 +1390,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             // UPLOAD EXECUTION RUNNING CHECK SUM VALUE
             CommandResponse saCmd = new CommandResponse(
                 StickWriterMessageResources.ProgressHexCheckSumCommand, 
-                StickwriterCommandCode.HexFileCheckSumCommand, 
+                StickwriterCommandCode.CalcHexFileChecksum, 
                 new CallBack(this.CommandCallBack), 
                 new byte[] { (byte)(StickwriterInfo.Instance.DefaultSetFileNo + 1) });
             saCmd.WorkMethod();
@@ -1409,7 +1409,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     
                     // CONVERT BINARY DECIMAL
                     var manufacture = MainForm.Instance.GetManufacture();
-                    if (manufacture == ManufactureType.Renesas)
+                    if (manufacture == ManufactureType.Necel)
                     {
                         var flowType = MainForm.Instance.GetFlowType();
                         if (flowType == FlowType.FlowE)
@@ -1563,7 +1563,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             }
 
             // PROCESS TARGET CHIP RESPONSE
-            if (MainForm.Instance.GetManufacture() == ManufactureType.Renesas)
+            if (MainForm.Instance.GetManufacture() == ManufactureType.Necel)
             {
                 if (MainForm.Instance.GetFlowType() == FlowType.FlowE)
                 {
@@ -1669,7 +1669,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressLogOkNgCountClear;
             
             // EXECUTE CLEAR
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.NgLogCountClearCommand, progressUpdate, new CallBack(this.CommandCallBack));
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.ClearOkNgCount, progressUpdate, new CallBack(this.CommandCallBack));
             saCmd.WorkMethod();
         }
 
@@ -1692,7 +1692,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressLogDataInfomationUpload;
             
             // READ LOGDATA COUNT.
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.NgLogDataReadCommand, new CallBack(this.CommandCallBack));
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.GetNgList, new CallBack(this.CommandCallBack));
             saCmd.WorkMethod();
             
             // PROCESS RETURN VALUE
@@ -1736,7 +1736,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressSystemInfomationRead;
 
             // READ LOGDATA COUNT.
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.GetSystemInfoCommand, new CallBack(this.CommandCallBack));
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.GetSystemInformation, new CallBack(this.CommandCallBack));
             saCmd.WorkMethod();
             if (saCmd.ThreadResult == StickwriterResult.NormalEnd)
             {
@@ -2069,7 +2069,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = "Convert Management Info";
             
             // EXECUTE WORK
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.ConvertCommand, new CallBack(this.CommandCallBack));
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.Convert, new CallBack(this.CommandCallBack));
             saCmd.WorkMethod();
 
             ret = saCmd.ThreadResult;
@@ -2280,7 +2280,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             // WORK EXECUTION
-            CommandResponse saCmd = new CommandResponse(StickWriterMessageResources.ProgressQuitCommand, StickwriterCommandCode.StartBtnMaskCommand, new CallBack(this.CommandCallBack), new byte[] { btnSts });
+            CommandResponse saCmd = new CommandResponse(StickWriterMessageResources.ProgressQuitCommand, StickwriterCommandCode.SetStartBtnMask, new CallBack(this.CommandCallBack), new byte[] { btnSts });
             saCmd.WorkMethod();
 
             // RETURN RESULT

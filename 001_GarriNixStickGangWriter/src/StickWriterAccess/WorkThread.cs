@@ -145,7 +145,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             try
             {
-                if (Ftdi.Write(sendData) == Ftdi.FTStatus.OK)
+                if (Ftdi.Write(sendData) == Ftdi.FTStatus.FT_OK)
                 {
                     return (true);
                 }
@@ -205,7 +205,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             try
             {
-                if (Ftdi.Write(sendData) == Ftdi.FTStatus.OK)
+                if (Ftdi.Write(sendData) == Ftdi.FTStatus.FT_OK)
                 {
                     return (true);
                 }
@@ -252,7 +252,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 return (null);
             }
 
-            if (status != Ftdi.FTStatus.OK)
+            if (status != Ftdi.FTStatus.FT_OK)
             {
                 command = 0;
                 return (null);
@@ -269,13 +269,13 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             try
             {
-                if (Ftdi.Read(data, (uint)length) != Ftdi.FTStatus.OK)
+                if (Ftdi.Read(data, (uint)length) != Ftdi.FTStatus.FT_OK)
                 {
                     data = null;
                 }
                 // The CRC bytes are always read so the next frame starts aligned, but the received
                 // CRC is never checked against the data.
-                if (Ftdi.Read(crc, (uint)2) != Ftdi.FTStatus.OK)
+                if (Ftdi.Read(crc, (uint)2) != Ftdi.FTStatus.FT_OK)
                 {
                     data = null;
                 }
@@ -418,7 +418,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             // On failure the out value is discarded and null is returned, so callers should test
             // for null rather than for length.
-            if (Ftdi.ReadEEPROM(out data) != Ftdi.FTStatus.OK)
+            if (Ftdi.ReadEEPROM(out data) != Ftdi.FTStatus.FT_OK)
             {
                 data = null;
             }
@@ -428,7 +428,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
         protected Boolean Write_EEP(Byte[] data)
         {
-            if (Ftdi.WriteEEPROM(data) != Ftdi.FTStatus.OK)
+            if (Ftdi.WriteEEPROM(data) != Ftdi.FTStatus.FT_OK)
             {
                 return (false);
             }

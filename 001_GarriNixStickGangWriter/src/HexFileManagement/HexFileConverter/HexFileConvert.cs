@@ -5,6 +5,7 @@ using System.IO;
 using System.Globalization;
 
 using GarriNix.StickGangWriter.Messaging;
+using Soldevan.SW_VerUp_APL.HexFileManagement;
 
 namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GarriNix.StickGangWriter.Setup.enumType;
-using ST63000_LowLevel.Setup.resource;
 
 namespace GarriNix.StickGangWriter.Setup.Renesas
 {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using GarriNix.StickGangWriter.ComponentModel;
 using GarriNix.StickGangWriter.OrgException;
-using GarriNix.StickGangWriter.Interface;
 using GarriNix.StickGangWriter.Messaging;
 using GarriNix.StickGangWriter.HexFileManagement;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 
-using GarriNix.StickGangWriter.Log;
 using GarriNix.StickGangWriter.ComponentModel;
 using GarriNix.StickGangWriter.HexFileManagement;
 using GarriNix.StickGangWriter.Setup;

@@ -859,9 +859,8 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         /// </remarks>
         public override string GetOperationModeString()
         {
-            // With no operation area set, only the enum name is returned and no address range is
-            // added.
-            if (this.MOD == OperationAreaType.None)
+            // In Chip mode only the enum name is returned and no address range is added.
+            if (this.MOD == OperationAreaType.Chip)
             {
                 return Enum.GetName(typeof(OperationAreaType), this.MOD);
             }

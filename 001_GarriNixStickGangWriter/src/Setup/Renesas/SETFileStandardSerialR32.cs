@@ -755,8 +755,8 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         public override string GetOperationModeString()
         {
             
-            // The Program area shows only its enum name, without an address range.
-            if (MOD == OperationAreaType.Program)
+            // The Chip area shows only its enum name, without an address range.
+            if (MOD == OperationAreaType.Chip)
             {
                 return Enum.GetName(typeof(OperationAreaType), MOD);
             }
@@ -892,9 +892,9 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         /// <returns></returns>
         public override bool IsLog()
         {
-            // A log is kept only when count is nonzero and a standalone mode other than None is
+            // A log is kept only when count is nonzero and a standalone mode other than NoOperation is
             // set.
-            if ((count == 0) || (sa == StandAloneModeType.None))
+            if ((count == 0) || (sa == StandAloneModeType.NoOperation))
             {
                 return false;
             }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using GarriNix.StickGangWriter.Messaging;
-using GarriNix.StickGangWriter.Exception;
 
 namespace GarriNix.StickGangWriter.Setup.Renesas
 {

@@ -95,7 +95,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess.GangController
                         }
                         // The cached flag changes only when the device confirms the mask command;
                         // if the call fails or throws, the old value stays.
-                        if (DeviceManager.Instance.StartButtonMask(maskSetOrRelease, ref data) == Ftdi.FTStatus.OK)
+                        if (DeviceManager.Instance.StartButtonMask(maskSetOrRelease, ref data) == Ftdi.FTStatus.FT_OK)
                         {
                             startButtonStatus = value;
                         }
@@ -220,7 +220,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess.GangController
                     System.Threading.Thread.Sleep(800);     // 連続検出不可 800ms待機する
                     if (StartButtonStatus)      // スタートボタンを押下できるとき
                     { 
-                        if (DeviceManager.Instance.GetStartButton(ref starBtnSataus) == Ftdi.FTStatus.OK) // 読み込めればOK
+                        if (DeviceManager.Instance.GetStartButton(ref starBtnSataus) == Ftdi.FTStatus.FT_OK) // 読み込めればOK
                         {
                             // The button is masked before the event fires, so one press raises the
                             // event only once until the form releases the mask.
