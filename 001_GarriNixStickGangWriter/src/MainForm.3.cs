@@ -104,6 +104,7 @@ namespace GarriNix.StickGangWriter
 			// The unit is opened once the form exists: StickwriterAccess and TraceLog call back into
 			// MainForm.Instance.
 			this.Shown += new EventHandler(this.MainForm_Shown);
+			HexFileManager.Instance.HexFileInformationChanged += new HexFileInformationChangedEventHandler(this.HexFileInformationChangedHandler);
 		}
 
 		/// <summary>

@@ -21,6 +21,11 @@ namespace GarriNix.StickGangWriter.HexFileManagement
 		private HexFileInfo[] hexFileInfo = new HexFileInfo[2];
 
 		/// <summary>
+		/// スロットの情報が変わったときに通知します（sender はスロット順の HexFileInfo[]）。
+		/// </summary>
+		public event HexFileInformationChangedEventHandler HexFileInformationChanged;
+
+		/// <summary>
 		/// 唯一のインスタンスを取得します。
 		/// </summary>
 		public static HexFileManager Instance
@@ -62,6 +67,10 @@ namespace GarriNix.StickGangWriter.HexFileManagement
 			info.Crc = checksum;
 			info.FileEnable = !string.IsNullOrEmpty(name);
 			this.hexFileInfo[(int)slot] = info;
+			if (this.HexFileInformationChanged != null)
+			{
+				this.HexFileInformationChanged(this.hexFileInfo, EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
