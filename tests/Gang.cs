@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
 using GarriNix.StickGangWriter.StickWriterAccess;
@@ -14,9 +16,29 @@ static class Gang
         // The first access opens the unit; after the stand-in's reset the handle is opened again.
         StickwriterAccess.Instance.FtdiOpen();
         MainForm form = MainForm.Instance;
-        form.StickwriterStartup();
-        Assert.True(Unit.WaitFor(() => Field<ToolStripButton>(form, "SetUpButton").Enabled));
+        Restart(form);
         return form;
+    }
+
+    /// <summary>Runs the start-up and waits for its end; with no default setting file it ends in setup's
+    /// selection (or its prompt), which is cancelled. Returns the captions of the dialogs seen.</summary>
+    public static List<string> Restart(MainForm form)
+    {
+        // The start-up's completion then runs on this thread while it waits, dialogs included.
+        SynchronizationContext kept = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        try
+        {
+            return Unit.Answering(() =>
+            {
+                form.StickwriterStartup();
+                Assert.True(Unit.WaitFor(() => Field<ToolStripButton>(form, "SetUpButton").Enabled));
+            }, DialogResult.Cancel);
+        }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(kept);
+        }
     }
 
     /// <summary>Stops the start-button poller that the start-up began, before the stand-in is reset.</summary>

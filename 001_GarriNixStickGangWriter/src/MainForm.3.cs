@@ -196,6 +196,11 @@ namespace GarriNix.StickGangWriter
 			ButtonEnable(true);
 			StartButtonChecker.Start();
 			procEndPostproc(EpvButton.Enabled);
+			// No default setting file (GetStartUpData passed null): setup's selection for that case.
+			if (this.defaultSetupInformation == null)
+			{
+				SetUpButtonClick(this, EventArgs.Empty);
+			}
 		}
 
 		#endregion

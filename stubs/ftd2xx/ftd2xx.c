@@ -30,8 +30,9 @@
  * button and a memory per socket. The default setting file number is 1 at
  * first (file 1 empty); writing setting file n makes n the default.
  * Target commands run on every connected socket at once; the memory size is
- * the 32-bit value at 0xC0 of the default setting file, the image is hex slot
- * n (the host's Slot1 of setting file n).
+ * the 32-bit value at 0xC0 of the default setting file n, the image is hex slot
+ * n or n + 8 (the host's Slot1 or Slot2), as the setting file's program-area
+ * slot byte says; checksums go where the host reads them for the file's maker.
  *
  * For tests: stub_connect(units) resets everything and connects the list;
  * stub_firmware(buf, max) gives the last firmware image any unit received
@@ -135,6 +136,14 @@
 #define MEM_MAX     (16u << 20)     /* largest socket memory */
 #define SET_SIGNATURE 0xA0          /* setting file: signature of the device */
 #define SET_MEMSIZE   0xC0          /* setting file: program memory size, LE32 */
+#define SET_FLOW      0x50          /* setting file: NECEL flow type */
+#define SET_HEX_NECEL   0x1310      /* setting file: program area's hex slot (0 Slot1, 1 Slot2) */
+#define SET_HEX_NEWFLOW 0x1340      /* the same for NECEL FlowE and FlowF */
+#define SET_HEX_RENESAS 0x52        /* the same for the Renesas makers */
+#define MAKER_NECEL        0        /* setting file byte 1 (high byte of its version): maker */
+#define MAKER_GENERIC_BOOT 2
+#define FLOW_E 5
+#define FLOW_F 6
 #define NG_MAX      1024            /* NG log entries kept */
 
 /* ---------------------------------------------------------------- buffers */
@@ -515,6 +524,12 @@ static void put_le32(uint8_t *p, uint32_t v)
         p[i] = (uint8_t)(v >> (8 * i));
 }
 
+static void put_be32(uint8_t *p, uint32_t v)
+{
+    for (int i = 0; i < 4; i++)
+        p[i] = (uint8_t)(v >> (24 - 8 * i));
+}
+
 static uint32_t byte_sum(const uint8_t *p, size_t n)
 {
     uint32_t sum = 0;
@@ -671,6 +686,36 @@ static struct hex_slot *hex_slot(struct gang *g, unsigned no)
     return no >= 1 && no <= HEX_SLOTS ? &g->hex[no - 1] : NULL;
 }
 
+/* Maker of a setting file (byte 1, as MainForm.GetManufacture reads it) and its NECEL flow. */
+static uint8_t set_maker(const struct buf *set)
+{
+    return set->len > SET_FLOW ? set->data[1] : 0;
+}
+
+static uint8_t set_flow(const struct buf *set)
+{
+    return set->len > SET_FLOW && set->data[1] == MAKER_NECEL ? set->data[SET_FLOW] : 0;
+}
+
+/*
+ * The hex slot that setting file no uses for the program area, where the host's SET file
+ * classes keep it: slot byte 0 (Slot1) is unit slot no, 1 (Slot2) is no + 8, as the host's
+ * StickwriterInfo.GetSlotNumber counts. NULL if the file names none.
+ */
+static struct hex_slot *program_slot(struct gang *g, unsigned no)
+{
+    const struct buf *set = setting(g, no);
+    size_t at = SET_HEX_RENESAS;
+
+    if (!set)
+        return NULL;
+    if (set_maker(set) == MAKER_NECEL)
+        at = set_flow(set) == FLOW_E || set_flow(set) == FLOW_F ? SET_HEX_NEWFLOW : SET_HEX_NECEL;
+    if (at >= set->len || set->data[at] > 1)
+        return NULL;
+    return hex_slot(g, no + 8 * set->data[at]);
+}
+
 /* Program memory size that a setting file gives. */
 static size_t memory_size(const struct buf *set)
 {
@@ -801,7 +846,7 @@ static void target_command(struct gang *g, uint8_t code, const uint8_t *data, si
         return;
     }
     if (code == TG_PROGRAM || code == TG_VERIFY || code == TG_EPV || code == TG_SERIAL_EPV) {
-        const struct hex_slot *h = hex_slot(g, g->default_file);
+        const struct hex_slot *h = program_slot(g, g->default_file);
         if (!h || !h->used) {
             reply_status(out, code, ST_HEX_NONE);
             return;
@@ -847,7 +892,15 @@ static void target_command(struct gang *g, uint8_t code, const uint8_t *data, si
         r[6] = err == TE_ACK ? ST_NORMAL_END : ST_TARGET_ERROR;
         r[7] = (uint8_t)(err >> 8);
         r[8] = (uint8_t)err;
-        put_le32(r + 9, byte_sum(s->mem, s->mem_len)); /* program checksum; no data/boot areas */
+        /* program checksum where the host's TargetCommandResult shows it; no data/boot areas */
+        if (set_maker(set) == MAKER_GENERIC_BOOT) {
+            put_le32(r + 9, byte_sum(s->mem, s->mem_len));
+        } else if (set_flow(set) == FLOW_E) {
+            put_be32(r + 9, byte_sum(s->mem, s->mem_len));
+        } else {
+            r[9] = (uint8_t)(byte_sum(s->mem, s->mem_len) >> 8);   /* 16-bit sum, BE */
+            r[10] = (uint8_t)byte_sum(s->mem, s->mem_len);
+        }
         if (code == TG_SIGNATURE && set->len >= SET_SIGNATURE + 17)
             memcpy(r + 13, set->data + SET_SIGNATURE, 17);
     }
@@ -1124,9 +1177,9 @@ static void gang_command(struct unit *u, uint8_t code, const uint8_t *data, size
         reply_status(out, code, ST_NORMAL_END);
         break;
 
-    case CMD_HEX_CHECKSUM: {    /* [No]: program, data, boot sums (LE32) that EPV would give */
+    case CMD_HEX_CHECKSUM: {    /* [No]: program, data, boot sums that EPV would give */
         const struct buf *set = setting(g, no);
-        const struct hex_slot *h = hex_slot(g, no);
+        const struct hex_slot *h = program_slot(g, no);
         if (!set) {
             reply_status(out, code, ST_SETTING_NONE);
         } else if (!h || !h->used) {
@@ -1134,8 +1187,16 @@ static void gang_command(struct unit *u, uint8_t code, const uint8_t *data, size
         } else if (h->image.len > memory_size(set)) {
             reply_status(out, code, ST_HEX_TOO_BIG);
         } else {
+            uint32_t sum = image_sum(&h->image, memory_size(set));
             memset(r, 0, 12);
-            put_le32(r, image_sum(&h->image, memory_size(set)));
+            if (set_maker(set) == MAKER_GENERIC_BOOT) {
+                put_le32(r, sum);           /* as StickwriterAccess.GetHexFileChecksum reads it */
+            } else if (set_maker(set) != MAKER_NECEL) {
+                r[2] = (uint8_t)sum;        /* R8C, R32C: 16-bit, LE at 2 */
+                r[3] = (uint8_t)(sum >> 8);
+            } else {
+                put_be32(r, sum);           /* NECEL: BE32 (FlowE), its low half at 2 (others) */
+            }
             reply(out, code, r, 12);
         }
         break;

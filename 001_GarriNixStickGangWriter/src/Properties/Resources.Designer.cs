@@ -73,7 +73,7 @@ namespace GarriNix.StickGangWriter.Properties {
         }
         
         /// <summary>
-        ///   GANGFW.HEX に類似しているローカライズされた文字列を検索します。
+        ///   \GANGFW.HEX に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string NEW_GANG_FIRM {
             get {
@@ -82,7 +82,7 @@ namespace GarriNix.StickGangWriter.Properties {
         }
         
         /// <summary>
-        ///   KZJRFW_V5B2.BIN に類似しているローカライズされた文字列を検索します。
+        ///   \KZJRFW_V5B2.BIN に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string NEW_SW_FIRM {
             get {
@@ -127,7 +127,7 @@ namespace GarriNix.StickGangWriter.Properties {
         }
         
         /// <summary>
-        ///   KEIFW_V4B1.BIN に類似しているローカライズされた文字列を検索します。
+        ///   \KEIFW_V4B1.BIN に類似しているローカライズされた文字列を検索します。
         /// </summary>
         internal static string VER_UP_FIRM {
             get {

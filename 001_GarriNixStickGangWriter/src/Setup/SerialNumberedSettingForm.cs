@@ -106,6 +106,9 @@ namespace GarriNix.StickGangWriter.Setup
                 // FormClosing cancels that close unless this flag is set, which keeps the dialog
                 // open after failed input.
                 closeingFlg = true;
+                // Mono closes a modal form as soon as the button sets DialogResult, before this
+                // handler runs; that close is refused above, so OK is set again here.
+                DialogResult = DialogResult.OK;
                 Close();
             }
             else

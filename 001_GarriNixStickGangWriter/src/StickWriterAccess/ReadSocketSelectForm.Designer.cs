@@ -42,7 +42,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 			// 
 			// buttonReadSocketOK
 			// 
-			this.buttonReadSocketOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.buttonReadSocketOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			resources.ApplyResources(this.buttonReadSocketOK, "buttonReadSocketOK");
 			this.buttonReadSocketOK.Name = "buttonReadSocketOK";
 			this.buttonReadSocketOK.UseVisualStyleBackColor = true;

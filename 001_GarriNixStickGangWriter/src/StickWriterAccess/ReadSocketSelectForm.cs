@@ -137,8 +137,9 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 		/// <param name="e" />
 		private void buttonReadSocketOK_Click(object sender, EventArgs e)
 		{
-			// The OK button carries DialogResult.OK, so the form tries to close after this
-			// handler. The flag is reset first so an earlier refusal does not carry over.
+			// The form closes with OK only once a socket is checked (Mono would close a form whose
+			// button carries DialogResult.OK before this handler could refuse). The flag is reset
+			// first so an earlier refusal does not carry over.
 			this.closingFlg = false;
 					if ( !this.chkCheckBoxChecked() )
 					{
@@ -147,6 +148,10 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 						// FormClosing reads this flag and cancels the close, keeping the dialog
 						// open until a socket is checked.
 						this.closingFlg = true;
+					}
+					else
+					{
+						this.DialogResult = DialogResult.OK;
 					}
 		}
 

@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GarriNix.StickGangWriter;
+using GarriNix.StickGangWriter.Messaging;
+using GarriNix.StickGangWriter.StickWriterAccess;
+using GarriNix.StickGangWriter.VerUp.Message;
+using Xunit;
+
+/// <summary>Firmware updates of the Stick GANG Writer (Programmer menu, version-up dialog) and the window's small jobs.</summary>
+[Collection("unit")]
+public class GangFirmwareTests : IDisposable
+{
+    static readonly byte[] StickSignature = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
+    static readonly byte[] GangSignature = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x47, 0xDA };
+    static readonly byte[] VerUpSignature = { 0xA5, 0x59, 0xFF, 0x0F, 0x03, 0x41, 0x44, 0x81, 0xBE, 0x57 };
+    readonly string dir = Path.Combine(Path.GetTempPath(), "gangfw-" + Guid.NewGuid().ToString("N"));
+    readonly string oldDir = Directory.GetCurrentDirectory();
+
+    public GangFirmwareTests()
+    {
+        Directory.CreateDirectory(dir);
+        Directory.SetCurrentDirectory(dir);
+    }
+
+    public void Dispose()
+    {
+        Gang.Stop();
+        Environment.SetEnvironmentVariable("FTD2XX_STUB_STICK_BUILD", null);
+        Directory.SetCurrentDirectory(oldDir);
+        Directory.Delete(dir, true);
+    }
+
+    /// <summary>Runs act; message boxes opening meanwhile are answered OK and their texts kept (other dialogs are left to close themselves).</summary>
+    static List<string> Boxes(Action act)
+    {
+        List<string> texts = new List<string>();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null && f.Visible && f.DialogResult == DialogResult.None)
+                {
+                    texts.Add((string)text.GetValue(f));
+                    f.DialogResult = DialogResult.OK;
+                }
+            }
+        };
+        timer.Start();
+        try { act(); }
+        finally { timer.Stop(); }
+        return texts;
+    }
+
+    /// <summary>Runs act with the window's synchronization context, so the workers' completions run on this thread while it waits.</summary>
+    static void OnWindowThread(Action act)
+    {
+        SynchronizationContext kept = SynchronizationContext.Current;
+        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        try { act(); }
+        finally { SynchronizationContext.SetSynchronizationContext(kept); }
+    }
+
+    static object Call(string method, params object[] args) =>
+        typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MainForm.Instance, args);
+
+    /// <summary>The image in 512-byte blocks, the last one filled up with 0xFF, as the unit receives it.</summary>
+    static byte[] Blocks(byte[] image)
+    {
+        byte[] sent = Enumerable.Repeat((byte)0xFF, (image.Length + 511) / 512 * 512).ToArray();
+        image.CopyTo(sent, 0);
+        return sent;
+    }
+
+    string HexFile(string name, byte[] image)
+    {
+        string path = Path.Combine(dir, name);
+        Unit.WriteIntelHex(path, image);
+        return path;
+    }
+
+    /// <summary>Programmer menu, stick or gang firmware update: what the handler runs after the file dialog.</summary>
+    void MenuUpdate(string check, DoWorkEventHandler update, byte[] image)
+    {
+        Gang.StartUp();
+        var blocks = (List<byte[]>)Call(check, HexFile("fw.hex", image));
+        DoWorkEventArgs work = new DoWorkEventArgs(blocks);
+        update(null, work);
+        Assert.Equal(Blocks(image), Unit.Firmware());
+        // The completion says so and starts the unit again (setup's prompt that follows is cancelled).
+        List<string> captions = null;
+        OnWindowThread(() => captions = Unit.Answering(() =>
+        {
+            Call("FirmwareUpdateCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
+            Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(MainForm.Instance, "SetUpButton").Enabled));
+        }, DialogResult.OK, DialogResult.Cancel));
+        Assert.Equal(StickWriterMessageResources.MessageBoxTitleFirmwareUpdateComplete, captions[0]);
+    }
+
+    [Fact]
+    public void StickFirmwareUpdateSendsTheSignedImage()
+    {
+        MenuUpdate("getSwFirmwareDataList", StickwriterAccess.Instance.FirmWareVersionUp, Unit.FirmwareImage(1300, StickSignature));
+    }
+
+    [Fact]
+    public void GangFirmwareUpdateSendsTheSignedImage()
+    {
+        MenuUpdate("getGangFirmwareDataList", StickwriterAccess.Instance.GangFirmWareVersionUp, Unit.FirmwareImage(1300, GangSignature));
+    }
+
+    [Fact]
+    public void FirmwareFilesWithoutTheSignatureAreRefused()
+    {
+        string path = HexFile("other.hex", Unit.FirmwareImage(1300, new byte[10]));
+        object result = null;
+        Assert.Equal(new[] { StickWriterMessageResources.FirmUpdateFileCheckError2 }, Boxes(() => result = Call("getSwFirmwareDataList", path)));
+        Assert.Null(result);
+        Assert.Equal(new[] { StickWriterMessageResources.GangFirmUpdateFileCheckError }, Boxes(() => result = Call("getGangFirmwareDataList", path)));
+        Assert.Null(result);
+    }
+
+    [Fact]
+    public void UnitNotYetUpdatedIsUpdatedAndRenamedByTheVersionUpDialog()
+    {
+        byte[] image = Unit.FirmwareImage(1300, GangSignature);
+        HexFile("GANGFW.HEX", image);
+        FieldInfo access = typeof(StickwriterAccess).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+        object kept = access.GetValue(null);
+        Unit.stub_connect("gang-old");
+        access.SetValue(null, null);
+        typeof(VerUpForm).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        try
+        {
+            // The first access finds the unit by its old description, offers the dialog and ends the start.
+            List<string> texts = null;
+            OnWindowThread(() => texts = Boxes(() => Assert.Throws<ApplicationException>(() => StickwriterAccess.Instance)));
+            Assert.Equal(new[] { StickWriterMessageResources.MessageStickWriterVerUp, StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
+        }
+        finally
+        {
+            access.SetValue(null, kept);
+        }
+        Assert.Equal(Blocks(image), Unit.Firmware());
+        Assert.True(StickwriterAccess.Instance.FtdiOpen());        // now found by the new description
+    }
+
+    [Fact]
+    public void OldStickFirmwareAtStartUpTakesTheUpdatePath()
+    {
+        byte[] convert = Unit.FirmwareImage(1300, VerUpSignature), firmware = Unit.FirmwareImage(1500, StickSignature);
+        HexFile("KEIFW_V4B1.BIN", convert);
+        HexFile("KZJRFW_V5B2.BIN", firmware);
+        Environment.SetEnvironmentVariable("FTD2XX_STUB_STICK_BUILD", "1");
+        Unit.stub_connect("gang");
+        StickwriterAccess.Instance.FtdiOpen();
+        DoWorkEventArgs work = new DoWorkEventArgs(null);
+        StickwriterAccess.Instance.GetStartUpData(null, work);
+        Assert.Equal(StickwriterResult.NormalEnd, work.Result);
+        Assert.True(StickwriterInfo.Instance.checkOldSWFirmVersion());
+
+        // What the start-up's completion then opens: the dialog for the sticks only.
+        typeof(VerUpForm).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        VerUpForm.Instance.GangVerUp = StickwriterInfo.Instance.checkOldGANGFirmVersion();
+        List<string> texts = null;
+        OnWindowThread(() => texts = Boxes(() => VerUpForm.Instance.ShowDialog()));
+        Assert.Equal(new[] { StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
+        Assert.Equal(Blocks(firmware), Unit.Firmware());
+        Assert.Contains(StickWriterVerUpResource.MsgInfoConvertEnd, Gang.Field<TextBox>(VerUpForm.Instance, "textBox_state").Text);
+    }
+
+    [Fact]
+    public void AboutHintTraceLogAndOption()
+    {
+        MainForm form = Gang.StartUp();
+        AboutForm.Instance.Initialize();
+        string about = AboutForm.Instance.Controls.OfType<Label>().Single().Text;
+        Assert.Contains("Stick GANG Writer : 1.00 (Build00100)", about);
+        Assert.Contains("SW2 : 1.00", about);
+        Assert.DoesNotContain("SW3", about);
+
+        // Hint line: entering a menu item shows its hint, leaving clears it.
+        object item = Gang.Field<ToolStripMenuItem>(form, "FirmwareUpdateMenuItem");
+        Call("ControlMouseEnter", item, EventArgs.Empty);
+        ToolStripStatusLabel hint = Gang.Field<ToolStripStatusLabel>(form, "HintLabel");
+        Assert.Equal(StickWriterMessageResources.MFirmwareUpdate, hint.Text);
+        Call("ControlMouseLeave", item, EventArgs.Empty);
+        Assert.Equal("", hint.Text);
+
+        // Trace log: kept while the box is checked; Copy puts the selection on the clipboard.
+        Gang.Field<CheckBox>(form, "traceCheckBox").Checked = true;
+        TraceLog.Instance.Add(">>COMMAND: Erase");
+        RichTextBox trace = Gang.Field<RichTextBox>(form, "traceTextBox");
+        Assert.Equal(">>COMMAND: Erase", trace.Text);
+        trace.SelectAll();
+        Call("copyToolStripMenuItem_Click", null, EventArgs.Empty);
+        Assert.Equal(">>COMMAND: Erase", Clipboard.GetText());
+        Gang.Field<CheckBox>(form, "traceCheckBox").Checked = false;
+        Assert.Equal("", trace.Text);
+
+        // Option: the dialog edits the option object the window keeps.
+        object option = Gang.Field<object>(form, "m_option");
+        Assert.Equal(new[] { "Option" }, Unit.Answering(() => Call("OptionMenuItemClick", null, EventArgs.Empty), DialogResult.OK));
+        Assert.Same(option, Gang.Field<object>(form, "m_option"));
+    }
+}
