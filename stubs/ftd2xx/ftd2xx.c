@@ -26,8 +26,7 @@
  * "1,2"), FTD2XX_STUB_GANG_FW ("1.0"), FTD2XX_STUB_GANG_BUILD (100),
  * FTD2XX_STUB_STICK_FW ("1.0"), FTD2XX_STUB_STICK_BUILD (100).
  * The gang keeps parameter files by PNo, 8 setting files, 16 hex slots, the
- * system information, an NG log (error codes of failed sockets), the start
- * button and a memory per socket. The default setting file number is 1 at
+ * system information, the start button and a memory per socket. The default setting file number is 1 at
  * first (file 1 empty); writing setting file n makes n the default.
  * Target commands run on every connected socket at once; the memory size is
  * the 32-bit value at 0xC0 of the default setting file n, the image is hex slot
@@ -93,13 +92,10 @@
 #define CMD_GET_SETTING   0x09
 #define CMD_SET_HEX       0x0B
 #define CMD_GET_HEX       0x0C
-#define CMD_CLEAR_OK_NG   0x10
-#define CMD_NG_LIST       0x11
 #define CMD_GET_DEFAULT   0x12
 #define CMD_HEX_NAME      0x13
 #define CMD_ERASE_SETTING 0x14
 #define CMD_HEX_CHECKSUM  0x15
-#define CMD_END           0x16
 #define CMD_GET_SYSINFO   0x19
 #define CMD_SET_SYSINFO   0x1A
 #define CMD_BUTTON_STATE  0x1C      /* the single unit uses 0x1C for its build number */
@@ -144,7 +140,6 @@
 #define MAKER_GENERIC_BOOT 2
 #define FLOW_E 5
 #define FLOW_F 6
-#define NG_MAX      1024            /* NG log entries kept */
 
 /* ---------------------------------------------------------------- buffers */
 
@@ -263,7 +258,6 @@ struct gang {
     struct param_file params[MAX_PARAMS];
     struct buf settings[SETTINGS];
     struct hex_slot hex[HEX_SLOTS];
-    struct buf ng_log;          /* BE uint16 error codes */
     struct buf sysinfo;         /* as the host wrote it */
     int button_pressed, button_mask;
     uint8_t transfer;           /* command of the DataReceive/DataSend under way, 0 none */
@@ -614,7 +608,6 @@ static void gang_free(struct gang *g)
     for (int i = 0; i < HEX_SLOTS; i++)
         buf_free(&g->hex[i].image);
     buf_free(&g->hex_in.image);
-    buf_free(&g->ng_log);
     buf_free(&g->sysinfo);
     buf_free(&g->out);
     buf_free(&g->in);
@@ -822,14 +815,6 @@ static uint16_t socket_run(struct socket *s, uint8_t code, const struct buf *ima
     }
 }
 
-/* Adds a failed socket's error code to the NG log. */
-static void ng_add(struct gang *g, uint16_t err)
-{
-    uint8_t b[2] = { (uint8_t)(err >> 8), (uint8_t)err };
-    if (g->ng_log.len < 2 * NG_MAX)
-        buf_add(&g->ng_log, b, 2);
-}
-
 /*
  * Target commands: the first reply accepts or refuses; then every connected
  * socket has run and the progress check hands out its record. Read answers
@@ -870,8 +855,6 @@ static void target_command(struct gang *g, uint8_t code, const uint8_t *data, si
             socket_resize(s, memory_size(set));
             err = socket_run(s, code, image, data, len, i);
         }
-        if (s->connected && err != TE_ACK)
-            ng_add(g, err);
 
         if (code == TG_READ) {
             uint8_t end[3] = { err == TE_ACK ? ST_NORMAL_END : ST_TARGET_ERROR,
@@ -1202,15 +1185,6 @@ static void gang_command(struct unit *u, uint8_t code, const uint8_t *data, size
         break;
     }
 
-    case CMD_CLEAR_OK_NG:
-        g->ng_log.len = 0;
-        reply_status(out, code, ST_NORMAL_END);
-        break;
-
-    case CMD_NG_LIST:
-        reply(out, code, g->ng_log.data, g->ng_log.len);
-        break;
-
     case CMD_GET_SYSINFO:
         reply(out, code, g->sysinfo.data, g->sysinfo.len);
         break;
@@ -1231,9 +1205,6 @@ static void gang_command(struct unit *u, uint8_t code, const uint8_t *data, size
     case CMD_BUTTON_MASK:
         g->button_mask = no;
         reply_status(out, code, ST_NORMAL_END);
-        break;
-
-    case CMD_END:               /* no reply */
         break;
 
     case CMD_CONVERT:
