@@ -1349,12 +1349,12 @@ void stub_press_start(void)
 uint32_t FT_OpenEx(const char *arg, uint32_t flags, uint32_t *handle)
 {
     uint32_t status = FT_DEVICE_NOT_FOUND;
-    int which = flags == 1 ? 2 : flags == 2 ? 1 : -1;   /* by serial / by description */
     char s[64];
 
     enter();
-    for (int i = 0; arg && handle && which >= 0 && i < unit_count; i++) {
-        if (ee_string(&units[i], which, s, sizeof s) != 0 || strcmp(s, arg) != 0)
+    /* The programs open only by description (flags 2). */
+    for (int i = 0; arg && handle && flags == 2 && i < unit_count; i++) {
+        if (ee_string(&units[i], 1, s, sizeof s) != 0 || strcmp(s, arg) != 0)
             continue;
         struct handle *h = NULL;
         for (int k = 0; k < MAX_HANDLES && !h; k++)
