@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
@@ -24,21 +25,23 @@ static class Gang
     /// selection (or its prompt), which is cancelled. Returns the captions of the dialogs seen.</summary>
     public static List<string> Restart(MainForm form)
     {
+        List<string> captions = null;
         // The start-up's completion then runs on this thread while it waits, dialogs included.
+        OnWindowThread(() => captions = Unit.Answering(() =>
+        {
+            form.StickwriterStartup();
+            Assert.True(Unit.WaitFor(() => Field<ToolStripButton>(form, "SetUpButton").Enabled));
+        }, DialogResult.Cancel));
+        return captions;
+    }
+
+    /// <summary>Runs act with the window's synchronization context, so the workers' completions run on this thread while it waits.</summary>
+    public static void OnWindowThread(Action act)
+    {
         SynchronizationContext kept = SynchronizationContext.Current;
         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-        try
-        {
-            return Unit.Answering(() =>
-            {
-                form.StickwriterStartup();
-                Assert.True(Unit.WaitFor(() => Field<ToolStripButton>(form, "SetUpButton").Enabled));
-            }, DialogResult.Cancel);
-        }
-        finally
-        {
-            SynchronizationContext.SetSynchronizationContext(kept);
-        }
+        try { act(); }
+        finally { SynchronizationContext.SetSynchronizationContext(kept); }
     }
 
     /// <summary>Stops the start-button poller that the start-up began, before the stand-in is reset.</summary>
@@ -51,5 +54,11 @@ static class Gang
     public static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
+    }
+
+    /// <summary>Calls a private method of the object (a form's handler, for instance).</summary>
+    public static object Call(object o, string method, params object[] args)
+    {
+        return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     }
 }

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
@@ -27,8 +26,6 @@ public class GangDeviceJobTests : IDisposable
     public GangDeviceJobTests() { Directory.CreateDirectory(dir); }
 
     public void Dispose() => Gang.Stop();
-
-    [DllImport("ftd2xx.dll")] static extern void stub_press_start();
 
     /// <summary>Start-up, then a parameter file (reading allowed) and setting file 1 made from it, put on the unit as the File-menu jobs do.</summary>
     static MainForm Ready(HexFileSaveSlotNoNECEL slot = HexFileSaveSlotNoNECEL.Slot1)
@@ -156,7 +153,7 @@ public class GangDeviceJobTests : IDisposable
 
         TextBox progress = Gang.Field<TextBox>(form, "progressJobNameTextBox");
         progress.Text = "";
-        stub_press_start();
+        Unit.stub_press_start();
         Assert.True(Unit.WaitFor(() => progress.Text == "Epv Completion"));
 
         Assert.Empty(Run(form, "ChecksumButton"));

@@ -20,11 +20,6 @@ public class GangFileJobTests : IDisposable
     const uint PNo = 0x1234;
     static readonly byte[] Prm = SettingFileRoundTripTests.NecelFlowAParameterFile();
 
-    static object Call(object o, string method, params object[] args)
-    {
-        return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-    }
-
     static string Temp(string name, byte[] data = null)
     {
         string path = Path.Combine(Path.GetTempPath(), "gangjob_" + name);
@@ -37,7 +32,7 @@ public class GangFileJobTests : IDisposable
     {
         return Unit.Answering(() =>
         {
-            Call(form, "ParameterFileDownLoad", path);
+            Gang.Call(form, "ParameterFileDownLoad", path);
             Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled));
         }, DialogResult.OK);
     }
@@ -123,7 +118,7 @@ public class GangFileJobTests : IDisposable
                 if (f is SetupForm && f.Visible)
                 {
                     ((PropertyHolderNECEL)Gang.Field<SetupInfo>(f, "setupInfo").PropertyHolder).TargetDevice = device;
-                    Call(f, "okButton_Click", null, EventArgs.Empty);
+                    Gang.Call(f, "okButton_Click", null, EventArgs.Empty);
                     return;
                 }
             }
@@ -153,7 +148,7 @@ public class GangFileJobTests : IDisposable
         Assert.Equal("3", Shown(form, "SettingFileNoTextBox"));
 
         // Setup again opens the default setting file.
-        Setup(form, "uPD78F0001", () => Call(form, "SetUpButtonClick", form, EventArgs.Empty));
+        Setup(form, "uPD78F0001", () => Gang.Call(form, "SetUpButtonClick", form, EventArgs.Empty));
         Assert.Equal("3", Shown(form, "SettingFileNoTextBox"));
         SetupInfo saved = SetupInfoFactroty.Instance.CreateInstance(Prm, UploadSettingFile(form, 3));
         Assert.Equal("uPD78F0001", saved.PRMFile.GetDeviceName(saved.SETFile.SigNo));
@@ -178,7 +173,7 @@ public class GangFileJobTests : IDisposable
         timer.Start();
         try
         {
-            Call(form, "secureModeMenuItem_Click", form, EventArgs.Empty);
+            Gang.Call(form, "secureModeMenuItem_Click", form, EventArgs.Empty);
             Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled));
         }
         finally { timer.Stop(); }

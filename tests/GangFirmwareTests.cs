@@ -59,17 +59,7 @@ public class GangFirmwareTests : IDisposable
         return texts;
     }
 
-    /// <summary>Runs act with the window's synchronization context, so the workers' completions run on this thread while it waits.</summary>
-    static void OnWindowThread(Action act)
-    {
-        SynchronizationContext kept = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-        try { act(); }
-        finally { SynchronizationContext.SetSynchronizationContext(kept); }
-    }
-
-    static object Call(string method, params object[] args) =>
-        typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MainForm.Instance, args);
+    static object Call(string method, params object[] args) => Gang.Call(MainForm.Instance, method, args);
 
     /// <summary>The image in 512-byte blocks, the last one filled up with 0xFF, as the unit receives it.</summary>
     static byte[] Blocks(byte[] image)
@@ -96,7 +86,7 @@ public class GangFirmwareTests : IDisposable
         Assert.Equal(Blocks(image), Unit.Firmware());
         // The completion says so and starts the unit again (setup's prompt that follows is cancelled).
         List<string> captions = null;
-        OnWindowThread(() => captions = Unit.Answering(() =>
+        Gang.OnWindowThread(() => captions = Unit.Answering(() =>
         {
             Call("FirmwareUpdateCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
             Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(MainForm.Instance, "SetUpButton").Enabled));
@@ -132,22 +122,13 @@ public class GangFirmwareTests : IDisposable
     {
         byte[] image = Unit.FirmwareImage(1300, GangSignature);
         HexFile("GANGFW.HEX", image);
-        FieldInfo access = typeof(StickwriterAccess).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
-        object kept = access.GetValue(null);
         Unit.stub_connect("gang-old");
-        access.SetValue(null, null);
         typeof(VerUpForm).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        try
-        {
-            // The first access finds the unit by its old description, offers the dialog and ends the start.
-            List<string> texts = null;
-            OnWindowThread(() => texts = Boxes(() => Assert.Throws<ApplicationException>(() => StickwriterAccess.Instance)));
-            Assert.Equal(new[] { StickWriterMessageResources.MessageStickWriterVerUp, StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
-        }
-        finally
-        {
-            access.SetValue(null, kept);
-        }
+        // The first access finds the unit by its old description, offers the dialog and ends the start.
+        List<string> texts = null;
+        Unit.FirstAccess(typeof(StickwriterAccess), () =>
+            Gang.OnWindowThread(() => texts = Boxes(() => Assert.Throws<ApplicationException>(() => StickwriterAccess.Instance))));
+        Assert.Equal(new[] { StickWriterMessageResources.MessageStickWriterVerUp, StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
         Assert.Equal(Blocks(image), Unit.Firmware());
         Assert.True(StickwriterAccess.Instance.FtdiOpen());        // now found by the new description
     }
@@ -170,7 +151,7 @@ public class GangFirmwareTests : IDisposable
         typeof(VerUpForm).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         VerUpForm.Instance.GangVerUp = StickwriterInfo.Instance.checkOldGANGFirmVersion();
         List<string> texts = null;
-        OnWindowThread(() => texts = Boxes(() => VerUpForm.Instance.ShowDialog()));
+        Gang.OnWindowThread(() => texts = Boxes(() => VerUpForm.Instance.ShowDialog()));
         Assert.Equal(new[] { StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
         Assert.Equal(Blocks(firmware), Unit.Firmware());
         Assert.Contains(StickWriterVerUpResource.MsgInfoConvertEnd, Gang.Field<TextBox>(VerUpForm.Instance, "textBox_state").Text);

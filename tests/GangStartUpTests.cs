@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
 using GarriNix.StickGangWriter.StickWriterAccess;
@@ -27,17 +26,7 @@ public class GangStartUpTests : IDisposable
     [Fact]
     public void NoUnitConnectedMakesTheFirstAccessFail()
     {
-        FieldInfo field = typeof(StickwriterAccess).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
-        object kept = field.GetValue(null);
         Unit.stub_connect("none");
-        field.SetValue(null, null);
-        try
-        {
-            Assert.Throws<InvalidOperationException>(() => StickwriterAccess.Instance);
-        }
-        finally
-        {
-            field.SetValue(null, kept);
-        }
+        Unit.FirstAccess(typeof(StickwriterAccess), () => Assert.Throws<InvalidOperationException>(() => StickwriterAccess.Instance));
     }
 }

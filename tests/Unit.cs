@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
@@ -10,6 +11,7 @@ static class Unit
 {
     [DllImport("ftd2xx.dll")] public static extern int stub_connect(string units);
     [DllImport("ftd2xx.dll")] static extern int stub_firmware(byte[] buf, int max);
+    [DllImport("ftd2xx.dll")] public static extern void stub_press_start();
 
     /// <summary>The last firmware image the unit received.</summary>
     public static byte[] Firmware()
@@ -45,6 +47,16 @@ static class Unit
     static IEnumerable<Form> Cast(this FormCollection forms)
     {
         foreach (Form f in forms) yield return f;
+    }
+
+    /// <summary>Runs act as the first access to a program's singleton: its static instance is cleared for act and put back after.</summary>
+    public static void FirstAccess(Type singleton, Action act)
+    {
+        FieldInfo field = singleton.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+        object kept = field.GetValue(null);
+        field.SetValue(null, null);
+        try { act(); }
+        finally { field.SetValue(null, kept); }
     }
 
     /// <summary>Pumps window messages until done() or the timeout.</summary>

@@ -138,17 +138,7 @@ public class VerUpToolTests : IDisposable
     [Fact]
     public void NoUnitConnectedMakesTheFirstAccessFail()
     {
-        var field = typeof(StickwriterAccess).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        object kept = field.GetValue(null);
         Unit.stub_connect("none");
-        field.SetValue(null, null);
-        try
-        {
-            Assert.Throws<InvalidOperationException>(() => StickwriterAccess.Instance);
-        }
-        finally
-        {
-            field.SetValue(null, kept);
-        }
+        Unit.FirstAccess(typeof(StickwriterAccess), () => Assert.Throws<InvalidOperationException>(() => StickwriterAccess.Instance));
     }
 }
