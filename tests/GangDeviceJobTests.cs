@@ -28,7 +28,7 @@ public class GangDeviceJobTests : IDisposable
     public void Dispose() => Gang.Stop();
 
     /// <summary>Start-up, then a parameter file (reading allowed) and setting file 1 made from it, put on the unit as the File-menu jobs do.</summary>
-    static MainForm Ready(HexFileSaveSlotNoNECEL slot = HexFileSaveSlotNoNECEL.Slot1)
+    internal static MainForm Ready(HexFileSaveSlotNoNECEL slot = HexFileSaveSlotNoNECEL.Slot1)
     {
         MainForm form = Gang.StartUp();
         byte[] prm = SettingFileRoundTripTests.NecelFlowAParameterFile();

@@ -9,6 +9,7 @@ using GarriNix.StickGangWriter.Messaging;
 using GarriNix.StickGangWriter.SettingFileSelect;
 using GarriNix.StickGangWriter.Setup;
 using GarriNix.StickGangWriter.StickWriterAccess;
+using GarriNix.StickGangWriter.StickWriterAccess.GangController;
 using Xunit;
 
 /// <summary>Parameter file, setting file, setup and secure mode jobs of the main window against the stand-in's gang unit.</summary>
@@ -68,7 +69,9 @@ public class GangFileJobTests : IDisposable
     [Fact]
     public void ParameterFileOfWrongSizeNewerVersionOrBadCrcIsRefused()
     {
-        MainForm form = Gang.StartUp();
+        // A setting file for a program device is in place, so EPV is enabled and the start button is given back after each job.
+        MainForm form = GangDeviceJobTests.Ready();
+        byte[] kept = (byte[])StickwriterAccess.Instance.GetParameterFileData(PNo, false).ReturnObject;
         byte[] newer = (byte[])Prm.Clone();
         newer[0]++;
         BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(newer)).CopyTo(newer, 2);
@@ -79,9 +82,16 @@ public class GangFileJobTests : IDisposable
 
         foreach (byte[] file in new[] { shortFile, newer, badCrc })
         {
+            StartButtonChecker.StartButtonStatus = false;   // as the menu handler does first
             Assert.Equal(new[] { StickWriterMessageResources.MessageBoxTitleError }, DownloadParameterFile(form, Temp("bad.prm", file)));
+            Assert.True(StartButtonChecker.StartButtonStatus);
         }
-        Assert.Empty(StickwriterInfo.Instance.PrmFileNameList);
+        // A good file, but Cancel at the registration question.
+        StartButtonChecker.StartButtonStatus = false;
+        Assert.Equal(new[] { StickWriterMessageResources.MessageBoxTitlePrmRegist },
+            Unit.Answering(() => Gang.Call(form, "ParameterFileDownLoad", Temp("TESTPRM.prm", Prm)), DialogResult.Cancel));
+        Assert.True(StartButtonChecker.StartButtonStatus);
+        Assert.Equal(kept, (byte[])StickwriterAccess.Instance.GetParameterFileData(PNo, false).ReturnObject);
     }
 
     [Fact]

@@ -316,8 +316,8 @@ namespace GarriNix.StickGangWriter
 
 			if ( DialogResult.OK == saveFileDialog.ShowDialog())
 			{
-				// If the name check fails, the method returns without re-enabling the buttons
-				// here; DisplayClear and the start-button reset have already run.
+				// If the name check fails, the buttons were never disabled; only the start button
+				// is given back.
 				if(CheckDialogInputFileName())
 				{
 					ButtonEnable(false);
@@ -339,6 +339,9 @@ namespace GarriNix.StickGangWriter
 
 					target.RunWorkerAsync(readInfo);
 
+				}
+				else {
+					procEndPostproc(EpvButton.Enabled);
 				}
 			}
 			else {

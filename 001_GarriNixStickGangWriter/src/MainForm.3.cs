@@ -550,6 +550,10 @@ namespace GarriNix.StickGangWriter
 					ButtonEnable(false);
 					StickwriterAccess.Instance.HexFileUpload((int)slotNo, new CallBack(HexFileUploadCallBack));
 				}
+				else
+				{
+					procEndPostproc(EpvButton.Enabled);
+				}
 			}
 			else
 			{

@@ -145,6 +145,7 @@ namespace GarriNix.StickGangWriter
                         StickWriterMessageResources.MessageBoxTitleError,
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
+                    procEndPostproc(EpvButton.Enabled);
                     return;
                 }
                 // 1.8.1
@@ -158,6 +159,7 @@ namespace GarriNix.StickGangWriter
                         StickWriterMessageResources.MessageBoxTitleError,
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
+                    procEndPostproc(EpvButton.Enabled);
                     return;
                 }
                 // byte型をushort(2byte)扱い
@@ -169,6 +171,7 @@ namespace GarriNix.StickGangWriter
                         StickWriterMessageResources.MessageBoxTitleError,
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
+                    procEndPostproc(EpvButton.Enabled);
                     return;
                 }
 
@@ -180,6 +183,7 @@ namespace GarriNix.StickGangWriter
                        StickWriterMessageResources.MessageBoxTitleError,
                        MessageBoxButtons.OK,
                        MessageBoxIcon.Error);
+                    procEndPostproc(EpvButton.Enabled);
                     return;
                 }
             }
@@ -188,6 +192,7 @@ namespace GarriNix.StickGangWriter
                 MessageBox.Show("IOException",
                     StickWriterMessageResources.MessageBoxTitleError,
                     MessageBoxButtons.OK);
+                procEndPostproc(EpvButton.Enabled);
                 return;
             }
 
@@ -209,6 +214,7 @@ namespace GarriNix.StickGangWriter
                         MessageBoxButtons.OKCancel,
                         MessageBoxIcon.Question))
                 {
+                    procEndPostproc(EpvButton.Enabled);
                     return;
                 }
                 // An overwrite is remembered with its number. After a successful download, setup
@@ -227,6 +233,7 @@ namespace GarriNix.StickGangWriter
                         MessageBoxButtons.OKCancel,
                         MessageBoxIcon.Question))
                     {
+                        procEndPostproc(EpvButton.Enabled);
                         return;
                 }
             }
@@ -401,6 +408,9 @@ namespace GarriNix.StickGangWriter
                 worker.RunWorkerCompleted += SetFileDownloadCompleted;
                 worker.RunWorkerAsync(dt);
             }
+            else {
+                procEndPostproc(EpvButton.Enabled);
+            }
         }
 
         void SetFileDownloadCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -442,6 +452,9 @@ namespace GarriNix.StickGangWriter
                     worker.DoWork += StickwriterAccess.Instance.GetSettingFileData;
                     worker.RunWorkerCompleted += SetFileUploadCompleted;
                     worker.RunWorkerAsync(selectedFileInfo.No + (int)SetMemType.UserSetting);
+                }
+                else {
+                    procEndPostproc(EpvButton.Enabled);
                 }
             }
             else {
