@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
 using GarriNix.StickGangWriter.Messaging;
+using GarriNix.StickGangWriter.Setup;
 using GarriNix.StickGangWriter.StickWriterAccess;
 using GarriNix.StickGangWriter.VerUp.Message;
 using Xunit;
@@ -186,9 +187,31 @@ public class GangFirmwareTests : IDisposable
         Gang.Field<CheckBox>(form, "traceCheckBox").Checked = false;
         Assert.Equal("", trace.Text);
 
-        // Option: the dialog edits the option object the window keeps.
-        object option = Gang.Field<object>(form, "m_option");
-        Assert.Equal(new[] { "Option" }, Unit.Answering(() => Call("OptionMenuItemClick", null, EventArgs.Empty), DialogResult.OK));
-        Assert.Same(option, Gang.Field<object>(form, "m_option"));
+        // Option: a change in the dialog reaches the window's option and the saved user settings on OK only.
+        OptionObject option = Gang.Field<OptionObject>(form, "m_option");
+        int algorithm = option.Gang_SerialAlgorithm;
+        foreach (DialogResult answer in new[] { DialogResult.Cancel, DialogResult.OK })
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is OptionForm dialog && dialog.Modal)
+                    {
+                        dialog.Option.Gang_SerialAlgorithm = algorithm + 1;
+                        dialog.DialogResult = answer;
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            Call("OptionMenuItemClick", null, EventArgs.Empty);
+            timer.Stop();
+            int expected = answer == DialogResult.OK ? algorithm + 1 : algorithm;
+            Assert.Equal(expected, option.Gang_SerialAlgorithm);
+            Assert.Equal(expected, new OptionObject().Copy().Gang_SerialAlgorithm);
+        }
+        option.Gang_SerialAlgorithm = algorithm;
     }
 }

@@ -355,6 +355,8 @@ namespace GarriNix.StickGangWriter
 			// 
 			this.OptionMenuItem.Name=NOption;
 			resources.ApplyResources(this.OptionMenuItem, NOption);
+			this.OptionMenuItem.MouseLeave += new System.EventHandler(this.ControlMouseLeave);
+			this.OptionMenuItem.MouseEnter += new System.EventHandler(this.ControlMouseEnter);
 			this.OptionMenuItem.Click += new System.EventHandler(this.OptionMenuItemClick);
 			// 
 			// toolStripSeparator4
@@ -366,6 +368,8 @@ namespace GarriNix.StickGangWriter
 			// 
 			this.secureModeMenuItem.Name=MSecureMode;
 			resources.ApplyResources(this.secureModeMenuItem, MSecureMode);
+			this.secureModeMenuItem.MouseLeave += new System.EventHandler(this.ControlMouseLeave);
+			this.secureModeMenuItem.MouseEnter += new System.EventHandler(this.ControlMouseEnter);
 			this.secureModeMenuItem.Click += new System.EventHandler(this.secureModeMenuItem_Click);
 			// 
 			// toolStripSeparator5

@@ -566,11 +566,11 @@ namespace GarriNix.StickGangWriter
 		{
 			progressJobNameTextBox.Text = "";
 			OptionForm optionForm = new OptionForm();
-            // Changes are copied back to m_option only when the dialog closes with OK.
-            optionForm.Option = m_option;
+            // The dialog edits a copy; its changes are copied back to m_option only when it closes with OK.
+            optionForm.Option = m_option.Copy();
 			if(optionForm.ShowDialog() == DialogResult.OK)
 			{
-                m_option = optionForm.Option;		
+                m_option.CopyFrom(optionForm.Option);
 				}
 		}
 

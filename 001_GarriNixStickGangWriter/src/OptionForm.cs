@@ -44,7 +44,7 @@ namespace GarriNix.StickGangWriter
 		}
 
 		/// <summary>
-		/// 編集するオプション（値はユーザー設定に保存される）
+		/// 編集するオプション（写し。OKで閉じたときだけ呼び出し側が値を戻して保存する）
 		/// </summary>
 		public OptionObject Option
 		{

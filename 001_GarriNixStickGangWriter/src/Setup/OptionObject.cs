@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace GarriNix.StickGangWriter.Setup
 {
     /// <summary>
@@ -6,15 +8,40 @@ namespace GarriNix.StickGangWriter.Setup
     /// </summary>
     public class OptionObject
     {
+        // The window's object works on the user settings, which its setters save. A copy works
+        // on a settings instance of its own, which nothing saves.
+        private Properties.Settings settings = Properties.Settings.Default;
+
+        /// <summary>
+        /// A copy for the Option dialog, starting from the saved values: its changes stay in it
+        /// until CopyFrom takes them over.
+        /// </summary>
+        public OptionObject Copy()
+        {
+            return new OptionObject { settings = new Properties.Settings() };
+        }
+
+        /// <summary>
+        /// Takes over the values of a copy and saves them.
+        /// </summary>
+        public void CopyFrom(OptionObject copy)
+        {
+            foreach (SettingsProperty property in settings.Properties)
+            {
+                settings[property.Name] = copy.settings[property.Name];
+            }
+            Properties.Settings.Default.Save();
+        }
+
         /// <summary>
         /// Size of the serial number in bytes.
         /// </summary>
         public uint Gang_SerialSize
         {
-            get { return Properties.Settings.Default.SERIAL_SIZE; }
+            get { return settings.SERIAL_SIZE; }
             set
             {
-                Properties.Settings.Default.SERIAL_SIZE = value;
+                settings.SERIAL_SIZE = value;
                 Properties.Settings.Default.Save();
             }
         }
@@ -24,10 +51,10 @@ namespace GarriNix.StickGangWriter.Setup
         /// </summary>
         public uint Gang_SerialAddress
         {
-            get { return Properties.Settings.Default.SERIAL_ADDRESS; }
+            get { return settings.SERIAL_ADDRESS; }
             set
             {
-                Properties.Settings.Default.SERIAL_ADDRESS = value;
+                settings.SERIAL_ADDRESS = value;
                 Properties.Settings.Default.Save();
             }
         }
@@ -37,10 +64,10 @@ namespace GarriNix.StickGangWriter.Setup
         /// </summary>
         public ulong Gang_SerialNo
         {
-            get { return Properties.Settings.Default.SERIAL_NO; }
+            get { return settings.SERIAL_NO; }
             set
             {
-                Properties.Settings.Default.SERIAL_NO = value;
+                settings.SERIAL_NO = value;
                 Properties.Settings.Default.Save();
             }
         }
@@ -50,10 +77,10 @@ namespace GarriNix.StickGangWriter.Setup
         /// </summary>
         public int Gang_SerialAlgorithm
         {
-            get { return Properties.Settings.Default.SERIAL_ALGORITHM; }
+            get { return settings.SERIAL_ALGORITHM; }
             set
             {
-                Properties.Settings.Default.SERIAL_ALGORITHM = value;
+                settings.SERIAL_ALGORITHM = value;
                 Properties.Settings.Default.Save();
             }
         }
