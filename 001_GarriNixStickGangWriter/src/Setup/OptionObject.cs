@@ -30,7 +30,16 @@ namespace GarriNix.StickGangWriter.Setup
             {
                 settings[property.Name] = copy.settings[property.Name];
             }
-            Properties.Settings.Default.Save();
+            Save();
+        }
+
+        // Only the window's object saves; a copy keeps its values to itself.
+        private void Save()
+        {
+            if (settings == Properties.Settings.Default)
+            {
+                settings.Save();
+            }
         }
 
         /// <summary>
@@ -42,7 +51,7 @@ namespace GarriNix.StickGangWriter.Setup
             set
             {
                 settings.SERIAL_SIZE = value;
-                Properties.Settings.Default.Save();
+                Save();
             }
         }
 
@@ -55,7 +64,7 @@ namespace GarriNix.StickGangWriter.Setup
             set
             {
                 settings.SERIAL_ADDRESS = value;
-                Properties.Settings.Default.Save();
+                Save();
             }
         }
 
@@ -68,7 +77,7 @@ namespace GarriNix.StickGangWriter.Setup
             set
             {
                 settings.SERIAL_NO = value;
-                Properties.Settings.Default.Save();
+                Save();
             }
         }
 
@@ -81,7 +90,7 @@ namespace GarriNix.StickGangWriter.Setup
             set
             {
                 settings.SERIAL_ALGORITHM = value;
-                Properties.Settings.Default.Save();
+                Save();
             }
         }
     }
