@@ -217,11 +217,9 @@ struct single {
     uint8_t param_count, licence, default_file;
     uint16_t ok_count, ng_count;
     int table_broken;           /* Convert answers 0x18 */
-    int converted;              /* management info converted */
     uint8_t transfer;           /* command of the DataReceive/DataSend under way, 0 none */
     int next_block;             /* next start-up block to hand out */
     struct buf image_in;        /* firmware blocks being received */
-    struct buf image;           /* last complete firmware image */
 };
 
 /* State of the Stick GANG Writer (program 001). */
@@ -251,7 +249,6 @@ struct socket {
 struct gang {
     uint8_t major, minor;
     uint16_t build;
-    uint8_t rotary;
     uint8_t default_file;       /* 1..8 */
     int table_broken;           /* Convert answers 0x18 */
     struct socket sockets[SOCKETS];
@@ -267,8 +264,6 @@ struct gang {
     int in_blocks;
     struct buf in;              /* data blocks received */
     struct hex_slot hex_in;     /* hex slot being received */
-    struct buf gang_image;      /* last complete gang firmware */
-    struct buf stick_image;     /* last complete stick firmware */
 };
 
 struct unit;
@@ -302,7 +297,7 @@ static struct unit units[MAX_UNITS];
 static int unit_count;
 static struct handle handles[MAX_HANDLES];
 static uint32_t next_handle = 1;
-static const struct buf *last_image;   /* last complete firmware image of any unit */
+static struct buf last_image;          /* last complete firmware image of any unit */
 
 /* ---------------------------------------------------------------- EEPROM */
 
@@ -389,21 +384,37 @@ static int ee_string(const struct unit *u, int which, char *out, size_t max)
 
 /* ---------------------------------------------------------------- single Stick Writer */
 
+/* Reads "major.minor" from the environment variable name. */
+static void env_version(const char *name, uint8_t *major, uint8_t *minor, unsigned a, unsigned b)
+{
+    const char *v = getenv(name);
+    if (v)
+        sscanf(v, "%u.%u", &a, &b);
+    *major = (uint8_t)a;
+    *minor = (uint8_t)b;
+}
+
+static uint16_t env_number(const char *name, unsigned deflt)
+{
+    const char *v = getenv(name);
+    return (uint16_t)(v ? strtoul(v, NULL, 0) : deflt);
+}
+
+/* FTD2XX_STUB_SW_CONTROL_TABLE=broken: Convert answers 0x18. */
+static int env_table_broken(void)
+{
+    const char *v = getenv("FTD2XX_STUB_SW_CONTROL_TABLE");
+    return v && strcmp(v, "broken") == 0;
+}
+
 static void single_init(struct unit *u)
 {
     struct single *sw = &u->sw;
-    const char *v;
-    unsigned major = 4, minor = 1;
 
     ee_init(u->ee, 0x05E0, 0xFB1C, "FTDI", "FT245R USB FIFO", "SW000001");
-    if ((v = getenv("FTD2XX_STUB_SW_VERSION")) != NULL)
-        sscanf(v, "%u.%u", &major, &minor);
-    sw->major = (uint8_t)major;
-    sw->minor = (uint8_t)minor;
-    v = getenv("FTD2XX_STUB_SW_BUILD");
-    sw->build = (uint16_t)(v ? strtoul(v, NULL, 0) : 1);
-    v = getenv("FTD2XX_STUB_SW_CONTROL_TABLE");
-    sw->table_broken = v && strcmp(v, "broken") == 0;
+    env_version("FTD2XX_STUB_SW_VERSION", &sw->major, &sw->minor, 4, 1);
+    sw->build = env_number("FTD2XX_STUB_SW_BUILD", 1);
+    sw->table_broken = env_table_broken();
     memcpy(sw->serial, "0001000001000001001", 20);
     sw->licence = 1;
     sw->default_file = 1;
@@ -484,9 +495,8 @@ static void single_command(struct unit *u, uint8_t code, const uint8_t *data, si
             break;
         }
         sw->transfer = 0;
-        sw->image.len = 0;
-        buf_add(&sw->image, sw->image_in.data, sw->image_in.len);
-        last_image = &sw->image;
+        last_image.len = 0;
+        buf_add(&last_image, sw->image_in.data, sw->image_in.len);
         reply_status(out, code, ST_NORMAL_END);
         break;
 
@@ -494,7 +504,6 @@ static void single_command(struct unit *u, uint8_t code, const uint8_t *data, si
         if (sw->table_broken) {
             reply_status(out, code, ST_TABLE_BROKEN);
         } else {
-            sw->converted = 1;
             reply_status(out, code, ST_NORMAL_END);
         }
         break;
@@ -532,23 +541,6 @@ static uint32_t byte_sum(const uint8_t *p, size_t n)
     return sum;
 }
 
-/* Reads "major.minor" from the environment variable name. */
-static void env_version(const char *name, uint8_t *major, uint8_t *minor)
-{
-    const char *v = getenv(name);
-    unsigned a = 1, b = 0;
-    if (v)
-        sscanf(v, "%u.%u", &a, &b);
-    *major = (uint8_t)a;
-    *minor = (uint8_t)b;
-}
-
-static uint16_t env_number(const char *name, unsigned deflt)
-{
-    const char *v = getenv(name);
-    return (uint16_t)(v ? strtoul(v, NULL, 0) : deflt);
-}
-
 static void gang_init(struct unit *u)
 {
     struct gang *g = &u->gang;
@@ -557,12 +549,11 @@ static void gang_init(struct unit *u)
     uint16_t build;
 
     ee_init(u->ee, 0x0403, 0x6001, "Soldevan.", "Stick GANG Writer", "GW000001");
-    env_version("FTD2XX_STUB_GANG_FW", &g->major, &g->minor);
+    env_version("FTD2XX_STUB_GANG_FW", &g->major, &g->minor, 1, 0);
     g->build = env_number("FTD2XX_STUB_GANG_BUILD", 100);
-    env_version("FTD2XX_STUB_STICK_FW", &major, &minor);
+    env_version("FTD2XX_STUB_STICK_FW", &major, &minor, 1, 0);
     build = env_number("FTD2XX_STUB_STICK_BUILD", 100);
-    v = getenv("FTD2XX_STUB_SW_CONTROL_TABLE");
-    g->table_broken = v && strcmp(v, "broken") == 0;
+    g->table_broken = env_table_broken();
     g->default_file = 1;
 
     v = getenv("FTD2XX_STUB_GANG_SOCKETS");
@@ -611,8 +602,6 @@ static void gang_free(struct gang *g)
     buf_free(&g->sysinfo);
     buf_free(&g->out);
     buf_free(&g->in);
-    buf_free(&g->gang_image);
-    buf_free(&g->stick_image);
 }
 
 /* Appends one block to hand out on a data request. */
@@ -740,7 +729,6 @@ static void socket_resize(struct socket *s, size_t size)
 static void gang_record(const struct gang *g, uint8_t r[65])
 {
     memset(r, 0, 65);
-    r[1] = g->rotary;
     r[2] = g->default_file;
     r[3] = g->minor;
     r[4] = g->major;
@@ -790,7 +778,7 @@ static uint16_t socket_run(struct socket *s, uint8_t code, const struct buf *ima
         }
         if (code != TG_VERIFY)
             memcpy(s->mem, image->data, image->len);
-        if (memcmp(s->mem, image->data, image->len) != 0)
+        else if (memcmp(s->mem, image->data, image->len) != 0)
             return TE_VERIFY;
         if (code != TG_SERIAL_EPV)
             return TE_ACK;
@@ -848,6 +836,7 @@ static void target_command(struct gang *g, uint8_t code, const uint8_t *data, si
         struct socket *s = &g->sockets[i];
         uint8_t *r = s->record;
         uint16_t err = TE_NOT_CONNECT;
+        uint32_t sum;
 
         if (code == TG_READ && i != data[0] - 1)
             continue;
@@ -866,23 +855,21 @@ static void target_command(struct gang *g, uint8_t code, const uint8_t *data, si
         }
 
         memset(r, 0, RECORD_LEN);
-        r[0] = (uint8_t)(s->mem_len >> 24);             /* done address, BE */
-        r[1] = (uint8_t)(s->mem_len >> 16);
-        r[2] = (uint8_t)(s->mem_len >> 8);
-        r[3] = (uint8_t)s->mem_len;
+        put_be32(r, (uint32_t)s->mem_len);             /* done address, BE */
         r[4] = 1;                                       /* end flag */
         r[5] = code;
         r[6] = err == TE_ACK ? ST_NORMAL_END : ST_TARGET_ERROR;
         r[7] = (uint8_t)(err >> 8);
         r[8] = (uint8_t)err;
         /* program checksum where the host's TargetCommandResult shows it; no data/boot areas */
+        sum = byte_sum(s->mem, s->mem_len);
         if (set_maker(set) == MAKER_GENERIC_BOOT) {
-            put_le32(r + 9, byte_sum(s->mem, s->mem_len));
+            put_le32(r + 9, sum);
         } else if (set_flow(set) == FLOW_E) {
-            put_be32(r + 9, byte_sum(s->mem, s->mem_len));
+            put_be32(r + 9, sum);
         } else {
-            r[9] = (uint8_t)(byte_sum(s->mem, s->mem_len) >> 8);   /* 16-bit sum, BE */
-            r[10] = (uint8_t)byte_sum(s->mem, s->mem_len);
+            r[9] = (uint8_t)(sum >> 8);                 /* 16-bit sum, BE */
+            r[10] = (uint8_t)sum;
         }
         if (code == TG_SIGNATURE && set->len >= SET_SIGNATURE + 17)
             memcpy(r + 13, set->data + SET_SIGNATURE, 17);
@@ -918,12 +905,8 @@ static void in_commit(struct gang *g, struct buf *out)
         break;
     }
     case CMD_FIRMWARE:
-        dst = &g->gang_image;
-        last_image = dst;
-        break;
     case CMD_STICK_FW:
-        dst = &g->stick_image;
-        last_image = dst;
+        dst = &last_image;
         break;
     }
     if (dst) {
@@ -1050,10 +1033,7 @@ static void gang_command(struct unit *u, uint8_t code, const uint8_t *data, size
         out_start(g, code);
         out_block(g, h->name, BLOCK);
         memset(r, 0, 13);
-        r[9] = (uint8_t)(h->image.len >> 24);
-        r[10] = (uint8_t)(h->image.len >> 16);
-        r[11] = (uint8_t)(h->image.len >> 8);
-        r[12] = (uint8_t)h->image.len;
+        put_be32(r + 9, (uint32_t)h->image.len);
         out_block(g, r, 13);
         out_blocks(g, h->image.data, h->image.len);
         reply_status(out, code, ST_NORMAL_END);
@@ -1241,7 +1221,6 @@ static void unit_free(struct unit *u)
 {
     buf_free(&u->in);
     buf_free(&u->sw.image_in);
-    buf_free(&u->sw.image);
     gang_free(&u->gang);
 }
 
@@ -1264,7 +1243,7 @@ static int connect_units(const char *list)
         unit_free(&units[i]);
     memset(units, 0, sizeof units);
     unit_count = 0;
-    last_image = NULL;
+    last_image.len = 0;
     started = 1;
 
     while (list && *list && unit_count < MAX_UNITS) {
@@ -1321,11 +1300,9 @@ int stub_firmware(uint8_t *buf, int max)
 {
     int n = 0;
     enter();
-    if (last_image) {
-        n = (int)last_image->len;
-        if (buf && max > 0 && n > 0)
-            memcpy(buf, last_image->data, (size_t)(n < max ? n : max));
-    }
+    n = (int)last_image.len;
+    if (buf && max > 0 && n > 0)
+        memcpy(buf, last_image.data, (size_t)(n < max ? n : max));
     leave();
     return n;
 }
@@ -1366,7 +1343,6 @@ uint32_t FT_OpenEx(const char *arg, uint32_t flags, uint32_t *handle)
         }
         h->id = next_handle++;
         h->unit = &units[i];
-        h->replies.len = 0;
         units[i].in.len = 0;
         *handle = h->id;
         status = FT_OK;
