@@ -153,7 +153,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         }
 
                         //Send send complete
-                        if (!Send(StickwriterCommandCode.SendCompletion))
+                        if (!Send(StickwriterCommandCode.DataEnd))
                         {
                             this.threadResult = StickwriterResult.OtherError;
                             this.procResult = ProcessResult.USBWriteErr;

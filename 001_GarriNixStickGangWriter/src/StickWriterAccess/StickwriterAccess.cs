@@ -732,7 +732,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 string msg = StickWriterMessageResources.ProgressFirmwareUpdate;
                 
                 // CONFIRM GANG 
-                DataSend saCmd = new DataSend(msg, StickwriterCommandCode.VerUpCommand, new CallBack(this.CommandCallBack), requestData);
+                DataSend saCmd = new DataSend(msg, StickwriterCommandCode.GangFirmwareVersionUp, new CallBack(this.CommandCallBack), requestData);
                 saCmd.WorkMethod();
                 
                 // SET RETURN VALUE
@@ -745,13 +745,13 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.VerUpCommand, false);
+                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.GangFirmwareVersionUp, false);
                 return;
             }
             catch (Exception ex)
             {
                 // FIRMWARE UPDATE COMMAND ERROR
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.VerUpCommand, false);
+                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.GangFirmwareVersionUp, false);
                 return;
             }
         }
@@ -766,7 +766,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = "Gang Firmware Update Command";
             
             // UPDATE FIRMWARE
-            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.VerUpCommand, new CallBack(this.CommandCallBack), firmwareData);
+            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.GangFirmwareVersionUp, new CallBack(this.CommandCallBack), firmwareData);
             saCmd.WorkMethod();
             // Same 3.5-second wait after the transfer as the worker version above.
             System.Threading.Thread.Sleep(3500);
@@ -790,7 +790,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 string msg = StickWriterMessageResources.ProgressFirmwareUpdate;
 
                 // CONFIRM GANG
-                DataSend saCmd = new DataSend(msg, StickwriterCommandCode.Fw2_0BusinessCommand, new CallBack(this.CommandCallBack), requestData);
+                DataSend saCmd = new DataSend(msg, StickwriterCommandCode.SWFirmwareVersionUp, new CallBack(this.CommandCallBack), requestData);
                 saCmd.WorkMethod();
                 
                 // CHECK WORKTHREAD RESULT
@@ -801,14 +801,14 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                StickWriterAccessResult staResult = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.Fw2_0BusinessCommand, false);
+                StickWriterAccessResult staResult = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.SWFirmwareVersionUp, false);
                 e.Result = staResult;
                 return;
             }
             catch (Exception ex)
             {
                 // FIRMWARE UPDATE COMMAND ERROR
-                StickWriterAccessResult staResult = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0, (byte)StickwriterCommandCode.Fw2_0BusinessCommand, false);
+                StickWriterAccessResult staResult = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0, (byte)StickwriterCommandCode.SWFirmwareVersionUp, false);
                 e.Result = staResult;
                 return;
             }
@@ -824,7 +824,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = "Firmware Update Command";
             
             // UPDATE FIRMWARE
-            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.Fw2_0BusinessCommand, new CallBack(this.CommandCallBack), firmwareData);
+            DataSend saCmd = new DataSend(msg, StickwriterCommandCode.SWFirmwareVersionUp, new CallBack(this.CommandCallBack), firmwareData);
             saCmd.WorkMethod();
             
             // CHECK WORKTHREAD RESULT
@@ -903,7 +903,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend || this.receiveDataList == null)
             {
                 // WHEN START COMMAND HAS NOT EXECUTED
-                return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)StickwriterCommandCode.PrmListUploadCommand, false);
+                return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)StickwriterCommandCode.GetParameterFileNameList, false);
             }
 
             this.receiveDataList.Clear();
@@ -911,7 +911,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressParameterFileNameListUpLoad;
             
             // READ SETTING FILE
-            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.PrmListUploadCommand, new CallBack(this.CommandCallBack), updateProgress);
+            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.GetParameterFileNameList, new CallBack(this.CommandCallBack), updateProgress);
             saCmd.WorkMethod();
             
             // SET RETURN VALUE
@@ -999,7 +999,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND IS NOT EXECUTED
-                return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)4, new List<KeyValuePair<string, string>>(), (byte)StickwriterCommandCode.SettingFileListUploadCommand, false);
+                return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)4, new List<KeyValuePair<string, string>>(), (byte)StickwriterCommandCode.GetSettingFileName, false);
             }
 
             this.receiveDataList.Clear();
@@ -1007,7 +1007,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressReadSettingFileList;
             
             // READ SETTING FILE
-            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.SettingFileListUploadCommand, progressUpdate, new CallBack(this.CommandCallBack));
+            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.GetSettingFileName, progressUpdate, new CallBack(this.CommandCallBack));
             saCmd.WorkMethod();
             
             // SET RETURN VALUE
@@ -1134,11 +1134,11 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND HAS NOT BEEN PERFORMED
-                return new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)StickwriterCommandCode.HexFileListUploadCommand, false);
+                return new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)StickwriterCommandCode.GetHexFileName, false);
             }
 
             bool isError = false;
-            var ret = new StickWriterAccessResult((byte)StickwriterCommandCode.HexFileListUploadCommand, false);
+            var ret = new StickWriterAccessResult((byte)StickwriterCommandCode.GetHexFileName, false);
 
             // READ LIST FOR ONLY THE NUMBER OF SLOTS
             for (byte slot = 0; slot < 2; slot++)
@@ -1147,7 +1147,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 if (this.receiveDataList == null)
                 {
                     // WHEN LIST DATA RECEIVE INFORMATION IS NEVER READ
-                    return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)StickwriterCommandCode.HexFileListUploadCommand, false);
+                    return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)StickwriterCommandCode.GetHexFileName, false);
                 }
 
                 this.receiveDataList.Clear();
@@ -1156,7 +1156,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 // WRITE DATA IN RECEIVE DATA LIST (HAS INITIALIZE PROCEDURE)
                 DataReceive saCmd = new DataReceive(
                     StickWriterMessageResources.ProgressHexFileInfomationUpload, 
-                    StickwriterCommandCode.HexFileListUploadCommand, 
+                    StickwriterCommandCode.GetHexFileName, 
                     new CallBack(this.CommandCallBack), 
                     updateProgress, 
                     new byte[] { StickwriterInfo.Instance.GetSlotNumber((HexFileSaveSlotNo)slot) });
@@ -1307,7 +1307,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             // READ SETTING FILE
             this.bgWorker = new BackgroundWorker();
             // The caller's callback gets the uploaded blocks, not this class's CommandCallBack.
-            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.HexFileUploadCommand, callBack, new byte[] { StickwriterInfo.Instance.GetSlotNumber((HexFileSaveSlotNo)(byte)no) });
+            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.GetHexFileData, callBack, new byte[] { StickwriterInfo.Instance.GetSlotNumber((HexFileSaveSlotNo)(byte)no) });
             this.bgWorker.DoWork += new DoWorkEventHandler(this.BackGroundWorkerDoWork);
             this.bgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.HexFileUploadCompleted);
             
@@ -1616,7 +1616,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressHexFileUpload;
             
             // READ SETTING FILE
-            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.HexFileUploadCommand, new CallBack(this.CommandCallBack), new byte[] { StickwriterInfo.Instance.GetSlotNumber(slotNo) });
+            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.GetHexFileData, new CallBack(this.CommandCallBack), new byte[] { StickwriterInfo.Instance.GetSlotNumber(slotNo) });
             saCmd.WorkMethod();
             
             // SET RETURN VALUE
@@ -1758,7 +1758,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND HAS NOT BEEN PERFORMED
-                e.Result = new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)StickwriterCommandCode.SetSystemInfoCommand, false);
+                e.Result = new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)StickwriterCommandCode.SetSystemInformation, false);
                 return;
             }
 
@@ -1778,7 +1778,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressSystemInfomationWrite;
             
             // EXECUTE WORK
-            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.SetSystemInfoCommand, new CallBack(this.CommandCallBack), reqData);
+            CommandResponse saCmd = new CommandResponse(msg, StickwriterCommandCode.SetSystemInformation, new CallBack(this.CommandCallBack), reqData);
             saCmd.WorkMethod();
             e.Result = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, saCmd.CommandCode, saCmd.STFlg);
         }
@@ -2029,11 +2029,11 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             string msg = StickWriterMessageResources.ProgressParameterFileUpload;
             
             // READ PARAMETER FILE
-            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.ParamFileUploadCommand, new CallBack(this.CommandCallBack), updateProgress, BitConverter.GetBytes(parameterNo));
+            DataReceive saCmd = new DataReceive(msg, StickwriterCommandCode.GetParameterFileData, new CallBack(this.CommandCallBack), updateProgress, BitConverter.GetBytes(parameterNo));
             saCmd.WorkMethod();
             
             // PROCESS RETURN VALUE
-            StickWriterAccessResult ret = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, (byte)StickwriterCommandCode.ParamFileUploadCommand, false);
+            StickWriterAccessResult ret = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, (byte)StickwriterCommandCode.GetParameterFileData, false);
             if (saCmd.ThreadResult != StickwriterResult.NormalEnd)
             {
                 // RESPONSE ERROR

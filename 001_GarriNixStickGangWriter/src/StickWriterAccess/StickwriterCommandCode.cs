@@ -79,15 +79,5 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 		SettingFileData = 0x35,
 		/// <summary>Hex to Moto Convert</summary>
 		Convert = 0x50,
-		/// <summary>上記コードの別名（呼び出し側の名前）</summary>
-		VerUpCommand = GangFirmwareVersionUp,
-		Fw2_0BusinessCommand = SWFirmwareVersionUp,
-		PrmListUploadCommand = GetParameterFileNameList,
-		ParamFileUploadCommand = GetParameterFileData,
-		SettingFileListUploadCommand = GetSettingFileName,
-		HexFileListUploadCommand = GetHexFileName,
-		HexFileUploadCommand = GetHexFileData,
-		SetSystemInfoCommand = SetSystemInformation,
-		SendCompletion = DataEnd,
 	};
 }
