@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -7,7 +6,7 @@ namespace GarriNix.StickGangWriter.Setup
     /// <summary>
     /// Supplies the drop-down of boot block ends of the selected device.
     /// </summary>
-    class BootBlockEndTypeConverter : TypeConverter
+    class BootBlockEndTypeConverter : StringConverter
     {
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
         {
@@ -23,24 +22,6 @@ namespace GarriNix.StickGangWriter.Setup
         {
             PropertyHolder holder = (PropertyHolder)context.Instance;
             return new StandardValuesCollection(new List<string>(holder.GetBootBlockEndCollection(1)));
-        }
-
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            if (sourceType == typeof(string))
-            {
-                return true;
-            }
-            return base.CanConvertFrom(context, sourceType);
-        }
-
-        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
-        {
-            if (value is string)
-            {
-                return value;
-            }
-            return base.ConvertFrom(context, culture, value);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace GarriNix.StickGangWriter.Setup
     /// names of a NECEL file, "Mode1".. for each supported Renesas mode, "GenericBoot" for a
     /// generic boot file.
     /// </summary>
-    class CommunicationTypeConverter : TypeConverter
+    class CommunicationTypeConverter : StringConverter
     {
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
         {
@@ -73,24 +73,6 @@ namespace GarriNix.StickGangWriter.Setup
             {
                 modeList.Add(trimmed);
             }
-        }
-
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            if (sourceType == typeof(string))
-            {
-                return true;
-            }
-            return base.CanConvertFrom(context, sourceType);
-        }
-
-        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
-        {
-            if (value is string)
-            {
-                return value;
-            }
-            return base.ConvertFrom(context, culture, value);
         }
     }
 }

@@ -58,9 +58,18 @@ namespace GarriNix.StickGangWriter.Setup
                 {
                     continue;
                 }
-                crc = table[(crc ^ data[i]) & 0xFF] ^ (crc >> 8);
+                crc = Update(crc, data[i]);
             }
             return crc ^ 0xFFFFFFFF;
+        }
+
+        /// <summary>
+        /// Takes one byte into a running CRC-32 (started at 0xFFFFFFFF; the result is XORed with
+        /// 0xFFFFFFFF at the end).
+        /// </summary>
+        public static uint Update(uint crc, byte b)
+        {
+            return table[(crc ^ b) & 0xFF] ^ (crc >> 8);
         }
     }
 }

@@ -17,10 +17,9 @@ namespace GarriNix.StickGangWriter.Setup
         private int selectedDeviceNo;
         private string start = string.Empty;
         private string end = string.Empty;
-        private ShowAddressType displayAddress = ShowAddressType.Block;
 
         /// <summary>
-        /// Raised when DisplayAddress changes.
+        /// Raised when the block display format changes (PropertyHolderNECEL listens to it).
         /// </summary>
         public event EventHandler<DisplayFormatChangedEventArgs> DisplayAddressChanged;
 
@@ -44,27 +43,6 @@ namespace GarriNix.StickGangWriter.Setup
         {
             get { return this.end; }
             set { this.end = value; }
-        }
-
-        /// <summary>
-        /// Whether block ends are shown as block numbers or addresses; a change raises
-        /// DisplayAddressChanged.
-        /// </summary>
-        [Browsable(false)]
-        public ShowAddressType DisplayAddress
-        {
-            get { return this.displayAddress; }
-            set
-            {
-                if (this.displayAddress != value)
-                {
-                    this.displayAddress = value;
-                    if (this.DisplayAddressChanged != null)
-                    {
-                        this.DisplayAddressChanged(this, new DisplayFormatChangedEventArgs(value));
-                    }
-                }
-            }
         }
 
         /// <summary>
@@ -130,16 +108,6 @@ namespace GarriNix.StickGangWriter.Setup
     /// </summary>
     public class FsBlockTypeConverter : DynamicPropertyTypeConverter
     {
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            // The row is edited through its child rows only.
-            if (sourceType == typeof(string))
-            {
-                return false;
-            }
-            return base.CanConvertFrom(context, sourceType);
-        }
-
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             if (destinationType == typeof(string) && value is FSBlock)

@@ -81,16 +81,6 @@ namespace GarriNix.StickGangWriter.Setup
     /// </summary>
     public class FlashShieldWindowTypeConverter : DynamicPropertyTypeConverter
     {
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            // The row is edited through its child rows only.
-            if (sourceType == typeof(string))
-            {
-                return false;
-            }
-            return base.CanConvertFrom(context, sourceType);
-        }
-
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             if (destinationType == typeof(string) && value is FlashShieldWindow)

@@ -250,16 +250,6 @@ namespace GarriNix.StickGangWriter.Setup
     /// </summary>
     public class OperationModeTypeConverter : DynamicPropertyTypeConverter
     {
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            // The row is edited through its child rows only.
-            if (sourceType == typeof(string))
-            {
-                return false;
-            }
-            return base.CanConvertFrom(context, sourceType);
-        }
-
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             if (destinationType == typeof(string) && value is OperationMode)
@@ -275,7 +265,7 @@ namespace GarriNix.StickGangWriter.Setup
     /// FlashShieldWindow: rows whose name begins with "Start" get the start list, the others the
     /// end list.
     /// </summary>
-    internal class BlockListTypeConverter : TypeConverter
+    internal class BlockListTypeConverter : StringConverter
     {
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
         {
@@ -307,24 +297,6 @@ namespace GarriNix.StickGangWriter.Setup
                 blocks = isStart ? fsw.GetStartBlockCollection(1) : fsw.GetEndBlockCollection(1);
             }
             return new StandardValuesCollection(new List<string>(blocks));
-        }
-
-        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
-        {
-            if (sourceType == typeof(string))
-            {
-                return true;
-            }
-            return base.CanConvertFrom(context, sourceType);
-        }
-
-        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-        {
-            if (value is string)
-            {
-                return value;
-            }
-            return base.ConvertFrom(context, culture, value);
         }
     }
 }
