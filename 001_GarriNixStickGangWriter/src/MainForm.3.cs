@@ -418,7 +418,7 @@ namespace GarriNix.StickGangWriter
 				{ this.HexFileNameTextBox2, this.HexFileDateTextBox2, this.HexFileCrcTextBox2 } };
 			for (int slot = 0; slot < boxes.GetLength(0); slot++)
 			{
-				bool exist = !string.IsNullOrEmpty(hexInfo[slot].Name);
+				bool exist = hexInfo[slot].FileEnable;
 				boxes[slot, 0].Text = exist ? hexInfo[slot].Name : string.Empty;
 				boxes[slot, 1].Text = exist ? hexInfo[slot].TimeStamp.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture) : string.Empty;
 				boxes[slot, 2].Text = exist ? hexInfo[slot].Crc.ToString("X8", CultureInfo.InvariantCulture) : string.Empty;
@@ -542,18 +542,11 @@ namespace GarriNix.StickGangWriter
 			saveFileDialog.FileName = "";
 			saveFileDialog.Title = StickWriterMessageResources.MHexFileUpload;
 			saveFileDialog.Filter = "";
-			if (DialogResult.OK == saveFileDialog.ShowDialog())
+			if (DialogResult.OK == saveFileDialog.ShowDialog() && CheckDialogInputFileName())
 			{
-				if (CheckDialogInputFileName())
-				{
-					// StickwriterAccess enables the buttons again when the upload ends.
-					ButtonEnable(false);
-					StickwriterAccess.Instance.HexFileUpload((int)slotNo, new CallBack(HexFileUploadCallBack));
-				}
-				else
-				{
-					procEndPostproc(EpvButton.Enabled);
-				}
+				// StickwriterAccess enables the buttons again when the upload ends.
+				ButtonEnable(false);
+				StickwriterAccess.Instance.HexFileUpload((int)slotNo, new CallBack(HexFileUploadCallBack));
 			}
 			else
 			{

@@ -1,4 +1,5 @@
 using System;
+using GarriNix.StickGangWriter.Setup;
 
 namespace GarriNix.StickGangWriter.HexFileManagement
 {
@@ -99,11 +100,7 @@ namespace GarriNix.StickGangWriter.HexFileManagement
 			uint crc = 0xFFFFFFFF;
 			for (int i = 0; i < size; i++)
 			{
-				crc ^= (i < data.Length) ? data[i] : (byte)0xFF;
-				for (int j = 0; j < 8; j++)
-				{
-					crc = ((crc & 1) != 0) ? ((crc >> 1) ^ 0xEDB88320) : (crc >> 1);
-				}
+				crc = CrcCalculation.Update(crc, (i < data.Length) ? data[i] : (byte)0xFF);
 			}
 			return ~crc;
 		}

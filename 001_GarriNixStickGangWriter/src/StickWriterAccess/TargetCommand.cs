@@ -99,7 +99,6 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
                 bool[] swConnect = StickwriterInfo.Instance.GetSWConnect();
                 byte[][] lastRecord = new byte[8][];
-                uint[] swPercent = new uint[8];
                 for (int i = 0; i < 8; i++)
                 {
                     TargetCommandResult.SetEndStatus(i, !swConnect[i]);
@@ -143,13 +142,12 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         if (TargetCommandResult.EndFlag)
                         {
                             TargetCommandResult.SetEndStatus(i, true);
-                            swPercent[i] = 100;
+                            TargetCommandResult.SwPercentSet(i, 100);
                         }
                         else if (countMax > 0)
                         {
-                            swPercent[i] = (uint)Math.Min(99UL, (ulong)TargetCommandResult.DoneAddress * 100 / countMax);
+                            TargetCommandResult.SwPercentSet(i, (uint)Math.Min(99UL, (ulong)TargetCommandResult.DoneAddress * 100 / countMax));
                         }
-                        TargetCommandResult.SwPercentSet(i, swPercent[i]);
                     }
 
                     uint percentage = 0;
@@ -158,12 +156,12 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     {
                         if (swConnect[i])
                         {
-                            percentage += swPercent[i];
+                            percentage += TargetCommandResult.SwPercentGet(i);
                             connected++;
                         }
                     }
                     DisplayProgress(commandName + " " + StickWriterMessageResources.ProgressCommandRunning,
-                        (connected > 0) ? percentage / connected : 100, (uint[])swPercent.Clone());
+                        (connected > 0) ? percentage / connected : 100, (uint[])TargetCommandResult.SwPercent.Clone());
 
                     if (Array.IndexOf(TargetCommandResult.EndStatus, false) >= 0)
                     {
