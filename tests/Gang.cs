@@ -30,10 +30,13 @@ static class Gang
         OnWindowThread(() => captions = Unit.Answering(() =>
         {
             form.StickwriterStartup();
-            Assert.True(Unit.WaitFor(() => Field<ToolStripButton>(form, "SetUpButton").Enabled));
+            Assert.True(Unit.WaitFor(() => Idle(form)));
         }, DialogResult.Cancel));
         return captions;
     }
+
+    /// <summary>The window takes jobs again: its Setup button is enabled.</summary>
+    public static bool Idle(MainForm form) => Field<ToolStripButton>(form, "SetUpButton").Enabled;
 
     /// <summary>Runs act with the window's synchronization context, so the workers' completions run on this thread while it waits.</summary>
     public static void OnWindowThread(Action act)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
@@ -59,7 +58,7 @@ public class GangDeviceJobTests : IDisposable
             blocks.Add(image.Skip(o).Take(512).Concat(new byte[512]).Take(512).ToArray());
         form.ButtonEnable(false);
         StickwriterAccess.Instance.HexFileDownload(slot, blocks);
-        Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled));
+        Assert.True(Unit.WaitFor(() => Gang.Idle(form)));
     }
 
     /// <summary>Clicks a toolbar button or menu item and waits for the job's end; message boxes are answered.</summary>
@@ -68,21 +67,15 @@ public class GangDeviceJobTests : IDisposable
         TextBox progress = Gang.Field<TextBox>(form, "progressJobNameTextBox");
         return Unit.Answering(() =>
         {
-            object o = form.GetType().GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            ((ToolStripItem)o).PerformClick();
-            Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled
+            Gang.Field<ToolStripItem>(form, item).PerformClick();
+            Assert.True(Unit.WaitFor(() => Gang.Idle(form)
                 && (progress.Text.EndsWith("Completion") || progress.Text.EndsWith("Failure") || progress.Text == "Error from the target")));
         }, DialogResult.OK);
     }
 
     static string Socket(MainForm form, string row, int n) => Gang.Field<Label>(form, "SW" + n + "_" + row + "_label").Text;
 
-    string HexFile(string name, byte[] data)
-    {
-        string path = Path.Combine(dir, name);
-        Unit.WriteIntelHex(path, data);
-        return path;
-    }
+    string HexFile(string name, byte[] data) => Unit.WriteIntelHex(Path.Combine(dir, name), data);
 
     [Fact]
     public void HexFilesDownloadUploadAndDeleteInBothSlots()
@@ -180,7 +173,7 @@ public class GangDeviceJobTests : IDisposable
         Download(form, HexFileSaveSlotNo.Slot1, HexFile("one.hex", Image));
         var epv = new SerialNumberedEPVForm();
         epv.OptionData = new OptionObject { Gang_SerialAddress = 0x3F00, Gang_SerialSize = 2, Gang_SerialNo = 0x1234, Gang_SerialAlgorithm = 0 };
-        epv.GetType().GetMethod("epvButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(epv, new object[] { null, EventArgs.Empty });
+        Gang.Call(epv, "epvButtonClick", null, EventArgs.Empty);
         Assert.True(Unit.WaitFor(() => Gang.Field<Button>(epv, "EpvButton").Enabled));
         Assert.Equal("1234", Socket(form, "SNoLow", 1));
         Assert.Equal("1235", Socket(form, "SNoLow", 2));

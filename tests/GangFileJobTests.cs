@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
 using GarriNix.StickGangWriter.Messaging;
@@ -34,7 +33,7 @@ public class GangFileJobTests : IDisposable
         return Unit.Answering(() =>
         {
             Gang.Call(form, "ParameterFileDownLoad", path);
-            Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled));
+            Assert.True(Unit.WaitFor(() => Gang.Idle(form)));
         }, DialogResult.OK);
     }
 
@@ -120,26 +119,18 @@ public class GangFileJobTests : IDisposable
     /// <summary>Runs act, which opens the setup dialog; there the device is chosen and OK pressed. Waits for the window to show it.</summary>
     static void Setup(MainForm form, string device, Action act)
     {
-        Timer timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms)
-            {
-                if (f is SetupForm && f.Visible)
-                {
-                    ((PropertyHolderNECEL)Gang.Field<SetupInfo>(f, "setupInfo").PropertyHolder).TargetDevice = device;
-                    Gang.Call(f, "okButton_Click", null, EventArgs.Empty);
-                    return;
-                }
-            }
-        };
-        timer.Start();
-        try
+        Unit.WhileOpen(() =>
         {
             act();
-            Assert.True(Unit.WaitFor(() => Shown(form, "TargetDeviceTextBox") == device && Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled));
-        }
-        finally { timer.Stop(); }
+            Assert.True(Unit.WaitFor(() => Shown(form, "TargetDeviceTextBox") == device && Gang.Idle(form)));
+        }, f =>
+        {
+            if (f is SetupForm && f.Visible)
+            {
+                ((PropertyHolderNECEL)Gang.Field<SetupInfo>(f, "setupInfo").PropertyHolder).TargetDevice = device;
+                Gang.Call(f, "okButton_Click", null, EventArgs.Empty);
+            }
+        });
     }
 
     [Fact]
@@ -167,26 +158,18 @@ public class GangFileJobTests : IDisposable
     /// <summary>Runs the Programmer menu's secure mode; the dialog that opens gets the password and OK.</summary>
     static void SecureMode(MainForm form, string password)
     {
-        Timer timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms)
-            {
-                if ((f is SecureModeForm || f is SecureModeUnlockForm) && f.Visible)
-                {
-                    Gang.Field<TextBox>(f, "secureModeTextBox").Text = password;
-                    Gang.Field<Button>(f, f is SecureModeForm ? "buttonSecureModeOK" : "btnOk").PerformClick();
-                    return;
-                }
-            }
-        };
-        timer.Start();
-        try
+        Unit.WhileOpen(() =>
         {
             Gang.Call(form, "secureModeMenuItem_Click", form, EventArgs.Empty);
-            Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(form, "SetUpButton").Enabled));
-        }
-        finally { timer.Stop(); }
+            Assert.True(Unit.WaitFor(() => Gang.Idle(form)));
+        }, f =>
+        {
+            if ((f is SecureModeForm || f is SecureModeUnlockForm) && f.Visible)
+            {
+                Gang.Field<TextBox>(f, "secureModeTextBox").Text = password;
+                Gang.Field<Button>(f, f is SecureModeForm ? "buttonSecureModeOK" : "btnOk").PerformClick();
+            }
+        });
     }
 
     [Fact]

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter;
 using GarriNix.StickGangWriter.Messaging;
@@ -17,9 +16,7 @@ using Xunit;
 [Collection("unit")]
 public class GangFirmwareTests : IDisposable
 {
-    static readonly byte[] StickSignature = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
     static readonly byte[] GangSignature = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x47, 0xDA };
-    static readonly byte[] VerUpSignature = { 0xA5, 0x59, 0xFF, 0x0F, 0x03, 0x41, 0x44, 0x81, 0xBE, 0x57 };
     readonly string dir = Path.Combine(Path.GetTempPath(), "gangfw-" + Guid.NewGuid().ToString("N"));
     readonly string oldDir = Directory.GetCurrentDirectory();
 
@@ -41,22 +38,15 @@ public class GangFirmwareTests : IDisposable
     static List<string> Boxes(Action act)
     {
         List<string> texts = new List<string>();
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
+        Unit.WhileOpen(act, f =>
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (text != null && f.Visible && f.DialogResult == DialogResult.None)
             {
-                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (text != null && f.Visible && f.DialogResult == DialogResult.None)
-                {
-                    texts.Add((string)text.GetValue(f));
-                    f.DialogResult = DialogResult.OK;
-                }
+                texts.Add((string)text.GetValue(f));
+                f.DialogResult = DialogResult.OK;
             }
-        };
-        timer.Start();
-        try { act(); }
-        finally { timer.Stop(); }
+        });
         return texts;
     }
 
@@ -70,12 +60,7 @@ public class GangFirmwareTests : IDisposable
         return sent;
     }
 
-    string HexFile(string name, byte[] image)
-    {
-        string path = Path.Combine(dir, name);
-        Unit.WriteIntelHex(path, image);
-        return path;
-    }
+    string HexFile(string name, byte[] image) => Unit.WriteIntelHex(Path.Combine(dir, name), image);
 
     /// <summary>Programmer menu, stick or gang firmware update: what the handler runs after the file dialog.</summary>
     void MenuUpdate(string check, DoWorkEventHandler update, byte[] image)
@@ -90,7 +75,7 @@ public class GangFirmwareTests : IDisposable
         Gang.OnWindowThread(() => captions = Unit.Answering(() =>
         {
             Call("FirmwareUpdateCompleted", null, new RunWorkerCompletedEventArgs(work.Result, null, false));
-            Assert.True(Unit.WaitFor(() => Gang.Field<ToolStripButton>(MainForm.Instance, "SetUpButton").Enabled));
+            Assert.True(Unit.WaitFor(() => Gang.Idle(MainForm.Instance)));
         }, DialogResult.OK, DialogResult.Cancel));
         Assert.Equal(StickWriterMessageResources.MessageBoxTitleFirmwareUpdateComplete, captions[0]);
     }
@@ -98,7 +83,7 @@ public class GangFirmwareTests : IDisposable
     [Fact]
     public void StickFirmwareUpdateSendsTheSignedImage()
     {
-        MenuUpdate("getSwFirmwareDataList", StickwriterAccess.Instance.FirmWareVersionUp, Unit.FirmwareImage(1300, StickSignature));
+        MenuUpdate("getSwFirmwareDataList", StickwriterAccess.Instance.FirmWareVersionUp, Unit.FirmwareImage(1300, Unit.StickSignature));
     }
 
     [Fact]
@@ -124,11 +109,10 @@ public class GangFirmwareTests : IDisposable
         byte[] image = Unit.FirmwareImage(1300, GangSignature);
         HexFile("GANGFW.HEX", image);
         Unit.stub_connect("gang-old");
-        typeof(VerUpForm).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         // The first access finds the unit by its old description, offers the dialog and ends the start.
         List<string> texts = null;
-        Unit.FirstAccess(typeof(StickwriterAccess), () =>
-            Gang.OnWindowThread(() => texts = Boxes(() => Assert.Throws<ApplicationException>(() => StickwriterAccess.Instance))));
+        Unit.FirstAccess(typeof(VerUpForm), () => Unit.FirstAccess(typeof(StickwriterAccess), () =>
+            Gang.OnWindowThread(() => texts = Boxes(() => Assert.Throws<ApplicationException>(() => StickwriterAccess.Instance)))));
         Assert.Equal(new[] { StickWriterMessageResources.MessageStickWriterVerUp, StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
         Assert.Equal(Blocks(image), Unit.Firmware());
         Assert.True(StickwriterAccess.Instance.FtdiOpen());        // now found by the new description
@@ -137,7 +121,7 @@ public class GangFirmwareTests : IDisposable
     [Fact]
     public void OldStickFirmwareAtStartUpTakesTheUpdatePath()
     {
-        byte[] convert = Unit.FirmwareImage(1300, VerUpSignature), firmware = Unit.FirmwareImage(1500, StickSignature);
+        byte[] convert = Unit.FirmwareImage(1300, Unit.VerUpSignature), firmware = Unit.FirmwareImage(1500, Unit.StickSignature);
         HexFile("KEIFW_V4B1.BIN", convert);
         HexFile("KZJRFW_V5B2.BIN", firmware);
         Environment.SetEnvironmentVariable("FTD2XX_STUB_STICK_BUILD", "1");
@@ -149,13 +133,15 @@ public class GangFirmwareTests : IDisposable
         Assert.True(StickwriterInfo.Instance.checkOldSWFirmVersion());
 
         // What the start-up's completion then opens: the dialog for the sticks only.
-        typeof(VerUpForm).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        VerUpForm.Instance.GangVerUp = StickwriterInfo.Instance.checkOldGANGFirmVersion();
-        List<string> texts = null;
-        Gang.OnWindowThread(() => texts = Boxes(() => VerUpForm.Instance.ShowDialog()));
-        Assert.Equal(new[] { StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
-        Assert.Equal(Blocks(firmware), Unit.Firmware());
-        Assert.Contains(StickWriterVerUpResource.MsgInfoConvertEnd, Gang.Field<TextBox>(VerUpForm.Instance, "textBox_state").Text);
+        Unit.FirstAccess(typeof(VerUpForm), () =>
+        {
+            VerUpForm.Instance.GangVerUp = StickwriterInfo.Instance.checkOldGANGFirmVersion();
+            List<string> texts = null;
+            Gang.OnWindowThread(() => texts = Boxes(() => VerUpForm.Instance.ShowDialog()));
+            Assert.Equal(new[] { StickWriterVerUpResource.ProcEndSuccessInfomation }, texts);
+            Assert.Equal(Blocks(firmware), Unit.Firmware());
+            Assert.Contains(StickWriterVerUpResource.MsgInfoConvertEnd, Gang.Field<TextBox>(VerUpForm.Instance, "textBox_state").Text);
+        });
     }
 
     [Fact]
@@ -192,22 +178,14 @@ public class GangFirmwareTests : IDisposable
         int algorithm = option.Gang_SerialAlgorithm;
         foreach (DialogResult answer in new[] { DialogResult.Cancel, DialogResult.OK })
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            Unit.WhileOpen(() => Call("OptionMenuItemClick", null, EventArgs.Empty), f =>
             {
-                foreach (Form f in Application.OpenForms)
+                if (f is OptionForm dialog && dialog.Modal)
                 {
-                    if (f is OptionForm dialog && dialog.Modal)
-                    {
-                        dialog.Option.Gang_SerialAlgorithm = algorithm + 1;
-                        dialog.DialogResult = answer;
-                        return;
-                    }
+                    dialog.Option.Gang_SerialAlgorithm = algorithm + 1;
+                    dialog.DialogResult = answer;
                 }
-            };
-            timer.Start();
-            Call("OptionMenuItemClick", null, EventArgs.Empty);
-            timer.Stop();
+            });
             int expected = answer == DialogResult.OK ? algorithm + 1 : algorithm;
             Assert.Equal(expected, option.Gang_SerialAlgorithm);
             Assert.Equal(expected, new OptionObject().Copy().Gang_SerialAlgorithm);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -22,31 +23,35 @@ static class Unit
         return buf;
     }
 
-    /// <summary>Runs act; the modal boxes that open meanwhile get the answers in turn (the last repeats) and their captions are kept.</summary>
-    public static List<string> Answering(Action act, params DialogResult[] answers)
+    /// <summary>Runs act; meanwhile each open form is handed to answer every 100 ms.</summary>
+    public static void WhileOpen(Action act, Action<Form> answer)
     {
-        List<string> seen = new List<string>();
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
-            foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f.Modal)
-                {
-                    seen.Add(f.Text);
-                    f.DialogResult = answers[Math.Min(seen.Count, answers.Length) - 1];
-                }
+                answer(f);
             }
         };
         timer.Start();
         try { act(); }
         finally { timer.Stop(); }
-        return seen;
     }
 
-    static IEnumerable<Form> Cast(this FormCollection forms)
+    /// <summary>Runs act; the modal boxes that open meanwhile get the answers in turn (the last repeats) and their captions are kept.</summary>
+    public static List<string> Answering(Action act, params DialogResult[] answers)
     {
-        foreach (Form f in forms) yield return f;
+        List<string> seen = new List<string>();
+        WhileOpen(act, f =>
+        {
+            if (f.Modal)
+            {
+                seen.Add(f.Text);
+                f.DialogResult = answers[Math.Min(seen.Count, answers.Length) - 1];
+            }
+        });
+        return seen;
     }
 
     /// <summary>Runs act as the first access to a program's singleton: its static instance is cleared for act and put back after.</summary>
@@ -71,8 +76,8 @@ static class Unit
         return done();
     }
 
-    /// <summary>Writes data from address 0 as Intel HEX text.</summary>
-    public static void WriteIntelHex(string path, byte[] data)
+    /// <summary>Writes data from address 0 as Intel HEX text; returns the path.</summary>
+    public static string WriteIntelHex(string path, byte[] data)
     {
         StringBuilder sb = new StringBuilder();
         for (int a = 0; a < data.Length; a += 16)
@@ -85,7 +90,12 @@ static class Unit
         }
         sb.Append(":00000001FF\r\n");
         File.WriteAllText(path, sb.ToString());
+        return path;
     }
+
+    /// <summary>The signatures the programs look for in a firmware image: the version-up (convert) firmware's and the new Stick Writer firmware's.</summary>
+    public static readonly byte[] VerUpSignature = { 0xA5, 0x59, 0xFF, 0x0F, 0x03, 0x41, 0x44, 0x81, 0xBE, 0x57 };
+    public static readonly byte[] StickSignature = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
 
     /// <summary>A firmware image of the given size with a 10-byte signature at 0x70.</summary>
     public static byte[] FirmwareImage(int size, byte[] signature)

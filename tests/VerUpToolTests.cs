@@ -12,8 +12,6 @@ using Xunit;
 [Collection("unit")]
 public class VerUpToolTests : IDisposable
 {
-    static readonly byte[] VerUpSignature = { 0xA5, 0x59, 0xFF, 0x0F, 0x03, 0x41, 0x44, 0x81, 0xBE, 0x57 };
-    static readonly byte[] NewSignature = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
     readonly string dir = Path.Combine(Path.GetTempPath(), "verup-" + Guid.NewGuid().ToString("N"));
     readonly string oldDir = Directory.GetCurrentDirectory();
 
@@ -57,7 +55,7 @@ public class VerUpToolTests : IDisposable
     [Fact]
     public void VersionUpFirmwareIsSentInBlocksFromTheHexFile()
     {
-        byte[] image = Unit.FirmwareImage(1000, VerUpSignature);
+        byte[] image = Unit.FirmwareImage(1000, Unit.VerUpSignature);
         Unit.WriteIntelHex("KEIFW_V4B1.BIN", image);
         StickWriterFWWrite fw = new StickWriterFWWrite();
         Assert.Equal(StickwriterResult.NormalEnd, fw.FirmwareUpdate(fw.DEF_CONVERT_FILE));
@@ -71,11 +69,11 @@ public class VerUpToolTests : IDisposable
     public void NewFirmwareIsSentAndAFileWithoutItsSignatureIsRefused()
     {
         StickWriterFWWrite fw = new StickWriterFWWrite();
-        Unit.WriteIntelHex("KZJRFW_V5B2.BIN", Unit.FirmwareImage(600, VerUpSignature));
+        Unit.WriteIntelHex("KZJRFW_V5B2.BIN", Unit.FirmwareImage(600, Unit.VerUpSignature));
         Assert.Single(Unit.Answering(() =>
             Assert.Equal(StickwriterResult.OtherError, fw.FirmwareUpdate(fw.DEF_NEW_FIRM_FILE)), DialogResult.OK));
 
-        byte[] image = Unit.FirmwareImage(600, NewSignature);
+        byte[] image = Unit.FirmwareImage(600, Unit.StickSignature);
         Unit.WriteIntelHex("KZJRFW_V5B2.BIN", image);
         Assert.Equal(StickwriterResult.NormalEnd, fw.FirmwareUpdate(fw.DEF_NEW_FIRM_FILE));
         Assert.Equal(image, Unit.Firmware().Take(600).ToArray());
@@ -112,8 +110,8 @@ public class VerUpToolTests : IDisposable
     [Fact]
     public void TheWholeSequenceRunsFromTheWindowAndExitAsksWhileRunning()
     {
-        Unit.WriteIntelHex("KEIFW_V4B1.BIN", Unit.FirmwareImage(700, VerUpSignature));
-        byte[] image = Unit.FirmwareImage(900, NewSignature);
+        Unit.WriteIntelHex("KEIFW_V4B1.BIN", Unit.FirmwareImage(700, Unit.VerUpSignature));
+        byte[] image = Unit.FirmwareImage(900, Unit.StickSignature);
         Unit.WriteIntelHex("KZJRFW_V5B2.BIN", image);
         SW_VerUpForm form = SW_VerUpForm.Instance;
         form.Show();
