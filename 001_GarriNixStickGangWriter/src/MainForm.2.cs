@@ -750,8 +750,8 @@ namespace GarriNix.StickGangWriter
 									swSerialNoHi[i].Text = string.Empty;
 								}
 							} else {
-								swSerialNoLow[i].Text = TargetCommandResult.GetReneChekuSumPro(i);
-								swSerialNoHi[i].Text = TargetCommandResult.GetReneChekuSumDataUser(i);
+								swSerialNoHi[i].Text = TargetCommandResult.GetProgramFlashCheckSum(i);
+								swSerialNoLow[i].Text = TargetCommandResult.GetDataFlashCheckSumText(i);
 							}
 						}
 				}
