@@ -302,10 +302,9 @@ namespace GarriNix.StickGangWriter.Setup
 					//The first address is the end of the data area minus its size
 					if (block_cnt == 0)
 					{
-						// The first data block starts DMEMSIZE below data[DBLOCK - 1], the value
-						// the comment above calls the end of the data area. That index does not
-						// add DMEMBO, unlike the loop indexes.
-						UInt32 start_addr = (data[sig.DBLOCK - 1] - sig.DMEMSIZE);
+						// The first data block starts DMEMSIZE below data[DMEMBO + DBLOCK - 1], the
+						// value the comment above calls the end of the data area.
+						UInt32 start_addr = (data[sig.DMEMBO + sig.DBLOCK - 1] - sig.DMEMSIZE);
 						String tmpStr = "000" + ":" + start_addr.ToString("X6");
 						startBlock.Add(tmpStr);
 					}
