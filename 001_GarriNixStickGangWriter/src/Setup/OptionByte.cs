@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GarriNix.StickGangWriter.ComponentModel;
@@ -28,8 +29,8 @@ namespace GarriNix.StickGangWriter.Setup
 			private uint optionByteData7;
 			private uint optionByteData8;
 			/// <summary>
-			/// Sized 9 × 4 = 36 bytes. The property setters do not write into it, so it stays all
-			/// zero after construction.
+			/// Sized 9 × 4 = 36 bytes. It is filled from the option byte properties whenever
+			/// OptionByteData is read.
 			/// </summary>
 			private byte[] optionByteAll;
 
@@ -124,7 +125,15 @@ namespace GarriNix.StickGangWriter.Setup
 			[Browsable(false)]
 			public byte[] OptionByteData
 			{
-				get { return optionByteAll; }
+				get
+				{
+					uint[] values = { optionByteData0, optionByteData1, optionByteData2, optionByteData3, optionByteData4, optionByteData5, optionByteData6, optionByteData7, optionByteData8 };
+					for (int i = 0; i < OPTION_BYTE_NUM; i++)
+					{
+						Array.Copy(BitConverter.GetBytes(values[i]), 0, optionByteAll, i * OPTION_BYTE_LENGTH, OPTION_BYTE_LENGTH);
+					}
+					return optionByteAll;
+				}
 			}
 
 			/// <summary>
