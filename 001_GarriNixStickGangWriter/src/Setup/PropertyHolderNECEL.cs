@@ -1116,6 +1116,10 @@ namespace GarriNix.StickGangWriter.Setup
 
                 string supplyClock = null;
                 OnTargetType onTarget = OnTargetType.OnTarget;
+                if ((byte)this.settingFile.ClkMod != 0)
+                {
+                    onTarget = OnTargetType.Internal;
+                }
                 SetBrowsableProperty("SupplyOscllatorProperty", true);
                 if (this.settingFile.Flow == FlowType.FlowA)
                 {
@@ -1161,10 +1165,7 @@ namespace GarriNix.StickGangWriter.Setup
                 // The bounds are rounded down to the clock steps of GetClkValue before the
                 // oscillator builds its list.
                 this.supplyOscllator.InitializeSupplyOscillatorClock(GetClkValue(this.parameterFile.Clkx1Min), GetClkValue(this.parameterFile.Clkx1Max));
-                if (onTarget == OnTargetType.OnTarget)
-                {
-                    this.initilaizeSupplyClock();
-                }
+                this.initilaizeSupplyClock();
 
                 initializeCommandOptions();
 
@@ -1391,7 +1392,7 @@ namespace GarriNix.StickGangWriter.Setup
                 end = 1;
             }
             List<string> items = new List<string>();
-            for (int i = targetStart; i <= end; ++i)
+            for (int i = targetStart; i <= targetStart + end && i < PropertyHolderNECEL.sckStringTable.Length; ++i)
             {
                 items.Add(PropertyHolderNECEL.sckStringTable[i]);
             }
@@ -1526,7 +1527,7 @@ namespace GarriNix.StickGangWriter.Setup
                 end = 1;
             }
             List<string> items = new List<string>();
-            for (int i = targetIndex_start; i <= end; ++i)
+            for (int i = targetIndex_start; i <= targetIndex_start + end && i < PropertyHolderNECEL.baudrateTable.Length; ++i)
             {
                 string bpsStr = string.Format(PropertyHolderNECEL.BaudRateUnitString, PropertyHolderNECEL.baudrateTable[i]);
                 items.Add(bpsStr);
@@ -1848,7 +1849,7 @@ namespace GarriNix.StickGangWriter.Setup
             }
             else
             {
-                this.bootBlockEnd = string.Format("{0:X6}", this.parameterFile.MemoryBlock[Convert.ToUInt32(this.bootBlockEnd, 10)]);
+                this.bootBlockEnd = string.Format("{0:X6}", this.parameterFile.MemoryBlock[this.parameterFile.SignatureSetting[this.settingFile.SaveNo].MEMBO + Convert.ToUInt32(this.bootBlockEnd, 10)]);
             }
             #endregion
         }

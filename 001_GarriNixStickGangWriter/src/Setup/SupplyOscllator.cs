@@ -206,9 +206,7 @@ namespace GarriNix.StickGangWriter.Setup
             this.onTarget = onTarget;
             this.flowType = flow;
 
-            // The onTarget argument stored above is always overwritten with OnTarget here.
             this.SetBrowsableProperty("OnTarget", true);
-            this.onTarget = OnTargetType.OnTarget;
 
             this.SetBrowsableProperty("MultipleRate", true);
 
