@@ -1616,7 +1616,7 @@ namespace GarriNix.StickGangWriter.Setup
 
             List<string> baudRateItemCollection = new List<string>();
 
-            for (i = start; i <= end; i++)
+            for (i = start; i <= start + end && i < baudrateTable.Length; i++)
             {
                 string tmpBaudRate = string.Format(BaudRateUnitString, baudrateTable[i]);
                 baudRateItemCollection.Add(tmpBaudRate);
@@ -2444,7 +2444,7 @@ namespace GarriNix.StickGangWriter.Setup
             }
             else
             {
-                bootBlockEnd = string.Format("{0:X6}", parameterFile.ProgMemoryBlock[Convert.ToUInt32(bootBlockEnd, 10)]);
+                bootBlockEnd = string.Format("{0:X6}", parameterFile.ProgMemoryBlock[parameterFile.SignatureSetting[settingFile.SaveNo].PMEMBO + Convert.ToUInt32(bootBlockEnd, 10)]);
             }
             
         }
