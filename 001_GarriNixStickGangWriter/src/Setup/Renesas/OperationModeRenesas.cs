@@ -676,11 +676,11 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             int blockUseTypeEnd = endBlockNo;
             if (UseBlkType == UseBlockType.DATA_TYPE)
             {
-                blockUseTypeEnd = prm2.Signature[selectedDeviceNo].DEB + blockUseTypeEnd;
+                blockUseTypeEnd = prm2.Signature[selectedDeviceNo].DSB + blockUseTypeEnd;
             }
             else if (UseBlkType == UseBlockType.USER_TYPE)
             {
-                blockUseTypeEnd = prm2.Signature[selectedDeviceNo].UEB + blockUseTypeEnd;
+                blockUseTypeEnd = prm2.Signature[selectedDeviceNo].USB + blockUseTypeEnd;
             }
             return blockUseTypeEnd;
 
