@@ -676,19 +676,19 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                     //IDADD
                     signature[i].IDADD = BitConverter.ToUInt32(paramData, baseIndex + PRMFileRenesas.INDEX_IDADD);
                     //PSB
-                    signature[i].PSB = paramData[PRMFileRenesas.INDEX_PSB];
+                    signature[i].PSB = paramData[baseIndex + PRMFileRenesas.INDEX_PSB];
                     //PEB
-                    signature[i].PEB = paramData[PRMFileRenesas.INDEX_PEB];
+                    signature[i].PEB = paramData[baseIndex + PRMFileRenesas.INDEX_PEB];
                     //DSB
-                    signature[i].DSB = paramData[PRMFileRenesas.INDEX_DSB];
+                    signature[i].DSB = paramData[baseIndex + PRMFileRenesas.INDEX_DSB];
                     //DEB
-                    signature[i].DEB = paramData[PRMFileRenesas.INDEX_DEB];
+                    signature[i].DEB = paramData[baseIndex + PRMFileRenesas.INDEX_DEB];
                     //USB
-                    signature[i].USB = paramData[PRMFileRenesas.INDEX_USB];
+                    signature[i].USB = paramData[baseIndex + PRMFileRenesas.INDEX_USB];
                     //UEB
-                    signature[i].UEB = paramData[PRMFileRenesas.INDEX_UEB];
+                    signature[i].UEB = paramData[baseIndex + PRMFileRenesas.INDEX_UEB];
                     //BATN
-                    signature[i].BATN = paramData[PRMFileRenesas.INDEX_BATN];
+                    signature[i].BATN = paramData[baseIndex + PRMFileRenesas.INDEX_BATN];
                     //Device Code
                     signature[i].DevCode = BitConverter.ToUInt32(paramData, baseIndex + PRMFileRenesas.INDEX_DEVCODE);
                 }
