@@ -1651,7 +1651,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             // Built from the parameter file's base value plus the reset time, so repeated calls
             // give the same entry.
             settingFile.ParameterBlockTwm[1] = parameterFile.ParameterBlockTwm[1] + uint.Parse(customResetTime);
-            settingFile.ParameterBlockTwm[2] += uint.Parse(customWaitTime);
+            settingFile.ParameterBlockTwm[2] = parameterFile.ParameterBlockTwm[2] + uint.Parse(customWaitTime);
         }
 
         private void setBlockAddressInfo()
@@ -1786,7 +1786,12 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             double num = ERROR_MARGIN_MAX;
             // errorMargin must contain a space, as in "4.17 %".
-            string value = errorMargin.Substring(0, errorMargin.IndexOf(' '));
+            int spaceIndex = errorMargin.IndexOf(' ');
+            if (spaceIndex < 0)
+            {
+                return false;
+            }
+            string value = errorMargin.Substring(0, spaceIndex);
             if (!double.TryParse(value, out var result))
             {
                 return false;
