@@ -1313,10 +1313,8 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             #endregion
 
             #region ParameterBlockTable
-            // Twm is read from paramData rather than the local parameterBlockTwm array, so
-            // serialising needs paramData to be set. When the object was filled only through
-            // AnalyzedData, paramData is never assigned in the shown code.
-            uint[] twmArray = this.paramData.ParameterBlockTwm;
+            // Twm is read from the local parameterBlockTwm array.
+            uint[] twmArray = this.parameterBlockTwm;
             var sg2 = new Sg2Time();
             for (int i = 0; i < twmArray.Length; i++)
             {
@@ -1526,6 +1524,10 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 this.signature.DSUM = System.BitConverter.ToUInt32(byteData, INDEX_DSUM); // データサム値(32比特)
                 this.signature.IDADD = System.BitConverter.ToUInt32(byteData, INDEX_IDADD); // IDコードアドレス(32比特)
                 this.signature.SigNo = byteData[INDEX_SIGNO]; // ユーザ保存番号(8比特)
+                this.signature.UMEMSIZE = System.BitConverter.ToUInt32(byteData, INDEX_UMEMSIZE); // ユーザー/ブートプログラム領域のサイズ（32比特）
+                this.signature.USADD = System.BitConverter.ToUInt32(byteData, INDEX_USADD); // ユーザー/ブートプログラム領域の開始アドレス（32比特）
+                this.signature.UEADD = System.BitConverter.ToUInt32(byteData, INDEX_UEADD); // ユーザー/ブートプログラム領域の終了アドレス（32比特）
+                this.signature.DevCode = System.BitConverter.ToUInt32(byteData, INDEX_DEVCODE); // デバイスコード（32比特）
             }
             catch (System.Exception e)
             {
@@ -1554,9 +1556,8 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 // base again reads from offsets 512 and 576. The element count is given in array
                 // elements, not bytes.
                 System.Array.Copy(paramData, INDEX_PARAMETERBLOCKTABLE_BASE + INDEX_TWM, this.parameterBlockTwm, 0, PARAMETERBLOCK_TWM_COUNT);
-                // This copies into parameterBlockTwm with the Twm count, so parameterBlockTwu is
-                // not filled from the file here.
-                System.Array.Copy(paramData, INDEX_PARAMETERBLOCKTABLE_BASE + INDEX_TWU, this.parameterBlockTwm, 0, PARAMETERBLOCK_TWM_COUNT);
+                // This copies into parameterBlockTwu with the Twu count.
+                System.Array.Copy(paramData, INDEX_PARAMETERBLOCKTABLE_BASE + INDEX_TWU, this.parameterBlockTwu, 0, PARAMETERBLOCK_TWU_COUNT);
             }
             catch (System.Exception e)
             {
