@@ -292,6 +292,24 @@ namespace GarriNix.StickGangWriter.Setup {
 
         private void targetCommandCompleted(object sender, RunWorkerCompletedEventArgs e) {
 
+            if (e.Error != null) {
+                this.Cursor = Cursors.Default;
+
+                MessageBox.Show(e.Error.Message, StickWriterMessageResources.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                this.progressBarEvent.Invoke(0, new EventArgs());
+                this.messageChangeEvent.Invoke(TargetCommandCode.SerialEpv + " Failure", new EventArgs());
+
+                // xLiteのギャングスイッチボタンチェック処理を開始
+                GangController.StartButtonChecker.StartButtonStatus = true;
+
+                this.EpvButton.Enabled = true;
+                this.SettingButton.Enabled = true;
+                this.cancelButton.Enabled = true;
+
+                return;
+            }
+
             StickWriterAccessResult result = (StickWriterAccessResult)e.Result;
 
             this.Cursor = Cursors.Default;
