@@ -324,6 +324,10 @@ namespace GarriNix.StickGangWriter.Setup
                     // inside the data area.
                     if((dAreaType != HexFileSaveSlotNo.None) && (dMemSize > 0))
                     {
+                        if ((pAreaType == HexFileSaveSlotNo.None) || (pMemSize == 0))
+                        {
+                            checkFlg = true;
+                        }
                         if((checkFlg == true) &&
                             (dsaddr <= serialAddress) && (deaddr >= ((UInt64)serialAddress + serialSize - 1)))
                         {
