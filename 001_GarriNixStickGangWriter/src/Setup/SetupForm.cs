@@ -427,9 +427,10 @@ namespace GarriNix.StickGangWriter.Setup
                 }
                 catch
                 {
-                    // On failure nothing returns here; the previous setupInfo is kept and rebound
-                    // below.
+                    // On failure the dialog is cancelled, as for an unreadable setting file.
                     MessageBox.Show(StickWriterMessageResources.MessageMakeSettingFileError,StickWriterMessageResources.MessageBoxTitleSetupError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.cancelButton_Click(sender, e);
+                    return;
                 }
             }
             
