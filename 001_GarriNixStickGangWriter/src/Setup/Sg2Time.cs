@@ -225,8 +225,7 @@ namespace GarriNix.StickGangWriter.Setup {
 
 			uiPrmBlk[88] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.NO_CALCLRATE, false, uiPrmBlk[88], flow);
 			uiPrmBlk[90] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, uiPrmBlk[90], flow);
-			// Flow-E rebuilds slots 91–96 from slots 5–8, 77 and 78, which were already packed
-			// above, instead of from the seeded copies.
+			// Flow-E converts the seeded copies of slots 91–96 with the multiplied clock.
 			if(flow != FlowType.FlowE) {
 				uiPrmBlk[91] = Prm2SetPTBL(argFrequency, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[91], flow);
 				uiPrmBlk[92] = Prm2SetPTBL(argFrequency, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[92], flow);
@@ -235,12 +234,12 @@ namespace GarriNix.StickGangWriter.Setup {
 				uiPrmBlk[95] = Prm2SetPTBL(argFrequency, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[95], flow);
 				uiPrmBlk[96] = Prm2SetPTBL(argFrequency, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[96], flow);
 			} else {
-				uiPrmBlk[91] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[5], flow);
-				uiPrmBlk[92] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[6], flow);
-				uiPrmBlk[93] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[7], flow);
-				uiPrmBlk[94] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[8], flow);
-				uiPrmBlk[95] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[77], flow);
-				uiPrmBlk[96] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[78], flow);
+				uiPrmBlk[91] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[91], flow);
+				uiPrmBlk[92] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[92], flow);
+				uiPrmBlk[93] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[93], flow);
+				uiPrmBlk[94] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[94], flow);
+				uiPrmBlk[95] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[95], flow);
+				uiPrmBlk[96] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[96], flow);
 			}
 
 			// With multiFix, slots 91–96 are overwritten with the packed values of slots 5–8, 77
@@ -261,10 +260,10 @@ namespace GarriNix.StickGangWriter.Setup {
 				uiPrmBlk[89] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[89], flow);
 			} else {
 				// Slot 97 always uses the multiplied clock. For Flow-E, slot 98 is computed from
-				// slot 97 after slot 97 has been converted.
+				// its own seeded value with the multiplied clock.
 				uiPrmBlk[97] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[97], flow);
 				if(flow == FlowType.FlowE) {
-					uiPrmBlk[98] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[97], flow);
+					uiPrmBlk[98] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[98], flow);
 					uiPrmBlk[62] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[62], flow);
 					uiPrmBlk[63] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, true, uiPrmBlk[63], flow);
 					uiPrmBlk[86] = Prm2SetPTBL(frq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[86], flow);
