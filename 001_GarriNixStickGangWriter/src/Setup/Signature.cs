@@ -197,9 +197,34 @@ namespace GarriNix.StickGangWriter.Setup
         /// <returns>ハッシュコード</returns>
         public override int GetHashCode()
         {
-            // Hashes the array reference and not its bytes, so two signatures with equal contents
-            // but separate arrays usually hash differently. A null SIG throws here.
-            return this.signature.GetHashCode() ^ this.memorySize.GetHashCode() ^ this.block.GetHashCode();
+            // SIG takes no part in the hash, so signatures with equal bytes in separate arrays hash alike.
+            return this.memorySize.GetHashCode() ^ this.block.GetHashCode();
+        }
+
+        /// <summary>
+        /// バイト配列の内容を比較する
+        /// </summary>
+        private static bool BytesEqual(byte[] a, byte[] b)
+        {
+            if (a == b)
+            {
+                return true;
+            }
+
+            if (a == null || b == null || a.Length != b.Length)
+            {
+                return false;
+            }
+
+            for (int i = 0; i < a.Length; i++)
+            {
+                if (a[i] != b[i])
+                {
+                    return false;
+                }
+            }
+
+            return true;
         }
 
         /// <summary>
@@ -218,10 +243,10 @@ namespace GarriNix.StickGangWriter.Setup
 
             Signature info = (Signature)obj;
 
-            // SIG is compared by reference, so equal bytes held in different arrays are not equal.
-            // MEMBO takes no part in equality, and PRMB, DEVNAME and the four firmware versions
+            // SIG is compared by its bytes, so equal bytes held in different arrays are equal.
+            // MEMBO takes no part in equality, and SIG, PRMB, DEVNAME and the four firmware versions
             // take no part in the hash.
-            if (info.SIG == this.SIG && info.MEMSIZE == this.MEMSIZE && info.BLOCK == this.BLOCK && info.PRMB == this.PRMB && info.DEVNAME == this.DEVNAME && info.DFWV1== this.DFWV1 && info.DFWV2 == this.DFWV2 && info.DFWV3 == this.DFWV3 && info.DFWV4 == this.DFWV4)
+            if (BytesEqual(info.SIG, this.SIG) && info.MEMSIZE == this.MEMSIZE && info.BLOCK == this.BLOCK && info.PRMB == this.PRMB && info.DEVNAME == this.DEVNAME && info.DFWV1== this.DFWV1 && info.DFWV2 == this.DFWV2 && info.DFWV3 == this.DFWV3 && info.DFWV4 == this.DFWV4)
             {
                 return true;
             }
@@ -237,7 +262,7 @@ namespace GarriNix.StickGangWriter.Setup
         /// <returns>true:等しい　false:異なる</returns>
         public static bool operator ==(Signature object1, Signature object2)
         {
-            // Both operators defer to Equals, so they inherit its reference comparison of SIG.
+            // Both operators defer to Equals, so they inherit its byte comparison of SIG.
             if (object1.Equals(object2))
             {
                 return true;
