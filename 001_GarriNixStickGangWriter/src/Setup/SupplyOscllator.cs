@@ -317,11 +317,11 @@ namespace GarriNix.StickGangWriter.Setup
                             byte H = rate;
                             byte L = rate;
 
-                            // Splits the byte into digit strings. For 0x25, H is 2, but L is 0x25
-                            // << 4 cut to a byte, which is 0x50 or 80, so the text "2.80" gives
-                            // 2.8.
+                            // Splits the byte into digit strings. For 0x25, H is 2 and L is 5,
+                            // so the text "2.5" gives
+                            // 2.5.
                             H = (byte)(H >> 4);
-                            L = (byte)(L << 4);
+                            L = (byte)(L & 0x0F);
 
                             string letter = string.Format("{0}.{1}", H, L);
 
@@ -351,7 +351,7 @@ namespace GarriNix.StickGangWriter.Setup
                             byte L = rate;
 
                             H = (byte)(H >> 4);
-                            L = (byte)(L << 4);
+                            L = (byte)(L & 0x0F);
 
                             string letter = string.Format("{0}.{1}", H, L);
 
@@ -398,10 +398,10 @@ namespace GarriNix.StickGangWriter.Setup
 
         private static float convertTo(byte byteValue)
         {
-            // Adds the high and low nibbles together. For 0x25 the result is 2 + 5 = 7.
+            // The high nibble is the integer part and the low nibble the tenths. For 0x25 the result is 2.5.
             float H = (byteValue & 0xF0) >> 4;
             float L = (byteValue & 0x0F);
-            return H + L;
+            return H + L / 10;
         }
 
         private FlowType flowType;
