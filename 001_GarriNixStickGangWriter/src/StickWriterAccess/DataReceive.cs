@@ -306,6 +306,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                                     if (receiveByteData[0] != 0x00)
                                     {
                                         //some error occurs
+                                        this.threadResult = StickwriterResult.OtherError;
+                                        this.callBackMethod(this.threadResult, this.receiveData);
                                         break;
                                     }
                                     else
