@@ -100,6 +100,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     {
                         this.threadResult = StickwriterResult.OtherError;
                         this.procResult = ProcessResult.USBWriteErr;
+                        this.callBackMethod(this.threadResult, null);
                     }
                 }
                 else
@@ -108,6 +109,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     {
                         this.threadResult = StickwriterResult.OtherError;
                         this.procResult = ProcessResult.USBWriteErr;
+                        this.callBackMethod(this.threadResult, null);
                     }
                 }
 
@@ -127,8 +129,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         {
                             this.threadResult = StickwriterResult.OtherError;
                             this.procResult = ProcessResult.USBReadErr;
-                            // Returns with no callback when the first reply is missing or times
-                            // out.
+                            // Reports the read error and returns when the first reply is missing.
+                            this.callBackMethod(this.threadResult, null);
                             return;
                         }
                     }
@@ -136,6 +138,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     {
                         this.threadResult = StickwriterResult.OtherError;
                         this.procResult = ProcessResult.USBTimeoutErr;
+                        this.callBackMethod(this.threadResult, null);
                         return;
                     }
 
