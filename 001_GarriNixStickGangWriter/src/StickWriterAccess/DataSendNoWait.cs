@@ -69,6 +69,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 {
                     this.threadResult = StickwriterResult.OtherError;
                     this.procResult = ProcessResult.USBWriteErr;
+                    this.callBackMethod(this.threadResult, this.receiveData);
                 }
 
                 //Receiving command
