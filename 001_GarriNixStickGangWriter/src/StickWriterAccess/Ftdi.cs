@@ -370,9 +370,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 			uint numOfByteRead = 0;
 			Ftdi.FTStatus status = FTStatus.FT_INVALID_HANDLE;
 
-			// The count is never allowed below the buffer length, so a smaller numOfRead still
-			// reads the whole buffer.
-			if (buff.Length > numOfRead)
+			// The count is limited to the buffer length, so the read never goes past the buffer.
+			if (numOfRead > buff.Length)
 			{
 				numOfRead = (uint)buff.Length;
 			}
