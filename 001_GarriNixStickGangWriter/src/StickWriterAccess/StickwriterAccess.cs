@@ -330,7 +330,10 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     else
                     {
                         // DEFAULT SETTING FILE FORMAT IS ERROR
-                        this.EraseSettingFile(StickwriterInfo.Instance.DefaultSetFileNo);
+                        if (StickwriterInfo.Instance.DefaultSetFileNo + 1 != 0xff)
+                        {
+                            this.EraseSettingFile(StickwriterInfo.Instance.DefaultSetFileNo + 1);
+                        }
 
                         // START UP SEQUENCE1 DIALOG DISPLAY.
                         this.defaultSettingFileChangeEvent(null, EventArgs.Empty);
@@ -349,7 +352,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         saEr2.resultDialogMsgDisp();
                         
                         // DELETE DATA OF ERROR AREA
-                        this.EraseSettingFile(StickwriterInfo.Instance.DefaultSetFileNo);
+                        this.EraseSettingFile(StickwriterInfo.Instance.DefaultSetFileNo + 1);
                         // The user is only allowed to go on past a read error when the error
                         // handler does not ask for an exit.
                         if (saEr2.ExitFlg)
@@ -1960,7 +1963,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         // OCCURRENCE OF LOADING ERROR DELETE ERROR SETTING FILE
                         if (!saErTemp.ExitFlg)
                         {
-                            this.EraseSettingFile(selectSFIndex);
+                            this.EraseSettingFile(selectSFIndex + 1);
                         }
                         else
                         {
