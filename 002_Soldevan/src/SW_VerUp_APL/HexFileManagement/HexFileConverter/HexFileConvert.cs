@@ -230,8 +230,12 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
 
                     HexFileType fileType ;
 
-                    // An empty line throws IndexOutOfRangeException here. Lines that start with
+                    // Empty lines and lines that start with
                     // any other character are skipped.
+                    if(readString.Length == 0)
+                    {
+                        continue;
+                    }
                     if(readString[HEX_FILE_RECORD_HEADER_BIT] == INTEL_HEX_RECORD_HEADER)
                     {
                         fileType = HexFileType.Intel ;
@@ -259,10 +263,9 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
 
                 if (binaryData != null)
                 {
-                    // Sized from maximumAddress, which is the address just past the last byte. If
-                    // no data record was read, maximumAddress is 0 and the array has 1 byte, so
-                    // the length check below never sees 0.
-                    byte[] hexFileData = new byte[maximumAddress + 1];
+                    // Sized from minimumAddress up to maximumAddress, which is the address just
+                    // past the last byte. If no data record was read, the array is empty.
+                    byte[] hexFileData = new byte[maximumAddress > minimumAddress ? maximumAddress - minimumAddress : 0];
 
                     for (int i = 0; i < hexFileData.Length; i++)
                     {
@@ -274,9 +277,7 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
                         throw new NotHexFileException();
                     }
 
-                    // Copies maximumAddress + 1 bytes from minimumAddress. If minimumAddress is
-                    // above 0, the source range runs past the written data, and near the 8 MiB end
-                    // it can run past the buffer.
+                    // Copies the bytes from minimumAddress up to maximumAddress.
                     Buffer.BlockCopy(binaryData, (int)minimumAddress, hexFileData, 0, hexFileData.Length);
 
                     // From here on binaryData is the trimmed copy, so the next call needs
@@ -290,7 +291,7 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
         /// <summary>
         /// Parses ':LLOOOOTT&lt;data&gt;CC'. It returns null if the checksum byte does not bring
         /// the sum of all bytes after ':' to 0 mod 256. A parse exception is swallowed and returns
-        /// a partly filled record, not null.
+        /// null.
         /// </summary>
         private Record getIntelHexRecord(string intelRecord)
         {
@@ -339,6 +340,7 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
             catch (System.Exception)
             {
                 // Ignored
+                convertRecord = null;
             }
 
             return convertRecord;
@@ -447,12 +449,15 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
                         }
 
                         // For a type like S0 that sets no Offset, only the checksum byte is
-                        // dropped. If the checksum fails, Data keeps the address and checksum
-                        // bytes.
+                        // dropped. If the checksum fails, null is returned.
                         byte[] buffer = new byte[convertRecord.Data.Length - 1 - convertRecord.Offset];
 
                         Buffer.BlockCopy(convertRecord.Data, (int)convertRecord.Offset, buffer, 0, buffer.Length);
                         convertRecord.Data = buffer;   
+                    }
+                    else
+                    {
+                        convertRecord = null;
                     }
                 }
                 else
@@ -463,6 +468,7 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
             catch (System.Exception)
             {
                 // Ignored
+                convertRecord = null;
             }
             
 
@@ -540,8 +546,8 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
                      updataRecord.RecordType == MOTOROLA_RECORD_TYPE_DATA_24 || 
                      updataRecord.RecordType == MOTOROLA_RECORD_TYPE_DATA_32 )//データレコード
             {
-                // Address was filled only when the checksum passed. After a bad checksum it is 0,
-                // and Data still includes the address bytes.
+                // Address is filled when the checksum passes. Records that fail it are not
+                // passed here.
                 writeAddress = updataRecord.Address;
                 MinimumAddress = writeAddress;
                 MaximumAddress = (uint)(writeAddress + updataRecord.Data.Length);
@@ -917,6 +923,12 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
                     MinimumAddress = memoryBlockStart;
 
                     List<byte> convertData = new List<byte>();
+
+                    convertTemp = new byte[beforeKey - memoryBlockStart];
+
+                    BinaryDataManager.Fill(convertTemp, 0xFF);
+
+                    convertData.AddRange(convertTemp);
 
                     foreach (KeyValuePair<uint, byte> itemValues in convertDataList)
                     {
