@@ -110,6 +110,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
                             return;
                         }
                         errorCount++;
+                        continue;
                     }
 
                     //受信完了
