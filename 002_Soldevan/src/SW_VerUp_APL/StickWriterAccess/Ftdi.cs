@@ -199,9 +199,9 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         public static FTStatus Read(byte[] buff, uint numOfRead) {
             FTStatus state;
 
-            // The request is raised to at least the buffer length, so the whole buffer is always
-            // read. For example, a 30-byte buffer with a request of 10 reads 30 bytes.
-            if (buff.Length > numOfRead) numOfRead = (uint)buff.Length;
+            // The request is limited to the buffer length, so the read never goes past the buffer.
+            // For example, a 30-byte buffer with a request of 40 reads 30 bytes.
+            if (numOfRead > buff.Length) numOfRead = (uint)buff.Length;
 
             if (handle != 0) {
                 uint num;
