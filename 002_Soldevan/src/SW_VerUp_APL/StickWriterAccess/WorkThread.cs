@@ -170,6 +170,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
             {
                 command = 0;
                 recieve_Data = null;
+                return recieve_Data;
             }
 
             //2バイト目のデータ数を取得
