@@ -55,14 +55,24 @@ namespace Soldevan.SW_VerUp_APL
         }
 
         /// <summary>
-        /// A null Result, for example when the work method threw or set no result, is ignored
+        /// A null Result, for example when the work method set no result, is ignored
         /// silently, and no message or refresh follows.
         /// </summary>
         private void StartCommandCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             StickWriterAccess.StickwriterResult result;
 
-            if (e.Result != null)
+            if (e.Error != null)
+            {
+                MessageBox.Show(
+                    Messaging.StickWriterVerUpResource.StickwriterInitializeFailure,
+                    Messaging.StickWriterVerUpResource.MessageBoxTitleError,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+
+                SW_VerUpForm.Instance.Close();
+            }
+            else if (e.Result != null)
             {
                 result = (StickWriterAccess.StickwriterResult)e.Result;
 
@@ -126,7 +136,15 @@ namespace Soldevan.SW_VerUp_APL
         {
             StickWriterAccess.StickwriterResult result;
 
-            if (e.Result != null)
+            if (e.Error != null)
+            {
+                MessageBox.Show(
+                    Messaging.StickWriterVerUpResource.StickwriterInitializeFailure,
+                    Messaging.StickWriterVerUpResource.MessageBoxTitleError,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+            }
+            else if (e.Result != null)
             {
                 result = (StickWriterAccess.StickwriterResult)e.Result;
 
@@ -181,7 +199,17 @@ namespace Soldevan.SW_VerUp_APL
         {
             StickWriterAccess.StickwriterResult result;
 
-            if (e.Result != null)
+            if (e.Error != null)
+            {
+                MessageBox.Show(
+                    Messaging.StickWriterVerUpResource.StickwriterInitializeFailure,
+                    Messaging.StickWriterVerUpResource.MessageBoxTitleError,
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+
+                SW_VerUpForm.Instance.Close();
+            }
+            else if (e.Result != null)
             {
                 result = (StickWriterAccess.StickwriterResult)e.Result;
 
