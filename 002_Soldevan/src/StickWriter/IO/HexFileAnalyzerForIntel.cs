@@ -58,15 +58,21 @@ namespace Soldevan.StickWriter.IO
 
             AnalyzeData = new List<HexData>();
 
-            // The loop ends on the first failing line or record result; a line that is empty or
-            // blank after trimming ends parsing with Ok.
+            // The loop ends on the first failing line or record result; a line that is blank
+            // after trimming is skipped.
             for (int i = 0; i < lines.Length && results == AnalyzeResults.Ok; i++)
             {
                 lineCount += 1;
 
                 // 1レコード解析
-                if (analyzeRecord(lines[i], out length, out data, out match) != AnalyzeResults.Ok)
+                results = analyzeRecord(lines[i], out length, out data, out match);
+                if (results != AnalyzeResults.Ok)
                 {
+                    if (lines[i].Trim().Length == 0)
+                    {
+                        results = AnalyzeResults.Ok;
+                        continue;
+                    }
                     break;
                 }
 
