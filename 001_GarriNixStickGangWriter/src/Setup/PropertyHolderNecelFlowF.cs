@@ -955,7 +955,7 @@ namespace GarriNix.StickGangWriter.Setup
 
 		/// <summary>
 		/// With BpsMax 500000 and BpsMin 115200, start is 0, end is 2 and the list holds all three
-		/// rates. With 250000 and 115200, start is 1, max is 1 and only "250000 bps" is listed.
+		/// rates. With 250000 and 115200, start is 1, max is 1 and both rates are listed.
 		/// </summary>
 		public override ReadOnlyCollection<string> GetUartItemCollection()
 		{
@@ -979,7 +979,7 @@ namespace GarriNix.StickGangWriter.Setup
 			max = max <= 0 ? 1 : max;
 
 			List<string> list = new List<string>();
-			for (int index = start; index <= max; index++)
+			for (int index = start; index <= start + max && index < baudrateTable.Length; index++)
 			{
 				string str = string.Format(BaudRateUnitString, baudrateTable[index]);
 				list.Add(str);
@@ -1356,10 +1356,10 @@ namespace GarriNix.StickGangWriter.Setup
 					}
 					settingFile.DEBLOCK = j_blk;
 				}
-				// The data area's start is the entry at DBLOCK - 1 minus the data size; an entry
+				// The data area's start is the entry at DMEMBO + DBLOCK - 1 minus the data size; an entry
 				// of 0x1000 with a size of 0x400 gives 0xC00. DBLOCK must be at least 1 whenever
 				// DMEMSIZE is nonzero.
-				settingFile.DSADD = parameterFile.DataMemoryBlock[parameterFile.SignatureSetting[sigNo].DBLOCK - 1] - parameterFile.SignatureSetting[sigNo].DMEMSIZE;
+				settingFile.DSADD = parameterFile.DataMemoryBlock[parameterFile.SignatureSetting[sigNo].DMEMBO + parameterFile.SignatureSetting[sigNo].DBLOCK - 1] - parameterFile.SignatureSetting[sigNo].DMEMSIZE;
 			}
 			else
 			{
