@@ -528,10 +528,10 @@ namespace GarriNix.StickGangWriter.Setup
 			{
 				System.Text.StringBuilder sb = new System.Text.StringBuilder();
 				sb.Append(clkx1.ToString("#,##0"));
-				// A multiplier of 0 shows no factor. For example, clkx1 = 8000000, multi = 2 and
-				// TARGET_CLOCK give "8,000,000 Hz * 2 On Target".
+				// A multiplier of 0 shows no factor. For example, clkx1 = 8000000, multi = 0x20 and
+				// TARGET_CLOCK give "8,000,000 Hz * 2.0 On Target".
 				if (multi == 0) sb.Append(" Hz");
-				else sb.AppendFormat(" Hz * {0}", multi);
+				else sb.AppendFormat(" Hz * {0}.{1}", (multi >> 4), (multi & 15));
 
 				//AF550D対応
 				//動作周波数供給方式の情報を表示
