@@ -109,6 +109,12 @@ public class GangFileJobTests : IDisposable
 
         Assert.Equal(set, UploadSettingFile(form, 3));
 
+        // A default setting file of the wrong size is erased by the start-up, which offers the selection; file 3 stays.
+        Gang.Call(StickwriterAccess.Instance, "SettingFileDownload", new SettingFileDownloadData { No = 1, Data = new byte[512] });
+        Assert.Equal(new[] { "Setting File" }, Gang.Restart(form));
+        Assert.Equal("", ((List<KeyValuePair<string, string>>)StickwriterAccess.Instance.GetSettingFileNameList(false).ReturnObject)[0].Key);
+        Assert.Equal(set, UploadSettingFile(form, 3));
+
         // Delete: erase, then the start-up, which finds no default and offers the selection.
         StickwriterAccess.Instance.EraseSettingFile(2 + (int)SetMemType.UserSetting);
         Assert.Equal(new[] { "Setting File" }, Gang.Restart(form));

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Text;
 using GarriNix.StickGangWriter.ComponentModel;
 using GarriNix.StickGangWriter.Setup;
+using GarriNix.StickGangWriter.Setup.Renesas;
 using Xunit;
 
 public class SettingFileRoundTripTests
@@ -99,5 +101,52 @@ public class SettingFileRoundTripTests
         // A changed byte makes the CRC check fail.
         settingFile[100] ^= 0xFF;
         Assert.False(SettingFileManager.CrcCheck(settingFile));
+    }
+
+    [Fact]
+    public void SpeedListsMultiplierAndClockModeFollowTheParameterFile()
+    {
+        byte[] p = NecelFlowAParameterFile();
+        p[0x41] = 0x25;                                       // second multiplier 2.5
+        W32(p, 0x60, 4000000); W32(p, 0x70, 4000000);         // SCK from 4 MHz, the table's second entry
+        W32(p, 0x68, 115200);                                 // BPS from 115200, also the second entry
+        W32(p, 2, CrcCalculation.CalculateFileCrc(p));
+        PropertyHolderNECEL holder = (PropertyHolderNECEL)SetupInfoFactroty.Instance.CreateInstance(p, "SETTING1").PropertyHolder;
+
+        Assert.Equal("40 KHz", holder.GetSckItemCollection().Last());
+        Assert.Equal("9600 bps", holder.GetUartItemCollection().Last());
+        Assert.Equal(new[] { 1.0f, 2.5f }, holder.SupplyOscllatorProperty.MultipleRateCollection);
+
+        // A new setting file takes the writer's clock; it is shown and saved so, with the chosen multiplier.
+        Assert.Equal(OnTargetType.Internal, holder.SupplyOscllatorProperty.OnTarget);
+        holder.SupplyOscllatorProperty.MultipleRate = "2.5";
+        byte[] settingFile = holder.ToByteArray();
+        Assert.Equal(0x25, settingFile[0x60]);
+        Assert.Equal(1, settingFile[0x62]);
+    }
+
+    [Fact]
+    public void FlowESlots91To98AreConvertedFromTheirOwnTimes()
+    {
+        uint[] block = new uint[100];
+        block[5] = block[91] = 1200;                          // the sources of slot 91 and of slots 97 and 98
+        byte[] table = SettingConverter.ToParameterBlockFlowE(block, 12000000, 115200, 0x10, 0, 0);
+        Assert.Equal(table.Skip(4 * 97).Take(4), table.Skip(4 * 98).Take(4));
+        Assert.Equal(table.Skip(4 * 97).Take(4), table.Skip(4 * 91).Take(4));
+    }
+
+    [Fact]
+    public void RenesasParameterFileReadsEachSignaturesBlocksAndMarginErrorsAreRefused()
+    {
+        byte[] p = new byte[0x4000];
+        p[128 + 68] = 1; p[128 + 96 + 68] = 5; p[128 + 96 + 71] = 9;   // PSB of records 0 and 1, DEB of record 1
+        PRMFileStandardSerial prm = new PRMFileStandardSerial(p);
+        Assert.Equal(1, prm.Signature[0].PSB);
+        Assert.Equal(5, prm.Signature[1].PSB);
+        Assert.Equal(9, prm.Signature[1].DEB);
+
+        // A clock too slow for the baud rate gives the plain "0.0" margin, which the input check refuses.
+        PropertyHolderGenericBoot.Instance.ErrorMargin = "0.0";
+        Assert.False(PropertyHolderGenericBoot.Instance.cheakErrorMargin());
     }
 }

@@ -41,6 +41,16 @@ public class VerUpToolTests : IDisposable
     }
 
     [Fact]
+    public void StartUpReadThatThrowsIsReportedAndTheWindowKept()
+    {
+        // What the worker hands on when the unit's read throws.
+        RunWorkerCompletedEventArgs failed = new RunWorkerCompletedEventArgs(null, new IOException("FTDI Read"), false);
+        Assert.Equal(new[] { VerUp::Soldevan.SW_VerUp_APL.Messaging.StickWriterVerUpResource.MessageBoxTitleError },
+            Unit.Answering(() => Gang.Call(new StickWriterStartUp(), "ReStartCommandCompleted", null, failed), DialogResult.OK));
+        Assert.False(SW_VerUpForm.Instance.IsDisposed);
+    }
+
+    [Fact]
     public void ReadIdsTellsAnOldUnitFromAConvertedOne()
     {
         StickWriterIDChange ids = new StickWriterIDChange();
