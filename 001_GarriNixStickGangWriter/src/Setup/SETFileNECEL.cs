@@ -460,7 +460,7 @@ namespace GarriNix.StickGangWriter.Setup
 				// The high nibble is shown as the whole number and the low nibble as the tenths.
 				clkx1String.AppendFormat(" Hz * {0}.{1}", (multi >> 4), (multi & 15));
 			}
-			if (clkMod == ClockModeType.STICKWRITER_OUTPUT)
+			if (clkMod == ClockModeType.TARGET_CLOCK)
 			{
 				clkx1String.Append(" On Target");
 			}
