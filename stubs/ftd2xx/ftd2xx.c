@@ -12,7 +12,7 @@
  *
  * Connected units: environment variable FTD2XX_STUB_UNITS, a comma list read
  * at the first call ("single" = Stick Writer of the version-up tool; "gang" =
- * Stick GANG Writer of program 001, "gang-old" = the same unit not yet
+ * Stick GANG Writer unit, "gang-old" = the same unit not yet
  * updated, which opens as "FT245R USB FIFO GANG" until the host rewrites its
  * EEPROM; unset means "single,gang"; "none" = nothing connected). Unit kinds
  * not known here are skipped. A unit opens by the product description its
@@ -209,7 +209,7 @@ static void reply_status(struct buf *out, uint8_t code, uint8_t status)
 
 /* ---------------------------------------------------------------- units */
 
-/* State of the single Stick Writer (program 002). */
+/* State of the single Stick Writer (version-up tool). */
 struct single {
     uint8_t major, minor;
     uint16_t build;
@@ -222,7 +222,7 @@ struct single {
     struct buf image_in;        /* firmware blocks being received */
 };
 
-/* State of the Stick GANG Writer (program 001). */
+/* State of the Stick GANG Writer. */
 struct hex_slot {
     int used;
     uint8_t name[BLOCK];        /* name block as sent (ASCII, NUL-terminated) */
