@@ -41,7 +41,7 @@ public class VerUpToolTests : IDisposable
     }
 
     [Fact]
-    public void StartUpReadThatThrowsIsReportedAndTheWindowKept()
+    public void RestartReadThatThrowsIsReportedAndTheWindowKept()
     {
         // What the worker hands on when the unit's read throws.
         RunWorkerCompletedEventArgs failed = new RunWorkerCompletedEventArgs(null, new IOException("FTDI Read"), false);

@@ -385,13 +385,13 @@ static int ee_string(const struct unit *u, int which, char *out, size_t max)
 /* ---------------------------------------------------------------- single Stick Writer */
 
 /* Reads "major.minor" from the environment variable name. */
-static void env_version(const char *name, uint8_t *major, uint8_t *minor, unsigned a, unsigned b)
+static void env_version(const char *name, uint8_t *major, uint8_t *minor, unsigned deflt_major, unsigned deflt_minor)
 {
     const char *v = getenv(name);
     if (v)
-        sscanf(v, "%u.%u", &a, &b);
-    *major = (uint8_t)a;
-    *minor = (uint8_t)b;
+        sscanf(v, "%u.%u", &deflt_major, &deflt_minor);
+    *major = (uint8_t)deflt_major;
+    *minor = (uint8_t)deflt_minor;
 }
 
 static uint16_t env_number(const char *name, unsigned deflt)
@@ -581,7 +581,7 @@ static void gang_init(struct unit *u)
     }
 }
 
-/* The same unit before its update: FTDI's IDs and the old description. */
+/* The same unit before its update: VID 0x05E0, PID 0xFB1C and the old description. */
 static void gang_old_init(struct unit *u)
 {
     gang_init(u);

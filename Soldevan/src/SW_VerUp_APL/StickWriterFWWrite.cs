@@ -49,7 +49,7 @@ namespace Soldevan.SW_VerUp_APL
             string upName = "";
             /**** バージョンアップ用か新バージョンかでファイル選択****/
             List<byte[]> lines = new List<byte[]>();
-            byte[] kw = null;
+            byte[] signature = null;
             if (by_update == DEF_CONVERT_FILE)
             {
                 upName = "(for version up)";
@@ -58,7 +58,7 @@ namespace Soldevan.SW_VerUp_APL
 
                 // The signature that must appear at offset 0x70 of a block for it to be taken as
                 // firmware for this mode.
-                kw = new byte[] { 0xA5, 0x59, 0xFF, 0x0F, 0x03, 0x41, 0x44, 0x81, 0xBE, 0x57 };
+                signature = new byte[] { 0xA5, 0x59, 0xFF, 0x0F, 0x03, 0x41, 0x44, 0x81, 0xBE, 0x57 };
 
             }
             else
@@ -67,7 +67,7 @@ namespace Soldevan.SW_VerUp_APL
                 //新ファームウェアへのパスを追加
                 path = Path.Combine(path, Resources.NEW_SW_FIRM);
 
-                kw = new byte[] { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
+                signature = new byte[] { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x53, 0xDA };
 
             }
             /*********************************/
@@ -97,9 +97,9 @@ namespace Soldevan.SW_VerUp_APL
                     {
                         // The length check keeps the indexes 0x70..0x79 in range; blocks that fail
                         // it are skipped.
-                        if ((data.Data.Length >= kw.Length + 0x70)
-                            && (data.Data[0x70] == kw[0]) && (data.Data[0x71] == kw[1]) && (data.Data[0x72] == kw[2]) && (data.Data[0x73] == kw[3]) && (data.Data[0x74] == kw[4])
-                            && (data.Data[0x75] == kw[5]) && (data.Data[0x76] == kw[6]) && (data.Data[0x77] == kw[7]) && (data.Data[0x78] == kw[8]) && (data.Data[0x79] == kw[9]))
+                        if ((data.Data.Length >= signature.Length + 0x70)
+                            && (data.Data[0x70] == signature[0]) && (data.Data[0x71] == signature[1]) && (data.Data[0x72] == signature[2]) && (data.Data[0x73] == signature[3]) && (data.Data[0x74] == signature[4])
+                            && (data.Data[0x75] == signature[5]) && (data.Data[0x76] == signature[6]) && (data.Data[0x77] == signature[7]) && (data.Data[0x78] == signature[8]) && (data.Data[0x79] == signature[9]))
                         {
                             // 該当するプログラム領域に格納された生データを、512バイト単位で切り出す
                             // データ末尾はマクロブロックに満たないため、0xFFで詰める

@@ -122,7 +122,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
                         // A reply whose first byte is not 0x01 means the device rejected the
                         // block, and this is reported as FirmwareVersionUpError rather than
                         // OtherError. An empty reply array would throw here.
-                        if (rvData[0] != 0x01)
+                        if (rvData[0] != (byte)StickwriterResult.NormalEnd)
                         {
                             this.threadResult = StickwriterResult.FirmwareVersionUpError;
                             this.callBackMethod(this.threadResult, this.receiveData);

@@ -72,8 +72,9 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
 
         /// <summary>
         /// The values follow the declaration order starting at zero, so FT_OK is 0. Callers
-        /// elsewhere compare the cast result against 0u, so inserting or reordering members would
-        /// change what counts as success.
+        /// elsewhere compare the result against FT_OK, and the driver returns 0 for success, so
+        /// FT_OK must stay the first member; inserting or reordering members would change what
+        /// counts as success.
         /// </summary>
         public enum FTStatus : uint { FT_OK, FT_INVALID_HANDLE, FT_DEVICE_NOT_FOUND, FT_DEVICE_NOT_OPENED, FT_IO_ERROR, FT_INSUFFICIENT_RESOURCES, FT_INVALID_PARAMETER, FT_INVALID_BAUD_RATE, FT_DEVICE_NOT_OPENED_FOR_ERASE, FT_DEVICE_NOT_OPENED_FOR_WRITE, FT_FAILED_TO_WRITE_DEVICE, FT_EEPROM_READ_FAILED, FT_EEPROM_WRITE_FAILED, FT_EEPROM_ERASE_FAILED, FT_EEPROM_NOT_PRESENT, FT_EEPROM_NOT_PROGRAMMED, FT_INVALID_ARGS, FT_NOT_SUPPORTED, FT_OTHER_ERROR, FT_DEVICE_LIST_NOT_READY };
         public enum FT_OpenEx_Flag : uint { FT_OPEN_BY_SERIAL_NUMBER = 1, FT_OPEN_BY_DESCRIPTION = 2, FT_OPEN_BY_LOCATION = 4 };
@@ -96,10 +97,10 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         public static FTStatus Open(uint timeout)
         {
             FTStatus state;
-            // Location ID.
-            uint locationID = 0;
-            // Serial Number.
-            uint serialNumber = 0;
+            // Device type.
+            uint deviceType = 0;
+            // Device ID.
+            uint deviceId = 0;
             // Serial No.
             StringBuilder serialNo = new StringBuilder(16);
             // Product Name.
@@ -119,7 +120,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
                 // The device info is fetched into locals and thrown away. The results of this call
                 // and of the timeout call don't change the returned state, which reflects only the
                 // open.
-                FT_GetDeviceInfo(handle, ref locationID, ref serialNumber, serialNo, description, ref dummy);
+                FT_GetDeviceInfo(handle, ref deviceType, ref deviceId, serialNo, description, ref dummy);
                 // The same value in milliseconds is used for both the read and write timeouts. It
                 // bounds how long Read can block before it returns short.
                 FT_SetTimeouts(handle, timeout, timeout);
@@ -236,22 +237,22 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         /// ステータスコードです。</returns>
         public static FTStatus ReadEEPROM(out byte[] data) {
             UInt16 value = 0;
-            Int32 num2 = 0;
+            Int32 byteIndex = 0;
             // The layout is 64 words of 16 bits each, unpacked low byte first. Word n ends up at
             // data[2n] and data[2n+1].
             data = new byte[128];
             FTStatus state = FTStatus.FT_OK;
             UInt16 checksum = 0;
 
-            for (uint num = 0; num < 64; num++) {
-                state = (FTStatus)FT_ReadEE(handle, num, ref value);
+            for (uint wordOffset = 0; wordOffset < 64; wordOffset++) {
+                state = (FTStatus)FT_ReadEE(handle, wordOffset, ref value);
                 // If a read fails partway, the words read so far are kept and the rest of the
                 // array stays zero. The failing status is returned.
                 if (state != FTStatus.FT_OK) break;
                 // This running total is never returned or compared.
                 checksum -= value;
-                data[num2++] = (byte)(value & 0xFF);
-                data[num2++] = (byte)(value >> 8);
+                data[byteIndex++] = (byte)(value & 0xFF);
+                data[byteIndex++] = (byte)(value >> 8);
             }
 
             return state;
@@ -268,28 +269,28 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         public static FTStatus WriteEEPROM(byte[] data)
         {
             FTStatus state = FTStatus.FT_OK;
-            UInt16 num2 = 0;
+            UInt16 wordValue = 0;
             // The checksum is seeded with 0xAAAA. Each written word is XORed into it, then the
             // result is rotated left by one bit.
-            UInt16 num3 = 0xAAAA;
+            UInt16 checksum = 0xAAAA;
 
             // Only words 0 through 62 come from the data, so data needs at least 126 bytes or the
             // indexing throws. Bytes 126 and 127 are ignored because word 63 is replaced by the
             // checksum.
-            for (uint num = 0; num < 63; num++) {
+            for (uint wordOffset = 0; wordOffset < 63; wordOffset++) {
                 // The bytes are little-endian, matching ReadEEPROM. For example, data[0]=0x34 and
                 // data[1]=0x12 give the word 0x1234.
-                num2 = (UInt16)((data[num * 2 + 1] << 8) + data[num * 2]);
-                state = (FTStatus)FT_WriteEE(handle, num, num2);
+                wordValue = (UInt16)((data[wordOffset * 2 + 1] << 8) + data[wordOffset * 2]);
+                state = (FTStatus)FT_WriteEE(handle, wordOffset, wordValue);
                 if (state != FTStatus.FT_OK) break;
-                num3 = (UInt16)(num2 ^ num3);
+                checksum = (UInt16)(wordValue ^ checksum);
                 // This is a 16-bit rotate: the top bit moves to bit 0. For example, 0x8001 becomes
                 // 0x0003.
-                num3 = (UInt16)((num3 << 1) | (num3 >> 15));
+                checksum = (UInt16)((checksum << 1) | (checksum >> 15));
             }
 
             // write checksum
-            if (state == FTStatus.FT_OK) state = (FTStatus)FT_WriteEE(handle, 63, num3);
+            if (state == FTStatus.FT_OK) state = (FTStatus)FT_WriteEE(handle, 63, checksum);
 
             return state;
         }

@@ -69,7 +69,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
 		{
 			// The device is opened when the instance is first created. If the open fails, the
 			// first Instance access throws.
-			if ((uint)Soldevan.SW_VerUp_APL.StickWriterAccess.Ftdi.Open() != 0u)
+			if (Soldevan.SW_VerUp_APL.StickWriterAccess.Ftdi.Open() != Ftdi.FTStatus.FT_OK)
 			{
 				throw new InvalidOperationException("StickwriterAccess");
 			}
@@ -89,7 +89,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         /// 正常終了はtrue、エラー終了はfalseです。</returns>
         public bool ftdiOpen ()
 		{
-			if ((uint)Soldevan.SW_VerUp_APL.StickWriterAccess.Ftdi.Open () != 0u) {
+			if (Soldevan.SW_VerUp_APL.StickWriterAccess.Ftdi.Open () != Ftdi.FTStatus.FT_OK) {
 				return false;
 			}
 
@@ -105,7 +105,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         /// 正常終了はtrue、エラー終了はfalseです。</returns>
         public bool ftdiClose ()
 		{
-			if ((uint)Soldevan.SW_VerUp_APL.StickWriterAccess.Ftdi.Close () != 0u) {
+			if (Soldevan.SW_VerUp_APL.StickWriterAccess.Ftdi.Close () != Ftdi.FTStatus.FT_OK) {
 				return false;
 			}
 
@@ -145,8 +145,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
             // Only a timeout is handled here and ends the application. Other exceptions pass
             // through to the BackgroundWorker.
             try {
-                StickwriterResult result = StartCommand();
-                e.Result = result;
+                e.Result = StartCommand();
             } catch (TimeoutException) {
                 // ここに来たら周辺機器の接続状態が不正と判定とする
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StickwriterAccess));
@@ -246,10 +245,10 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
 				byte status = receiveDataList[0][0];
 				switch (status)
 				{
-					case 0x01: 
+					case (byte)StickwriterResult.NormalEnd: 
 						result = StickwriterResult.NormalEnd;
 						break;
-					case 0x18: 
+					case (byte)StickwriterResult.ControlTableBroken: 
 						result = StickwriterResult.ControlTableBroken;
 						break;
 					default:

@@ -94,7 +94,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
             buff[buff.Length - 1] = (byte)(crc >> 8);
 
             //送信
-            if (Ftdi.Write(buff) != 0)
+            if (Ftdi.Write(buff) != Ftdi.FTStatus.FT_OK)
             {
                 return false;
             }
@@ -142,7 +142,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
                     { 0x20 };
 
             //送信
-            if (Ftdi.Write(progressCommand) != 0)
+            if (Ftdi.Write(progressCommand) != Ftdi.FTStatus.FT_OK)
             {
                 return false;
             }
@@ -156,16 +156,16 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         protected byte[] Receive(out byte command)
         {
             int datacount;
-            byte[] datas, recieve_Data;
+            byte[] header, recieve_Data;
 
             Ftdi.FTStatus Receive_Status ;
 
             // The header is the command byte plus a big-endian 16-bit length, the same layout that
             // send writes.
-            datas = new byte[3];     //コマンド受信
+            header = new byte[3];     //コマンド受信
 
             //1バイト目のコマンドを受信
-            Receive_Status = Ftdi.Read(datas, (uint)datas.Length);
+            Receive_Status = Ftdi.Read(header, (uint)header.Length);
             if (Receive_Status != Ftdi.FTStatus.FT_OK)
             {
                 command = 0;
@@ -174,11 +174,11 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
             }
 
             //2バイト目のデータ数を取得
-            command = datas[0];
+            command = header[0];
             // Example: header bytes 0x01 and 0x2C give 300 data bytes.
-            datacount = datas[1];
+            datacount = header[1];
             datacount <<= 8;
-            datacount += datas[2];
+            datacount += header[2];
 
             recieve_Data = new byte[datacount];     //データ格納バッファ
 
@@ -237,7 +237,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
         /// <param name="calcLength">計算データ数</param>
         protected static UInt16 calcCrc16(byte[] buff, int calcLength)
         {
-            UInt16 crc16, crc16work;
+            UInt16 crc16;
 
                 crc16 = 0;
                 // calcLength lets the caller exclude trailing bytes such as the CRC slots. With
@@ -250,8 +250,7 @@ namespace Soldevan.SW_VerUp_APL.StickWriterAccess
                     {
                         if ((crc16 & 1) == 1)
                         {
-                            crc16work = (UInt16)((UInt16)(crc16 >> 1) ^ 0x8408);
-                            crc16 = crc16work;
+                            crc16 = (UInt16)((UInt16)(crc16 >> 1) ^ 0x8408);
                         }
                         else
                         {

@@ -92,7 +92,7 @@ namespace Soldevan.StickWriter.IO
                             // Writing the same address twice stops parsing with AddressOverride.
                             if (AddressAndData.ContainsKey(offset) == false)//重複無し
                             {
-                                AddressAndData.Add(offset, (byte)data[j]);//アドレスとデータの組を追加
+                                AddressAndData.Add(offset, data[j]);//アドレスとデータの組を追加
                                 offset += 1;                              //アドレス増加
                             }
                             else

@@ -1079,38 +1079,38 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
 
             try
             {
-                int sublength = value[0];
+                int hexChar = value[0];
 
-                if (NUMBER_ZERO <= sublength && sublength <= NUMBER_NINE)
+                if (NUMBER_ZERO <= hexChar && hexChar <= NUMBER_NINE)
                 {
-                    result = (byte)((sublength - NUMBER_CALCULATION_VALUE) << BIT_SIZE);
+                    result = (byte)((hexChar - NUMBER_CALCULATION_VALUE) << BIT_SIZE);
                 }
-                else if (SMALL_CHARACTER_A <= sublength && sublength <= SMALL_CHARACTER_F)
+                else if (SMALL_CHARACTER_A <= hexChar && hexChar <= SMALL_CHARACTER_F)
                 {
-                    result = (byte)((sublength - SMALL_CALCULATION_VALUE) << BIT_SIZE);
+                    result = (byte)((hexChar - SMALL_CALCULATION_VALUE) << BIT_SIZE);
                 }
-                else if (RAJE_CHARACTER_A <= sublength && sublength <= RAGE_CHARACTER_F)
+                else if (RAJE_CHARACTER_A <= hexChar && hexChar <= RAGE_CHARACTER_F)
                 {
-                    result = (byte)((sublength - RAJE_CALCULATION_VALUE) << BIT_SIZE);
+                    result = (byte)((hexChar - RAJE_CALCULATION_VALUE) << BIT_SIZE);
                 }
                 else
                 {
                     return false;
                 }
 
-                sublength = value[1];
+                hexChar = value[1];
 
-                if (NUMBER_ZERO <= sublength && sublength <= NUMBER_NINE)
+                if (NUMBER_ZERO <= hexChar && hexChar <= NUMBER_NINE)
                 {
-                    result |= (byte)(sublength - NUMBER_CALCULATION_VALUE);
+                    result |= (byte)(hexChar - NUMBER_CALCULATION_VALUE);
                 }
-                else if (SMALL_CHARACTER_A <= sublength && sublength <= SMALL_CHARACTER_F)
+                else if (SMALL_CHARACTER_A <= hexChar && hexChar <= SMALL_CHARACTER_F)
                 {
-                    result |= (byte)(sublength - SMALL_CALCULATION_VALUE);
+                    result |= (byte)(hexChar - SMALL_CALCULATION_VALUE);
                 }
-                else if (RAJE_CHARACTER_A <= sublength && sublength <= RAGE_CHARACTER_F)
+                else if (RAJE_CHARACTER_A <= hexChar && hexChar <= RAGE_CHARACTER_F)
                 {
-                    result |= (byte)(sublength - RAJE_CALCULATION_VALUE);
+                    result |= (byte)(hexChar - RAJE_CALCULATION_VALUE);
                 }
                 else
                 {
