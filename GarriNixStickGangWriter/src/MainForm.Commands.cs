@@ -379,19 +379,19 @@ namespace GarriNix.StickGangWriter
 					ushort[] commandError = TargetCommandResult.RowErrorCode;
 					
 					// All eight writer slots are checked. A slot is reported only if it is
-					// connected and its code is neither 0x06 nor 0x00; code 0x06 on a connected
+					// connected and its code is neither Ack (0x06) nor 0x00; Ack on a connected
 					// slot is logged as a normal end.
-					for (int i = 0; i < 8; i++) {
-						if ((swConnect[i] == true) && (commandError[i] != (ushort)0x06) && (commandError[i] != (ushort)0x00)) {
+					for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++) {
+						if ((swConnect[i] == true) && (commandError[i] != (ushort)TargetErrorCode.Ack) && (commandError[i] != (ushort)0x00)) {
 							ErrorMessage += "SW" + (i + 1).ToString() + ":" + LogMessageTable.Instance.GetMessageString(
 								commandError[i]) + "\n";
 							TraceLog.Instance.Add(">SW" + (i + 1).ToString() + ":" + LogMessageTable.Instance.GetMessageString(
 								commandError[i]));
 						}
 
-						// The `!= 0x00` test here is always true once the code equals 0x06, so
-						// only the 0x06 check has any effect.
-						if ((swConnect[i] == true) && (commandError[i] == (ushort)0x06) && (commandError[i] != (ushort)0x00)) {
+						// The `!= 0x00` test here is always true once the code equals Ack, so
+						// only the Ack check has any effect.
+						if ((swConnect[i] == true) && (commandError[i] == (ushort)TargetErrorCode.Ack) && (commandError[i] != (ushort)0x00)) {
 							TraceLog.Instance.Add(">SW" + (i + 1).ToString() + ":" + "正常終了");
 						}
 
@@ -482,7 +482,7 @@ namespace GarriNix.StickGangWriter
 			// update is pending, the form is built at once from the default in-memory data, with
 			// no read from the writer.
 			if (defaultSetFileNo >= 0 &&
-				defaultSetFileNo < 8) {
+				defaultSetFileNo < StickwriterInfo.SETTINGFILE_NO_MAX) {
 				selectFile = new SelectFileInformation();
 				selectFile.SetSelectedItem(defaultSetFileNo, "", "");
 				if (!g_SetupUpdateFlg) {
@@ -542,14 +542,14 @@ namespace GarriNix.StickGangWriter
 			//
 			// セットアップフォームの表示
 			// 
-			SetupForm still;
+			SetupForm setupForm;
 			// With no setting file on the writer, the form is opened from the parameter file and
 			// the selected file name instead.
 			if (SetAndPrmData.SettingFile == null) {
-				still = new SetupForm(SetAndPrmData.ParameterFile, selectFile.SettingFileName);
+				setupForm = new SetupForm(SetAndPrmData.ParameterFile, selectFile.SettingFileName);
 			} else {
 				try {
-				still = new SetupForm(SetAndPrmData.ParameterFile, SetAndPrmData.SettingFile);
+				setupForm = new SetupForm(SetAndPrmData.ParameterFile, SetAndPrmData.SettingFile);
 				} catch {
 					MessageBox.Show(StickWriterMessageResources.MessageSelectSettingFileError,
 						StickWriterMessageResources.MessageBoxTitleSetupError,
@@ -560,8 +560,8 @@ namespace GarriNix.StickGangWriter
 					return;
 				}
 			}
-			still.SelectFileInfomation = selectFile;
-			ShowSetupForm(still);
+			setupForm.SelectFileInfomation = selectFile;
+			ShowSetupForm(setupForm);
 
 		}
 
@@ -654,7 +654,7 @@ namespace GarriNix.StickGangWriter
 		private void targetCommandCompleted(Object sender,
 							RunWorkerCompletedEventArgs e)
 		{
-			string ErrorDisp
+			string runningCommandName
 				= Enum.GetName(typeof(TargetCommandCode), TargetCommandResult.RunningCommand);
 
 			StickWriterAccessResult result = (StickWriterAccessResult)e.Result;
@@ -687,7 +687,7 @@ namespace GarriNix.StickGangWriter
 			// connection state.
 			if (TargetCommandResult.RunningCommand == TargetCommandCode.Checksum 
 				&& TargetCommandResult.RequestCommand == TargetCommandCode.Checksum) {
-				for (int i = 0; i < 8; i++) {
+				for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++) {
 					if (TargetCommandResult.GetSwResultStatus(i) == true) {
 						// For Renesas, the low box gets the program checksum; the high box gets
 						// the data/user checksum only under FlowF and is cleared otherwise.
@@ -708,7 +708,7 @@ namespace GarriNix.StickGangWriter
 
 			if(TargetCommandResult.CmdResult==StickwriterResult.NormalEnd)
 			{
-				ProgressMessageChange(ErrorDisp + " Completion");
+				ProgressMessageChange(runningCommandName + " Completion");
 			}
 			else
 			{
@@ -719,7 +719,7 @@ namespace GarriNix.StickGangWriter
 				bool[] swConnect = StickwriterInfo.Instance.GetSWConnect();
 				ushort[] commandError = TargetCommandResult.RowErrorCode;
 				
-				for (int i = 0; i < 8; i++) {
+				for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++) {
 					// Per connected slot: a failed slot adds its error text to the dialog message
 					// and the trace; a successful slot is only traced.
 					if ((swConnect[i] == true) && (TargetCommandResult.GetSwResultStatus(i) == false)) {

@@ -624,8 +624,8 @@ namespace GarriNix.StickGangWriter
                     return null;
                 }
 
-                HexFileManagement.HexFileConverter.HexFileConvert hexPdf = new HexFileManagement.HexFileConverter.HexFileConvert();
-                byte[] hexData = hexPdf.ConvertHexFileToBinaryData(fileName);
+                HexFileManagement.HexFileConverter.HexFileConvert converter = new HexFileManagement.HexFileConverter.HexFileConvert();
+                byte[] hexData = converter.ConvertHexFileToBinaryData(fileName);
                 byte[] checkData = new byte[gangFirmUpdateStr.Length];
 
                 // The image must hold the 112 bytes before the signature plus the signature

@@ -470,10 +470,9 @@ namespace GarriNix.StickGangWriter
             byte manuByte = (byte)(this.defaultSetupInformation.SETFile.SettingFileVersion >> 8);
 			// A code that is not a defined ManufactureType falls back to Necel instead of throwing
 			// or returning an undefined enum value.
-			if ( System.Enum.IsDefined(typeof(Setup.enumType.ManufactureType), (Byte)manuByte)  == true)
+			if ( System.Enum.IsDefined(typeof(Setup.enumType.ManufactureType), manuByte)  == true)
 			{
-				Setup.enumType.ManufactureType ret = (Setup.enumType.ManufactureType)manuByte;
-				return ret;
+				return (Setup.enumType.ManufactureType)manuByte;
 			}
 			else
 			{

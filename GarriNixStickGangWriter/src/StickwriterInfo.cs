@@ -693,16 +693,16 @@ namespace GarriNix.StickGangWriter
                     }
                 }
             }
-            // Sets Device as a side effect. Only 2 and 3 map to a type, and when no slot holds a
-            // device the result is true with Device Unidentified.
+            // Sets Device as a side effect. Only SG2 (2) and JG3 (3) map to a type, and when no
+            // slot holds a device the result is true with Device Unidentified.
             if (result)
             {
                 switch (ohde_device)
                 {
-                    case 2:
+                    case (byte)GarriNix.StickGangWriter.Devices.SG2:
                         this.Device = GarriNix.StickGangWriter.Devices.SG2;
                         break;
-                    case 3:
+                    case (byte)GarriNix.StickGangWriter.Devices.JG3:
                         this.Device = GarriNix.StickGangWriter.Devices.JG3;
                         break;
                     default:
@@ -723,7 +723,7 @@ namespace GarriNix.StickGangWriter
             StringBuilder slot = new StringBuilder();
             for (int i = 0; i < this.Devices.Length; i++)
             {
-                if (this.Devices[i] == 2)
+                if (this.Devices[i] == (byte)GarriNix.StickGangWriter.Devices.SG2)
                 {
                     // Slot numbers are shown 1-based, and the final ", " is cut, giving for
                     // example "No.1, No.3".
@@ -740,7 +740,7 @@ namespace GarriNix.StickGangWriter
             StringBuilder slot = new StringBuilder();
             for (int i = 0; i < this.Devices.Length; i++)
             {
-                if (this.Devices[i] == 3)
+                if (this.Devices[i] == (byte)GarriNix.StickGangWriter.Devices.JG3)
                 {
                     slot.AppendFormat("No.{0}, ", i + 1);
                 }

@@ -158,13 +158,13 @@ namespace GarriNix.StickGangWriter
             SWInfoChange();
 
 
-            ushort TexhnoID = 0;
-            ushort ProductID = 0;
+            ushort pid = 0;
+            ushort vid = 0;
 
             StickWriterIDChange idChange = new StickWriterIDChange();
 
             //ID取得 
-            if (idChange.IDRead(ref TexhnoID, ref ProductID) == false) 
+            if (idChange.IDRead(ref pid, ref vid) == false) 
             {
                 MessageBox.Show(StickWriterVerUpResource.StickWriterEepromReadError, StickWriterVerUpResource.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 StickwriterAccess.Instance.ftdiClose();
@@ -173,7 +173,7 @@ namespace GarriNix.StickGangWriter
             }
 
             //Product IDが0xFFFFならトグルSWではないので飛ばす
-            _gang_IDFlg = idChange.IDNewOld(TexhnoID, ProductID);
+            _gang_IDFlg = idChange.IDNewOld(pid, vid);
 
             //更新処理実行
             VerUp_Start();
@@ -418,7 +418,7 @@ namespace GarriNix.StickGangWriter
                 if (result == StickwriterResult.NormalEnd)
                 {
                     // The dialog is shown at least once and shown again each time checkFtdi()
-                    // returns 0. The only way out of this loop is a nonzero result.
+                    // returns FT_OK. The only way out of this loop is any other status.
                     do
                     {
                         MessageBox.Show(StickWriterVerUpResource.ProcEndSuccessInfomation,
@@ -426,7 +426,7 @@ namespace GarriNix.StickGangWriter
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                         //待機ループ
-                    } while (StickwriterAccess.Instance.checkFtdi() == 0);
+                    } while (StickwriterAccess.Instance.checkFtdi() == Ftdi.FTStatus.FT_OK);
 
                     // This runs after _start_flg was cleared above, so the exit confirmation is
                     // skipped and the form closes directly.
@@ -539,7 +539,7 @@ namespace GarriNix.StickGangWriter
                               " (Build" + StickwriterInfo.Instance.GangFwBuildVersion.ToString("00000") + ")";
 
             //SWファームウェアバージョン情報
-            for(int i = 0 ; i < 8 ; i ++)
+            for(int i = 0 ; i < StickwriterInfo.STICKWRITER_MAX_NUM ; i ++)
             {
                 if (SwConnectList[i] == true)
                 {

@@ -111,15 +111,15 @@ namespace GarriNix.StickGangWriter
             // also reports this value.
             StickwriterResult Res = StickwriterResult.OtherError;
 
-            // バージョンアップファーム識別文字
-            byte[] convIdent = { (byte)'T', (byte)'E', (byte)'S', (byte)'S', (byte)'E', (byte)'R', (byte)'A', 0xBF, (byte)'S', 0xDA };
             // 新規ファーム識別文字
-            byte[] newIdent = { 0xA5, 0x59, 0xFF, 0x0F, 0x03, (byte)'A', (byte)'D', 0x81, (byte)'¾', (byte)'W' };
+            byte[] newFirmIdent = { (byte)'T', (byte)'E', (byte)'S', (byte)'S', (byte)'E', (byte)'R', (byte)'A', 0xBF, (byte)'S', 0xDA };
+            // バージョンアップファーム識別文字
+            byte[] verUpIdent = { 0xA5, 0x59, 0xFF, 0x0F, 0x03, (byte)'A', (byte)'D', 0x81, (byte)'¾', (byte)'W' };
             // Chosen by by_update. It decides which hex record is accepted as firmware.
             byte[] Ident = null;
 
             // ファーム全体
-            List<byte[]> hexair = new List<byte[]>();
+            List<byte[]> firmwareBlocks = new List<byte[]>();
             // The resource path is appended straight to the working directory, so it must begin
             // with a path separator. Also, the working directory may differ from the executable's
             // folder.
@@ -132,13 +132,13 @@ namespace GarriNix.StickGangWriter
                 // sent.
                 mess = "(for version up)";
                 StrFile += Properties.Resources.VER_UP_FIRM;
-                Ident = newIdent;
+                Ident = verUpIdent;
             }
             else /* 新規起動 */
             {
                 mess = "(new version)";
                 StrFile += Properties.Resources.NEW_SW_FIRM;
-                Ident = convIdent;
+                Ident = newFirmIdent;
             }
             
             // A FileNotFoundException raised while the hex file is being read is reported
@@ -163,7 +163,7 @@ namespace GarriNix.StickGangWriter
                 HexFile objHexFile = new HexFile(StrFile);
 
                 // hexファイルチェック
-                if ((byte)objHexFile.Analyze() == 0x00)
+                if (objHexFile.Analyze() == AnalyzeResults.Ok)
                 {
                     // The identifier is compared at byte offset 112 of each record's data. A
                     // record shorter than 122 bytes is skipped.
@@ -200,7 +200,7 @@ namespace GarriNix.StickGangWriter
                                 // Copies at most 512 bytes. A full block needs no prefill because
                                 // every byte is overwritten.
                                 Array.Copy(line.Data, iii, oneblock, 0, (line.Data.Length - iii) < 512 ? (line.Data.Length - iii) : 512);
-                                hexair.Add(oneblock);
+                                firmwareBlocks.Add(oneblock);
                             }
                         }
                     }
@@ -219,12 +219,12 @@ namespace GarriNix.StickGangWriter
                 }
                 // An empty list means no record carried the identifier. This is treated as a file
                 // error, and the device is never contacted.
-                if (0 < hexair.Count)
+                if (0 < firmwareBlocks.Count)
                 {
                     messageChangeEvent(StickWriterVerUpResource.ProgressFirmwareUpdate + " Start" + mess, EventArgs.Empty);
                     // The whole image goes to the device in one call, as an ordered list of
                     // blocks. Block order is file order.
-                    StickWriterAccessResult AccessRes = StickwriterAccess.Instance.FirmWareVersionUp(hexair);
+                    StickWriterAccessResult AccessRes = StickwriterAccess.Instance.FirmWareVersionUp(firmwareBlocks);
                     Res = AccessRes.AccessStickWriterResult;
                     if (AccessRes.AccessStickWriterResult == StickwriterResult.NormalEnd)
                     {
@@ -278,7 +278,7 @@ namespace GarriNix.StickGangWriter
             byte[] Ident = { 0x54, 0x45, 0x53, 0x53, 0x45, 0x52, 0x41, 0xBF, 0x47, 0xDA };
 
             // ファーム全体
-            List<byte[]> hexair = new List<byte[]>();
+            List<byte[]> firmwareBlocks = new List<byte[]>();
             String StrFile = Directory.GetCurrentDirectory();
             String mess = "";
             mess = "(new version)";
@@ -304,7 +304,7 @@ namespace GarriNix.StickGangWriter
                 HexFile objHexFile = new HexFile(StrFile);
 
                 // hexファイルチェック
-                if ((byte)objHexFile.Analyze() == 0x00)
+                if (objHexFile.Analyze() == AnalyzeResults.Ok)
                 {
                     // The identifier sits at the same offset and has the same length as for the
                     // single writer.
@@ -333,7 +333,7 @@ namespace GarriNix.StickGangWriter
                                     }
                                 }
                                 Array.Copy(line.Data, iii, oneblock, 0, (line.Data.Length - iii) < 512 ? (line.Data.Length - iii) : 512);
-                                hexair.Add(oneblock);
+                                firmwareBlocks.Add(oneblock);
                             }
                         }
                     }
@@ -352,12 +352,12 @@ namespace GarriNix.StickGangWriter
                     return StickwriterResult.OtherError;
 
                 }
-                if (0 < hexair.Count)
+                if (0 < firmwareBlocks.Count)
                 {
                     messageChangeEvent(StickWriterVerUpResource.ProgressGangFirmwareUpdate + " Start" + mess, EventArgs.Empty);
                     // Sent through the gang-specific access call. The result comes back in the
                     // same result type as for a single writer.
-                    StickWriterAccessResult AccessRes = StickwriterAccess.Instance.GangFirmWareVersionUp(hexair);
+                    StickWriterAccessResult AccessRes = StickwriterAccess.Instance.GangFirmWareVersionUp(firmwareBlocks);
                     Res = AccessRes.AccessStickWriterResult;
                     if (AccessRes.AccessStickWriterResult == StickwriterResult.NormalEnd)
                     {

@@ -48,12 +48,12 @@ namespace GarriNix.StickGangWriter.SettingFileSelect
 			// selected below.
 			int defaultIndex = StickwriterInfo.Instance.DefaultSetFileNo;
 			// 設定済みの設定ファイルの番号を取得する。
-			if ((null != this.selectedFile) && (0 <= this.selectedFile.No) && (this.selectedFile.No < 8))
+			if ((null != this.selectedFile) && (0 <= this.selectedFile.No) && (this.selectedFile.No < SettingFileManager.MAX_RECORD_COUNT))
 			{
-				this.settingFileDataGridView.CurrentCell = settingFileDataGridView[0, this.SelectedFile.No];
+				this.settingFileDataGridView.CurrentCell = settingFileDataGridView[SettingFileManager.COL_IDX_NO, this.SelectedFile.No];
 				this.settingFileDataGridView.Rows[this.selectedFile.No].Selected = true;
 			}
-			else if ((0 <= defaultIndex) && (defaultIndex < 8))
+			else if ((0 <= defaultIndex) && (defaultIndex < SettingFileManager.MAX_RECORD_COUNT))
 			{
 				// 設定済みの設定ファイルがカレントでない場合、
 				// 本体に登録されたデフォルトの設定ファイルをカレントにして選択状態とする。
@@ -115,7 +115,7 @@ namespace GarriNix.StickGangWriter.SettingFileSelect
 			settingFileDataGridView.RowHeadersVisible = false;
 			// With Fill sizing, weight 12 against the default of 100 keeps the number column
 			// narrow.
-			settingFileDataGridView.Columns[0].FillWeight = 12;
+			settingFileDataGridView.Columns[SettingFileManager.COL_IDX_NO].FillWeight = 12;
 			settingFileDataGridView.DataError +=
 				new DataGridViewDataErrorEventHandler(settingFileDataGridView_DataError);
 
@@ -204,7 +204,7 @@ namespace GarriNix.StickGangWriter.SettingFileSelect
 		private void settingFileDataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
 			// Column 1 holds the setting file name. An empty slot cannot be edited.
-			string strData = settingFileDataGridView[1, e.RowIndex].Value.ToString();
+			string strData = settingFileDataGridView[SettingFileManager.COL_IDX_SET_FILE_NAME, e.RowIndex].Value.ToString();
 
 			// 設定ファイル名項目が空かどうか
 			if (string.IsNullOrEmpty(strData))

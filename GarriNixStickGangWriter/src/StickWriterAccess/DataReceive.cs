@@ -176,7 +176,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
                     // A first byte of 1 means OK; other values are mapped to StickwriterResult
                     // when defined there, and the method returns without calling back.
-                    if (receiveByteData[0] != 1)
+                    if (receiveByteData[0] != (byte)StickwriterResult.NormalEnd)
                     {
                         //Not good
                         if (Enum.IsDefined(typeof(StickwriterResult), receiveByteData[0]))
@@ -203,20 +203,20 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                             return;
                         }
 
-                        // This branch runs only when byte 0 is 1, so the check for 14 never
-                        // matches here.
+                        // This branch runs only when byte 0 is NormalEnd, so the
+                        // HexFileSecurityError check never matches here.
                         if (this.command == StickwriterCommandCode.GetHexFileData &&
-                            receiveByteData[0] == 14)
+                            receiveByteData[0] == (byte)StickwriterResult.HexFileSecurityError)
                         {
                             //Only for reading HEX files.
                             this.threadResult = StickwriterResult.HexFileSecurityError;
                             return;
                         }
 
-                        // This branch also runs only when byte 0 is 1, so the check for 6 never
-                        // matches here.
+                        // This branch also runs only when byte 0 is NormalEnd, so the
+                        // SettingFileNotFound check never matches here.
                         if (this.command == StickwriterCommandCode.GetSettingFileData &&
-                            receiveByteData[0] == 6)
+                            receiveByteData[0] == (byte)StickwriterResult.SettingFileNotFound)
                         {
                             //Only for setting files
                             this.threadResult = StickwriterResult.SettingFileNotFound;

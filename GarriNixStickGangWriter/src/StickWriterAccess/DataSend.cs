@@ -145,7 +145,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
                     // A first byte of 1 means OK; other values are mapped to StickwriterResult
                     // when defined there.
-                    if (receiveByteData[0] != 1)
+                    if (receiveByteData[0] != (byte)StickwriterResult.NormalEnd)
                     {
                         if (Enum.IsDefined(typeof(StickwriterResult), receiveByteData[0]))
                         {
@@ -203,7 +203,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                                     }
 
                                     //Firmware version up
-                                    if (receiveByteData[0] != 1)
+                                    if (receiveByteData[0] != (byte)StickwriterResult.NormalEnd)
                                     {
                                         this.threadResult = StickwriterResult.FirmwareVersionUpError;
                                         this.procResult = ProcessResult.OtherErr;

@@ -101,7 +101,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     }
 
 
-                    if (receiveByteData[0] != 1)
+                    if (receiveByteData[0] != (byte)StickwriterResult.NormalEnd)
                     {
                         if (Enum.IsDefined(typeof(StickwriterResult), receiveByteData[0]))
                         {

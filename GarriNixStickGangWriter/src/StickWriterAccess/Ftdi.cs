@@ -232,8 +232,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 		public static Ftdi.FTStatus Open(uint timeout)
 		{
 			Ftdi.FTStatus status;
-			uint id = 0;
-			uint lpevit = 0;
+			uint deviceType = 0;
+			uint deviceId = 0;
 			StringBuilder SNumber = new StringBuilder(16);
 			StringBuilder Description = new StringBuilder(64);
 			byte Dummy = 0;
@@ -245,7 +245,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 			if (status == FTStatus.FT_OK)
 			{
 				// タイムアウトの設定
-				FT_GetDeviceInfo(handle, ref id, ref lpevit, SNumber, Description, ref Dummy);
+				FT_GetDeviceInfo(handle, ref deviceType, ref deviceId, SNumber, Description, ref Dummy);
 				FT_SetTimeouts(handle, timeout, timeout);
 			}
 
@@ -258,8 +258,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 		public static Ftdi.FTStatus OldOpen(uint timeout)
 		{
 			Ftdi.FTStatus status;
-			uint id = 0;
-			uint lpevit = 0;
+			uint deviceType = 0;
+			uint deviceId = 0;
 			StringBuilder SNumber = new StringBuilder(16);
 			StringBuilder Description = new StringBuilder(64);
 			byte Dummy = 0;
@@ -270,7 +270,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 			if (status == FTStatus.FT_OK)
 			{
 				// タイムアウトの設定
-				FT_GetDeviceInfo(handle, ref id, ref lpevit, SNumber, Description, ref Dummy);
+				FT_GetDeviceInfo(handle, ref deviceType, ref deviceId, SNumber, Description, ref Dummy);
 				FT_SetTimeouts(handle, timeout, timeout);
 			}
 

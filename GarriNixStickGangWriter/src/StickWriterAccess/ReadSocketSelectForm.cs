@@ -65,7 +65,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 			// Entry cnt is the connection state of the socket whose check box sits at position
 			// cnt. The array needs at least 8 entries.
 			bool[] b = StickwriterInfo.Instance.GetSWConnect();
-			for (int cnt = 0; cnt < 8; cnt++)		//	ポート数文ループする。
+			for (int cnt = 0; cnt < StickwriterInfo.STICKWRITER_MAX_NUM; cnt++)		//	ポート数文ループする。
 			{
 				// Sockets with nothing connected are disabled, so only occupied ones can be
 				// picked.

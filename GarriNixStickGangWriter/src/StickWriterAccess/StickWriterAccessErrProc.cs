@@ -212,13 +212,13 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     || acsRes.AccessProcResult == ProcessResult.USBTimeoutErr)
                 {
                     string dspStr;
-                    // This applies only to the non-STFlg path, a timeout on command code 1, and an
-                    // object constructed with startCmd false. In that case the retry message
+                    // This applies only to the non-STFlg path, a timeout on the StartUp command, and
+                    // an object constructed with startCmd false. In that case the retry message
                     // replaces the error-code text. The session still ends, because ExitFlg is set
                     // below in either branch.
                     if (!acsRes.STFlg
                         && acsRes.AccessProcResult == ProcessResult.USBTimeoutErr
-                        && acsRes.Command == 1
+                        && acsRes.Command == (byte)StickwriterCommandCode.StartUp
                         && !startCmdSendFlg)
                     {
                         dspStr = StickWriterMessageResources.MessageTargetTimeoutRetry;

@@ -323,8 +323,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         
                         byte[] paramData = (byte[])result.ReturnObject;
                         Setup.SetupInfo setup = Setup.SetupInfoFactroty.Instance.CreateInstance(paramData, data);
-                        // A non-null setup tells MainForm to show the loaded default. Line 308
-                        // passes null, which starts the first-time selection dialog.
+                        // A non-null setup tells MainForm to show the loaded default. The other
+                        // branches pass null, which starts the first-time selection dialog.
                         this.defaultSettingFileChangeEvent(setup, EventArgs.Empty);
                     }
                     else
@@ -562,14 +562,14 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 StickwriterInfo.Instance.SetGangFirmVersion(this.receiveDataList[1][4], this.receiveDataList[1][3]);
                 // Eight stick firmware versions are stored as byte pairs at offsets 5 to 20. Stick
                 // i uses bytes 5+2i and 6+2i, so stick 7 uses bytes 19 and 20.
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                 {
                     StickwriterInfo.Instance.SetSWFirmVersion(i, this.receiveDataList[1][5 + (i * 2)], this.receiveDataList[1][6 + (i * 2)]);
                 }
 
                 // BUILD VERSION
                 StickwriterInfo.Instance.GangFwBuildVersion = BitConverter.ToUInt16(this.receiveDataList[1], 21);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                 {
                     // Stick build versions start at offset 23 and are big-endian: the byte order
                     // is swapped before the little-endian ToUInt16. For example, bytes 01 02 give
@@ -581,7 +581,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 // DEVICE LIST
                 if (57 < this.receiveDataList[1].Length)
                 {
-                    for (int i = 0; i < 8; i++)
+                    for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                     {
                         StickwriterInfo.Instance.Devices[i] = this.receiveDataList[1][57 + i];
                     }
@@ -634,7 +634,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             // Valid setting file numbers are 1 to 8. Anything else returns SetFileNoErr without
             // talking to the device.
-            if (settingFileNo <= 0 || settingFileNo > 8)
+            if (settingFileNo <= 0 || settingFileNo > StickwriterInfo.SETTINGFILE_NO_MAX)
             {
                 staResult.AccessStickWriterResult = StickwriterResult.OtherError;
                 staResult.AccessProcResult = ProcessResult.SetFileNoErr;
@@ -748,13 +748,13 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.GangFirmwareVersionUp, false);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)StickwriterCommandCode.GangFirmwareVersionUp, false);
                 return;
             }
             catch (Exception ex)
             {
                 // FIRMWARE UPDATE COMMAND ERROR
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.GangFirmwareVersionUp, false);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, (ProcessResult)1, (byte)StickwriterCommandCode.GangFirmwareVersionUp, false);
                 return;
             }
         }
@@ -775,8 +775,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             System.Threading.Thread.Sleep(3500);
             
             // SET RETURN VALUE
-            StickWriterAccessResult staResult = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, saCmd.CommandCode, saCmd.STFlg);
-            return staResult;
+            return new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, saCmd.CommandCode, saCmd.STFlg);
         }
 
         /// <summary>
@@ -804,14 +803,14 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                StickWriterAccessResult staResult = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)StickwriterCommandCode.SWFirmwareVersionUp, false);
+                StickWriterAccessResult staResult = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)StickwriterCommandCode.SWFirmwareVersionUp, false);
                 e.Result = staResult;
                 return;
             }
             catch (Exception ex)
             {
                 // FIRMWARE UPDATE COMMAND ERROR
-                StickWriterAccessResult staResult = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0, (byte)StickwriterCommandCode.SWFirmwareVersionUp, false);
+                StickWriterAccessResult staResult = new StickWriterAccessResult(StickwriterResult.OtherError, (ProcessResult)0, (byte)StickwriterCommandCode.SWFirmwareVersionUp, false);
                 e.Result = staResult;
                 return;
             }
@@ -832,9 +831,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             
             // CHECK WORKTHREAD RESULT
             System.Threading.Thread.Sleep(3500);
-            StickWriterAccessResult staResult = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, saCmd.CommandCode, saCmd.STFlg);
-
-            return staResult;
+            return new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, saCmd.CommandCode, saCmd.STFlg);
         }
 
         /// <summary>
@@ -906,7 +903,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend || this.receiveDataList == null)
             {
                 // WHEN START COMMAND HAS NOT EXECUTED
-                return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)StickwriterCommandCode.GetParameterFileNameList, false);
+                return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)StickwriterCommandCode.GetParameterFileNameList, false);
             }
 
             this.receiveDataList.Clear();
@@ -947,7 +944,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
         public StickwriterResult SetDefaultSettingFileNo(int settingFileNo)
         {
             // CHECK CORRECT RANGE
-            if (settingFileNo <= 0 || settingFileNo > 8)
+            if (settingFileNo <= 0 || settingFileNo > StickwriterInfo.SETTINGFILE_NO_MAX)
             {
                 // Setting file numbers are 1-based, from 1 to 8.
                 throw new ArgumentOutOfRangeException();
@@ -972,7 +969,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
         public StickWriterAccessResult EraseSettingFile(int settingFileNo)
         {
             // CHECK CORRECT RANGE
-            if (settingFileNo <= 0 || settingFileNo > 8)
+            if (settingFileNo <= 0 || settingFileNo > StickwriterInfo.SETTINGFILE_NO_MAX)
             {
                 // The same 1-to-8 range applies here; a value outside it throws before anything is
                 // sent.
@@ -1002,7 +999,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND IS NOT EXECUTED
-                return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)4, new List<KeyValuePair<string, string>>(), (byte)StickwriterCommandCode.GetSettingFileName, false);
+                return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, new List<KeyValuePair<string, string>>(), (byte)StickwriterCommandCode.GetSettingFileName, false);
             }
 
             this.receiveDataList.Clear();
@@ -1103,7 +1100,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
         private StickWriterAccessResult SettingFileDownload(SettingFileDownloadData sfData)
         {
             // PERFORM THE DOWNLOAD COMMNAD
-            StickWriterAccessResult staResult = new StickWriterAccessResult((byte)0x08, false);
+            StickWriterAccessResult staResult = new StickWriterAccessResult((byte)StickwriterCommandCode.SetSettingFileData, false);
             // Without startup data the download is refused with StartupNoSendErr.
             if (!this.startupCommandSend)
             {
@@ -1137,7 +1134,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND HAS NOT BEEN PERFORMED
-                return new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)StickwriterCommandCode.GetHexFileName, false);
+                return new StickWriterAccessResult(StickwriterResult.StartUpCommandNotExecute, ProcessResult.StartupNoSendErr, (byte)StickwriterCommandCode.GetHexFileName, false);
             }
 
             bool isError = false;
@@ -1150,7 +1147,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 if (this.receiveDataList == null)
                 {
                     // WHEN LIST DATA RECEIVE INFORMATION IS NEVER READ
-                    return new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)StickwriterCommandCode.GetHexFileName, false);
+                    return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)StickwriterCommandCode.GetHexFileName, false);
                 }
 
                 this.receiveDataList.Clear();
@@ -1761,7 +1758,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND HAS NOT BEEN PERFORMED
-                e.Result = new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)StickwriterCommandCode.SetSystemInformation, false);
+                e.Result = new StickWriterAccessResult(StickwriterResult.StartUpCommandNotExecute, ProcessResult.StartupNoSendErr, (byte)StickwriterCommandCode.SetSystemInformation, false);
                 return;
             }
 
@@ -1828,7 +1825,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     if (saCmd.ThreadResult != StickwriterResult.NormalEnd ||
                         TargetCommandResult.CmdResult != StickwriterResult.NormalEnd)
                     {
-                        e.Result = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, 38, true);
+                        e.Result = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, (byte)TargetCommandCode.Read, true);
                         return;
                     }
 
@@ -1861,18 +1858,18 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 // Turns the collected per-socket target results into the overall writer result
                 // after every selected socket was read.
                 TargetCommandResult.SetStickWriterResult();
-                e.Result = new StickWriterAccessResult(res, procRes, 38, true);
+                e.Result = new StickWriterAccessResult(res, procRes, (byte)TargetCommandCode.Read, true);
             }
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, 38, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)TargetCommandCode.Read, true);
                 return;
             }
             catch (Exception ex)
             {
                 // READ HEX ERROR
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, 38, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)TargetCommandCode.Read, true);
                 return;
             }
         }
@@ -1887,7 +1884,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             if (!this.startupCommandSend)
             {
                 // WHEN START COMMAND HAS NOT BEEN PERFORMED
-                e.Result = new StickWriterAccessResult((StickwriterResult)10, (ProcessResult)4, (byte)0, false);
+                e.Result = new StickWriterAccessResult(StickwriterResult.StartUpCommandNotExecute, ProcessResult.StartupNoSendErr, (byte)0, false);
                 return;
             }
 
@@ -1906,7 +1903,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             int selectSFIndex = sfInfo.No;
             // sfInfo.No is the 0-based row from 0 to 7. The setting file number sent to the device
             // is this value plus one.
-            if (selectSFIndex < 0 || selectSFIndex >= 8)
+            if (selectSFIndex < 0 || selectSFIndex >= StickwriterInfo.SETTINGFILE_NO_MAX)
             {
                 // UNEXPECTED INDEX VALUE
                 throw new ArgumentOutOfRangeException("settingfile rowIndex");
@@ -2015,9 +2012,9 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
                 // NO SETTING SELECTED
                 SetAndPrmData.SettingFile = null;
-                // For the "no selection" case the result reports fixed codes 1 and 0 and carries
-                // the selection back to the caller.
-                e.Result = new StickWriterAccessResult((StickwriterResult)1, (ProcessResult)0, sfInfo, res.Command, res.STFlg);
+                // For the "no selection" case the result reports NormalEnd for both results and
+                // carries the selection back to the caller.
+                e.Result = new StickWriterAccessResult(StickwriterResult.NormalEnd, ProcessResult.NormalEnd, sfInfo, res.Command, res.STFlg);
             }
         }
 
@@ -2080,12 +2077,12 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             {
                 // NO ERROR
                 byte resTarget = this.receiveDataList[0][0];
-                if (resTarget == 0x01)
+                if (resTarget == (byte)StickwriterResult.NormalEnd)
                 {
                     // NORMAL END
                     ret = StickwriterResult.NormalEnd;
                 }
-                else if (resTarget == 0x18)
+                else if (resTarget == (byte)StickwriterResult.ControlTableBroken)
                 {
                     // CONTROL ID TABLE ERROR
                     ret = StickwriterResult.ControlTableBroken;
@@ -2191,25 +2188,25 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     Ftdi.Retry = true;
                 TargetCommand saCmd = new TargetCommand(Enum.GetName(typeof(TargetCommandCode), cmd), cmd, new CallBack(this.CommandCallBack));
                 saCmd.WorkMethod();
-                // A timeout gives ProcessResult 1; an IO error or any other exception gives 0xff.
+                // A timeout gives USBTimeoutErr; an IO error or any other exception gives OtherErr.
                 e.Result = new StickWriterAccessResult(saCmd.ThreadResult, saCmd.ProcResult, saCmd.CommandCode, saCmd.STFlg);
             }
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)cmd, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)cmd, true);
                 return;
             }
             catch (IOException ioEx)
             {
                 // IO ERROR OCCURS
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)cmd, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
                 return;
             }
             catch(Exception e2)
             {
                 // OTHER ERROR OCCURS
-                e.Result = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)cmd, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
                 return;
             }
             finally
@@ -2250,17 +2247,17 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             catch (TimeoutException timeoutEx)
             {
                 // TIMEOUT OCCURS
-                ret = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)1, (byte)cmd, true);
+                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)cmd, true);
             }
             catch (IOException ioEx)
             {
                 // IO ERROR OCCURS
-                ret = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)cmd, true);
+                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
             }
             catch (Exception e2)
             {
                 // OTHER ERROR OCCURS
-                ret = new StickWriterAccessResult((StickwriterResult)0xff, (ProcessResult)0xff, (byte)cmd, true);
+                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
             }
             finally
             {

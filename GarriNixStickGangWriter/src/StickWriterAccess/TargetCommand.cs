@@ -71,11 +71,11 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     return;
                 }
 
-                byte sNo;
+                byte receiveCommandCode;
                 byte[] recBuf;
                 try
                 {
-                    recBuf = Receive(out sNo);
+                    recBuf = Receive(out receiveCommandCode);
                 }
                 catch (TimeoutException)
                 {
@@ -98,8 +98,8 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 }
 
                 bool[] swConnect = StickwriterInfo.Instance.GetSWConnect();
-                byte[][] lastRecord = new byte[8][];
-                for (int i = 0; i < 8; i++)
+                byte[][] lastRecord = new byte[StickwriterInfo.STICKWRITER_MAX_NUM][];
+                for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                 {
                     TargetCommandResult.SetEndStatus(i, !swConnect[i]);
                 }
@@ -108,7 +108,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                 // (progress check with the 1-based socket number) until all report the end flag.
                 while (Array.IndexOf(TargetCommandResult.EndStatus, false) >= 0)
                 {
-                    for (int i = 0; i < 8; i++)
+                    for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                     {
                         if (TargetCommandResult.GetEndStatus(i))
                         {
@@ -122,7 +122,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                         }
                         try
                         {
-                            recBuf = Receive(out sNo);
+                            recBuf = Receive(out receiveCommandCode);
                         }
                         catch (TimeoutException)
                         {
@@ -152,7 +152,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
                     uint percentage = 0;
                     uint connected = 0;
-                    for (int i = 0; i < 8; i++)
+                    for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                     {
                         if (swConnect[i])
                         {
@@ -169,7 +169,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     }
                 }
 
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
                 {
                     if (lastRecord[i] != null)
                     {

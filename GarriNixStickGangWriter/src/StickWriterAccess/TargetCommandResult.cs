@@ -170,7 +170,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
         public static void SetStickWriterResult()
         {
             StickwriterResult ret = StickwriterResult.NormalEnd;
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
             {
                 if(stickwriterResult[i] != StickwriterResult.NormalEnd)
                 {
@@ -186,7 +186,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
         /// </summary>
         public static void ClearResult()
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < StickwriterInfo.STICKWRITER_MAX_NUM; i++)
             {
                 errorCode[i] = 0;
                 checksum[i] = 0;
@@ -246,8 +246,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             if (MainForm.Instance.GetManufacture() == GarriNix.StickGangWriter.Setup.enumType.ManufactureType.RenesasGenericBoot)
             {
-                UInt16 swap = BitConverter.ToUInt16(tmpCheckum, 0);
-                ChecksumData = swap.ToString("X4");
+                ChecksumData = BitConverter.ToUInt16(tmpCheckum, 0).ToString("X4");
             }
             else
             {
@@ -270,8 +269,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             if (MainForm.Instance.GetManufacture() == GarriNix.StickGangWriter.Setup.enumType.ManufactureType.RenesasGenericBoot)
             {
-                UInt16 swap = BitConverter.ToUInt16(tmpCheckum, 0);
-                ChecksumData = swap.ToString("X4");
+                ChecksumData = BitConverter.ToUInt16(tmpCheckum, 0).ToString("X4");
             }
             else
             {

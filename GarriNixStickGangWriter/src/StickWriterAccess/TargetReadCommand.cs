@@ -5,8 +5,8 @@ using GarriNix.StickGangWriter.Messaging;
 namespace GarriNix.StickGangWriter.StickWriterAccess
 {
     /// <summary>
-    /// Sends a target read command, then collects data packets until the packet with sequence
-    /// number 15 carries the result, updating progress as bytes arrive.
+    /// Sends a target read command, then collects data packets until the packet with the DataEnd
+    /// command code carries the result, updating progress as bytes arrive.
     /// </summary>
     public class TargetReadCommand : WorkThread
     {
@@ -53,7 +53,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             threadResult = StickwriterResult.NormalEnd;
             procResult = ProcessResult.NormalEnd;
             uint recvProgress = 0;
-            byte sNo;
+            byte receiveCommandCode;
             byte[] recBuf;
             int oldProgress = 0;
 
@@ -82,7 +82,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
 
             try
             {
-                recBuf = Receive(out sNo);
+                recBuf = Receive(out receiveCommandCode);
                 if (recBuf == null)
                 {
                     threadResult = StickwriterResult.OtherError;
@@ -118,7 +118,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
             {
                 try
                 {
-                    recBuf = Receive(out sNo);
+                    recBuf = Receive(out receiveCommandCode);
                     if (recBuf == null)
                     {
                         threadResult = StickwriterResult.TargetError;
@@ -134,10 +134,10 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     return;
                 }
 
-                // Sequence number 15 is the closing result frame. option[0] is treated as a
-                // 1-based channel number, so it must be 1 to 8 and the option array must not be
-                // empty.
-                if (sNo == 15)
+                // A frame with the DataEnd command code (0x0F) is the closing result frame.
+                // option[0] is treated as a 1-based channel number, so it must be 1 to 8 and the
+                // option array must not be empty.
+                if (receiveCommandCode == (byte)StickwriterCommandCode.DataEnd)
                 {
                     TargetCommandResult.ReadResultDataSet(option[0] - 1, recBuf);
                     threadResult = StickwriterResult.NormalEnd;
@@ -173,7 +173,7 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                     }
                 }
             }
-            // The callback and progress reset are only reached through the sequence 15 break;
+            // The callback and progress reset are only reached through the DataEnd break;
             // every error path returns before them.
             callBackMethod.Invoke(ThreadResult, receiveData);
             DisplayProgressReset();

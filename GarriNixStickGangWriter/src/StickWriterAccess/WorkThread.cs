@@ -189,11 +189,11 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
         {
             UInt16 crc;
 
-            // This is a fixed frame of command 32 with a one-byte payload holding the index: 1
-            // command byte + 2 length bytes (0, 1) + 1 data byte + 2 CRC bytes.
+            // This is a fixed ProgressCheck (0x20) frame with a one-byte payload holding the
+            // index: 1 command byte + 2 length bytes (0, 1) + 1 data byte + 2 CRC bytes.
             Byte[] sendData = new byte[6];
 
-            sendData[0] = 32;
+            sendData[0] = (Byte)TargetCommandCode.ProgressCheck;
             sendData[1] = 0;
             sendData[2] = 1;
             sendData[3] = Idx;

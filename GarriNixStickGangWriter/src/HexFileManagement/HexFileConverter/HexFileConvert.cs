@@ -264,7 +264,7 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 			uint address_32bit = 0x00000000;
 			bool endFlg = false;
 			uint address_16bit = 0x00000000;
-			uint address_4bit = 0x00000000;
+			uint baseAddress = 0x00000000;
 			byte recordSize = 0x00;
 			uint loopCount = 0;
 			Match match;
@@ -327,7 +327,7 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 										// The offset is added to the base from the last 02 or 04
 										// record. The base stays 0 until one appears. After a 02
 										// record with 1000, offset 0x0100 maps to 0x10100.
-										address_32bit = address_16bit + address_4bit;
+										address_32bit = address_16bit + baseAddress;
 										foreach (byte convertdata in convertData)
 										{
 											// If an earlier record already filled a byte address,
@@ -367,11 +367,11 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 							// case INTEL segment base address groups
 							case INTEL_TYPE_GROUPS_SEGMENT:
 								// calc address analysis
-								if (tryConvertStringToUInt(match.Groups[DATA_STRING].Value.Substring(0, recordSize * 2), out address_4bit))
+								if (tryConvertStringToUInt(match.Groups[DATA_STRING].Value.Substring(0, recordSize * 2), out baseAddress))
 								{
 									// A 02 record gives a segment that is multiplied by 16: 1000
 									// becomes 0x10000.
-									address_4bit = address_4bit << BIT_SIZE;
+									baseAddress = baseAddress << BIT_SIZE;
 								}
 								else
 								{
@@ -384,11 +384,11 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 							// case INTEL liner base address groups
 							case INTEL_TYPE_GROUPS_LINER:
 								// calc address analysis
-								if (tryConvertStringToUInt(match.Groups[DATA_STRING].Value.Substring(0, recordSize * 2), out address_4bit))
+								if (tryConvertStringToUInt(match.Groups[DATA_STRING].Value.Substring(0, recordSize * 2), out baseAddress))
 								{
 									// A 04 record gives the upper 16 bits: 0800 becomes
 									// 0x08000000.
-									address_4bit = address_4bit << BIT_SIZE * 4;
+									baseAddress = baseAddress << BIT_SIZE * 4;
 								}
 								else
 								{
@@ -733,7 +733,7 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 				uint address = convertDataList.Keys[0];
 
 				// top address of the current block
-				uint blockAddress = ((uint)(address / BINARY_DATA_ALINE_SIZE)) * BINARY_DATA_ALINE_SIZE;
+				uint blockAddress = (address / BINARY_DATA_ALINE_SIZE) * BINARY_DATA_ALINE_SIZE;
 
 				// set minimum address
 				MinimumAddress = blockAddress;
@@ -787,10 +787,10 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 						memoryBlockList.Add(new KeyValuePair<uint, uint>(blockAddress, (uint)(address + addByte.Length - 0x00000001)));
 
 						// top new aline
-						blockAddress = ((uint)(dataInfo.Key / BINARY_DATA_ALINE_SIZE)) * BINARY_DATA_ALINE_SIZE;
+						blockAddress = (dataInfo.Key / BINARY_DATA_ALINE_SIZE) * BINARY_DATA_ALINE_SIZE;
 
 						// insert filler (difference after max aline)
-						addByte = new byte[(uint)(dataInfo.Key - blockAddress)];
+						addByte = new byte[dataInfo.Key - blockAddress];
 						// The new block starts at the 512-byte boundary at or below the next key,
 						// and the bytes from there up to the key are 0xFF. A key of 0x200010 gives
 						// a block start of 0x200000 and 16 filler bytes.
@@ -817,7 +817,7 @@ namespace GarriNix.StickGangWriter.HexFileManagement.HexFileConverter
 				memoryBlockList.Add(new KeyValuePair<uint, uint>(blockAddress, (uint)(address + addByte.Length - 0x00000001)));
 
 				// set max address
-				MaximumAddress = (uint)address + (uint)addByte.Length - 0x00000001;
+				MaximumAddress = address + (uint)addByte.Length - 0x00000001;
 
 				result = binarys.ToArray();
 			}
