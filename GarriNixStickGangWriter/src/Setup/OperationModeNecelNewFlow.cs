@@ -318,8 +318,7 @@ namespace GarriNix.StickGangWriter.Setup
 					block_cnt += (UInt16)step;
 				}
 			}
-			ReadOnlyCollection<String> returnCollection = new ReadOnlyCollection<String>(startBlock);
-			return returnCollection;
+			return new ReadOnlyCollection<String>(startBlock);
 		}
 
 		/// <summary>

@@ -497,9 +497,9 @@ namespace GarriNix.StickGangWriter.Setup {
             try {
                 // A new 8-byte array is made on each parse, so an array returned earlier by Multi
                 // keeps the old coefficients.
-                this.multi = new byte[8];
+                this.multi = new byte[GLOBAL_PARAMS_MULTI_COUNT];
                 // MULTI
-                Buffer.BlockCopy(paramData, INDEX_MULTI, this.multi, 0, 8);
+                Buffer.BlockCopy(paramData, INDEX_MULTI, this.multi, 0, GLOBAL_PARAMS_MULTI_COUNT);
                 // CLKMAX
                 this.clkMax = BitConverter.ToUInt32(paramData, INDEX_CLKMAX);
                 // CLKX1MAX

@@ -781,10 +781,10 @@ namespace GarriNix.StickGangWriter.Setup
             try
             {
                 // Multi-write setting
-                this.multi = new byte[8];
+                this.multi = new byte[GLOBAL_PARAMS_MULTI_COUNT];
                 // Exactly 8 bytes are copied from INDEX_MULTI. If the file ends before INDEX_MULTI
                 // + 8, BlockCopy throws, and the catch below wraps it.
-                Buffer.BlockCopy(paramData, INDEX_MULTI, this.multi, 0, 8);
+                Buffer.BlockCopy(paramData, INDEX_MULTI, this.multi, 0, GLOBAL_PARAMS_MULTI_COUNT);
 
                 // Maximum operating speed
                 this.clkMax = BitConverter.ToUInt32(paramData, INDEX_CLKMAX);

@@ -19,7 +19,7 @@ namespace GarriNix.StickGangWriter.Setup
         /// </summary>
         public const int PFVer = 7;
         private static ParameterFileManager instance = null;
-        private bool isDispose = true;//Disposeが複数回呼ばれるのを防ぐ
+        private bool notYetDisposed = true;//Disposeが複数回呼ばれるのを防ぐ
 
         private DataTable parameterFileDataTable; // パラメータファイル格納テーブル
 
@@ -147,7 +147,7 @@ namespace GarriNix.StickGangWriter.Setup
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing && isDispose)
+            if (disposing && notYetDisposed)
             { //管理対象リソースを解放する
 
                 if (parameterFileDataTable != null)
@@ -157,7 +157,7 @@ namespace GarriNix.StickGangWriter.Setup
                 }
 
                   // Once this is false, further Dispose calls do nothing.
-                  isDispose = false; //管理対象リソースを破棄した後にfalseとする
+                  notYetDisposed = false; //管理対象リソースを破棄した後にfalseとする
 
             }
 

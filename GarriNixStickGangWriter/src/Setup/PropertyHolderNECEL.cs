@@ -734,8 +734,7 @@ namespace GarriNix.StickGangWriter.Setup
 
             if (this.supplyOscllator.OnTarget == OnTargetType.OnTarget)
             {
-                uint ret = this.settingFile.Clkx1;
-                clockString = ret.ToString();
+                clockString = this.settingFile.Clkx1.ToString();
             }
             else
             {
@@ -2483,11 +2482,11 @@ namespace GarriNix.StickGangWriter.Setup
             // with all bits set and the weight of each active flag is subtracted. Each weight is
             // added at most once, so subtracting equals clearing that bit. Example: chip erase and
             // block erase disabled give 1 + 2 = 3, and 0xFF - 3 = 0xFC.
-            byte andtx2;
+            byte securityFlag;
 
             if (settingFile.Flow == FlowType.FlowA)
             {
-                andtx2 = 0xFF;
+                securityFlag = 0xFF;
                 if (this.chipEraseDisabled == EnableStateMode.Enable)        // Chip Erase Disabled
                 {
                     ++probitCount;
@@ -2525,7 +2524,7 @@ namespace GarriNix.StickGangWriter.Setup
                         probitCount += 16;
                     }
                 }
-                andtx2 -= probitCount;
+                securityFlag -= probitCount;
             }
             else if (settingFile.Flow == FlowType.FlowB)
             {
@@ -2533,24 +2532,24 @@ namespace GarriNix.StickGangWriter.Setup
                 // operation is allowed: block erase 0x03, chip erase 0x0C, program 0x30. The top
                 // bits 0xC0 are always set. Example: only program disabled gives 0xC0 | 0x03 |
                 // 0x0C = 0xCF.
-                andtx2 = 0xC0;
+                securityFlag = 0xC0;
 
                 if (this.blockEraseDisabled == EnableStateMode.Disable)
                 {
-                    andtx2 |= 0x03;
+                    securityFlag |= 0x03;
                 }
                 if (this.chipEraseDisabled == EnableStateMode.Disable)
                 {
-                    andtx2 |= 0x0C;
+                    securityFlag |= 0x0C;
                 }
                 if (this.programDisabled == EnableStateMode.Disable)
                 {
-                    andtx2 |= 0x30;
+                    securityFlag |= 0x30;
                 }
             }
             else
             {
-                andtx2 = 0xFF;
+                securityFlag = 0xFF;
                 if (this.chipEraseDisabled == EnableStateMode.Enable)        // Chip Erase Disabled
                 {
                     probitCount += 1;
@@ -2568,10 +2567,10 @@ namespace GarriNix.StickGangWriter.Setup
                     probitCount += 16;
                 }
                 // Outside FlowA the read-disabled bit (8) is never subtracted, so it stays set.
-                andtx2 -= probitCount;
+                securityFlag -= probitCount;
             }
 
-            settingFile.Sf = (SecurityFlagSettingType)andtx2;
+            settingFile.Sf = (SecurityFlagSettingType)securityFlag;
             #endregion
 
             #region Set - [ResetVector] - Rs
@@ -2659,9 +2658,9 @@ namespace GarriNix.StickGangWriter.Setup
             this.settingFile.TypeSe = this.parameterFile.TypeSe;
             this.settingFile.TypeSi = this.parameterFile.TypeSi;
 
-            int tg = settingFile.SigNo;
-            settingFile.SIG = this.parameterFile.SignatureSetting[tg].SIG;
-            settingFile.MEMSIZE = this.parameterFile.SignatureSetting[tg].MEMSIZE;
+            int sigNo = settingFile.SigNo;
+            settingFile.SIG = this.parameterFile.SignatureSetting[sigNo].SIG;
+            settingFile.MEMSIZE = this.parameterFile.SignatureSetting[sigNo].MEMSIZE;
 
             // This second pass overrides the FS indexes set above. A Start or End that matches
             // nothing stores the collection Count, not 0.
@@ -2719,7 +2718,7 @@ namespace GarriNix.StickGangWriter.Setup
                 settingFile.EBLOCK = setIndex;
                 // EBADD is the address of the chosen end block. It is indexed from the device's
                 // first block (MEMBO), not from the start of MemoryBlock.
-                settingFile.EBADD = this.parameterFile.MemoryBlock[this.parameterFile.SignatureSetting[tg].MEMBO + setIndex];
+                settingFile.EBADD = this.parameterFile.MemoryBlock[this.parameterFile.SignatureSetting[sigNo].MEMBO + setIndex];
             }
             else
             {
@@ -2727,14 +2726,14 @@ namespace GarriNix.StickGangWriter.Setup
                  // the end.
                  ReadOnlyCollection<string> endBlockAddCollection = this.OperationModeProperty.GetEndBlockCollection(1);
                  settingFile.EBLOCK = (ushort)(endBlockAddCollection.Count - 1);
-                 settingFile.EBADD = this.parameterFile.MemoryBlock[this.parameterFile.SignatureSetting[tg].MEMBO + endBlockAddCollection.Count - 1];
+                 settingFile.EBADD = this.parameterFile.MemoryBlock[this.parameterFile.SignatureSetting[sigNo].MEMBO + endBlockAddCollection.Count - 1];
             }
             settingFile.SBADD = 0x0000; // Setting Begin Address Fix       
             settingFile.MOD = operationMode.OperationArea;
-            settingFile.DFWV1 = this.parameterFile.SignatureSetting[tg].DFWV1;
-            settingFile.DFWV2 = this.parameterFile.SignatureSetting[tg].DFWV2;
-            settingFile.DFWV3 = this.parameterFile.SignatureSetting[tg].DFWV3;
-            settingFile.DFWV4 = this.parameterFile.SignatureSetting[tg].DFWV4; // Signature Setting End
+            settingFile.DFWV1 = this.parameterFile.SignatureSetting[sigNo].DFWV1;
+            settingFile.DFWV2 = this.parameterFile.SignatureSetting[sigNo].DFWV2;
+            settingFile.DFWV3 = this.parameterFile.SignatureSetting[sigNo].DFWV3;
+            settingFile.DFWV4 = this.parameterFile.SignatureSetting[sigNo].DFWV4; // Signature Setting End
             #endregion
 
             // Indexes 0–1023 are cleared, so MemBlock must hold at least 1024 entries. Only the
@@ -2745,13 +2744,12 @@ namespace GarriNix.StickGangWriter.Setup
             }
             #region Set Block data to setting file - [Block]
             uint[] mem = this.parameterFile.MemoryBlock;
-            ushort blockCount = this.parameterFile.SignatureSetting[tg].BLOCK;
-            ushort memb = this.parameterFile.SignatureSetting[tg].MEMBO;
-            ushort end = blockCount;
+            ushort blockCount = this.parameterFile.SignatureSetting[sigNo].BLOCK;
+            ushort memb = this.parameterFile.SignatureSetting[sigNo].MEMBO;
 
             // Copies the device's blocks to the start of MemBlock. Example: MEMBO 20 and BLOCK 4
             // give MemBlock[0..3] = MemoryBlock[20..23].
-            for (int j = 0; j < end; ++j)
+            for (int j = 0; j < blockCount; ++j)
             {
                 settingFile.MemBlock[j] = mem[j + memb];
             }

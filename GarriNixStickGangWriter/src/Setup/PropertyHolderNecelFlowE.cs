@@ -590,7 +590,7 @@ namespace GarriNix.StickGangWriter.Setup
         {
             get
             {
-                return this.parameterFile as PRMFile;
+                return this.parameterFile;
             }
         }
 
@@ -599,7 +599,7 @@ namespace GarriNix.StickGangWriter.Setup
         {
             get
             {
-                return this.settingFile as SETFile;
+                return this.settingFile;
             }
         }
 
@@ -1309,8 +1309,8 @@ namespace GarriNix.StickGangWriter.Setup
         {
             if ((multiParameter & 0xff) != 0)  
             {
-                int upper = (int)(multiParameter & 0xf0) >> 4;
-                int lower = (int)(multiParameter & 0x0f);
+                int upper = (multiParameter & 0xf0) >> 4;
+                int lower = multiParameter & 0x0f;
                 multiString = string.Format("{0:D1}.{1:D1}", upper, lower);
                 return true;
             }
@@ -1941,7 +1941,7 @@ namespace GarriNix.StickGangWriter.Setup
             if (this.readDisabled == EnableStateMode.Enable) tmpSF += 0x20;
             if (this.bootBlockClusterReprogrammingDisabled == EnableStateMode.Enable) tmpSF += 0x02;
 
-            securityFlag -= (byte)tmpSF;
+            securityFlag -= tmpSF;
 
             this.settingFile.Sf = (SecurityFlagSettingNecelNewFlow)securityFlag;
             	
@@ -2021,7 +2021,7 @@ namespace GarriNix.StickGangWriter.Setup
             // The reset time is kept in milliseconds in the UI and in microseconds in the file, so
             // 5 ms is stored as 5000. UInt32.Parse throws on non-numeric text. Only values that
             // checkCustomResetTime accepts are sure to fit after the multiplication.
-            settingFile.RTime = (uint)val * RESET_TIME_MICROSEC_UNIT; // micro sec
+            settingFile.RTime = val * RESET_TIME_MICROSEC_UNIT; // micro sec
 
             Sg2Time.GetSg2TimeValue(settingFile.RTime, UnitTime);
             // The time is converted to the writer's Sg2Time form and its first four bytes are
@@ -2030,7 +2030,7 @@ namespace GarriNix.StickGangWriter.Setup
 
             val = System.UInt32.Parse(this.CustomWaitTime);
 
-            settingFile.RdTime = (uint)val * RESET_TIME_MICROSEC_UNIT; // micro sec
+            settingFile.RdTime = val * RESET_TIME_MICROSEC_UNIT; // micro sec
 
             Sg2Time.GetSg2TimeValue(settingFile.RdTime, UnitTime);
             settingFile.RdTimeT = BitConverter.ToUInt32(Sg2Time.ToByteArray(UnitTime), 0);
@@ -2277,8 +2277,7 @@ namespace GarriNix.StickGangWriter.Setup
                 {
                     if (this.settingFile.ClkMod == ((byte)ClockModeType.TARGET_CLOCK))
                     {
-                        uint val = this.settingFile.Clkx1;
-                        supplyClock = val.ToString();
+                        supplyClock = this.settingFile.Clkx1.ToString();
                     }
                 }
 
@@ -2330,14 +2329,14 @@ namespace GarriNix.StickGangWriter.Setup
 
                 // OperationMode and FSBlock are created after the device fields, so later target
                 // changes can update them through changeTarget.
-                this.operationMode = new OperationMode((PRMFile)this.parameterFile, (SETFile)this.settingFile);
+                this.operationMode = new OperationMode(this.parameterFile, this.settingFile);
 
                 this.initializeOcdIDCode();
                 this.initializeOptionByte();
                 this.initializeCommandOptions();
                 this.initializeSecurityFlagSettings();
 
-                this.fsBlock = new FSBlock((PRMFile)this.parameterFile, (SETFile)this.settingFile);
+                this.fsBlock = new FSBlock(this.parameterFile, this.settingFile);
                 this.fsBlock.DisplayAddressChanged += new EventHandler<DisplayFormatChangedEventArgs>(fsBlock_DisplayAddressChanged);
                 // The flash shield block stays hidden for this family and is handled through
                 // FlashShieldWindow instead.

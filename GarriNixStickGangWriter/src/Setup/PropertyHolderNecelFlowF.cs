@@ -812,8 +812,8 @@ namespace GarriNix.StickGangWriter.Setup
 		{
 			if ((multiParameter & 0xFF) != 0x00)
 			{
-				int multiCount = (int)((multiParameter & 0xF0) >> 4);
-				int multiDiv = (int)(multiParameter & 0x0F);
+				int multiCount = (multiParameter & 0xF0) >> 4;
+				int multiDiv = multiParameter & 0x0F;
 				multiString = string.Format("{0:D1}.{1:D1}", multiCount, multiDiv);
 				return true;
 			}

@@ -462,12 +462,12 @@ namespace GarriNix.StickGangWriter.Setup
 		{
 			// The signature is fixed at 30 bytes. analyzeSignature and setSignatureFromParam both
 			// copy exactly 30 bytes.
-			signature = new byte[30];
+			signature = new byte[SIGNATURE_PARAMETER_SIG_SIZE];
 			progMemoryBlock = new uint[MEMORYBLOCK_COUNT];
 			dataMemoryBlock = new uint[MEMORYBLOCK_COUNT];
 			// The 100 entries match the fixed loop count used to read and build the parameter
 			// block table.
-			parameterBlock = new uint[100];
+			parameterBlock = new uint[PARAMETERBLOCKTABLE_PARAMETER_COUNT];
 			kTable = new byte[KTABLE_PARAMETER_COUNT];
 			optionByteData = new uint[OPTION_MAX_LENGTH];
 			optionByteFlg = new byte[OPTION_BYTE_NUM];
@@ -1032,8 +1032,8 @@ namespace GarriNix.StickGangWriter.Setup
 			// PRMB in the parameter file is 1-based, so it is turned into a 0-based row of
 			// PrmBlock. A PRMB of 0 gives row -1, and the array access then throws.
 			tableOffset--;
-			uint[] prmBlock = new uint[100];
-			for (int i = 0; i < 100; i++)
+			uint[] prmBlock = new uint[PARAMETERBLOCKTABLE_PARAMETER_COUNT];
+			for (int i = 0; i < PARAMETERBLOCKTABLE_PARAMETER_COUNT; i++)
 			{
 				prmBlock[i] = paramData.PrmBlock[tableOffset, i];
 			}
@@ -1259,7 +1259,7 @@ namespace GarriNix.StickGangWriter.Setup
 			try
 			{
 				// The signature is copied at 30 bytes, the length allocated in the constructor.
-				Buffer.BlockCopy(paramData, INDEX_SIGNATURE, signature, 0, 30);
+				Buffer.BlockCopy(paramData, INDEX_SIGNATURE, signature, 0, SIGNATURE_PARAMETER_SIG_SIZE);
 				progMemorySize = BitConverter.ToUInt32(paramData, INDEX_PMEMSIZE);
 				progStartBlock = BitConverter.ToUInt16(paramData, INDEX_PSBLOCK);
 				progEndBlock = BitConverter.ToUInt16(paramData, INDEX_PEBLOCK);
@@ -1323,7 +1323,7 @@ namespace GarriNix.StickGangWriter.Setup
 		{
 			try
 			{
-				for (int i = 0; i < 100; i++)
+				for (int i = 0; i < PARAMETERBLOCKTABLE_PARAMETER_COUNT; i++)
 				{
 					int l = INDEX_PARAMETERBLOCKTABLE_PARAMETER + (4 * i);
 					parameterBlock[i] = BitConverter.ToUInt32(paramData, l);
@@ -1511,7 +1511,7 @@ namespace GarriNix.StickGangWriter.Setup
 				int index = 0;
 				// The default signature is the first of the first 32 entries whose PBLOCK is above
 				// zero. If none qualifies, index ends at 32.
-				for (; index < 32; index++)
+				for (; index < SIGNATURE_PARAMETER_COUNT; index++)
 				{
 					if (paramData.SignatureSetting[index].PBLOCK > 0)
 						break;
@@ -1562,12 +1562,12 @@ namespace GarriNix.StickGangWriter.Setup
 				// This uses the same search as setGrobalParameterFromParam, so fsEnd and
 				// progEndBlock always agree.
 				int index = 0;
-				for (; index < 32; index++)
+				for (; index < SIGNATURE_PARAMETER_COUNT; index++)
 				{
 					if (paramData.SignatureSetting[index].PBLOCK > 0)
 						break;
 				}
-				Array.Copy(paramData.SignatureSetting[index].SIG, signature, 30);
+				Array.Copy(paramData.SignatureSetting[index].SIG, signature, SIGNATURE_PARAMETER_SIG_SIZE);
 				progMemorySize = paramData.SignatureSetting[index].PMEMSIZE;
 				progStartBlock = 0;
 				progEndBlock = (ushort)(paramData.SignatureSetting[index].PBLOCK - 1);
@@ -1648,7 +1648,7 @@ namespace GarriNix.StickGangWriter.Setup
 				// This relies on sigNo already being set by setSignatureFromParam.
 				// AnalyzedDataFromParam must keep that call first.
 				int index = paramData.SignatureSetting[sigNo].PRMB - 1;
-				for (int i = 0; i < 100; i++)
+				for (int i = 0; i < PARAMETERBLOCKTABLE_PARAMETER_COUNT; i++)
 				{
 					parameterBlock[i] = paramData.PrmBlock[index, i];
 				}

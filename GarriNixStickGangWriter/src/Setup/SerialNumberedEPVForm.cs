@@ -274,7 +274,7 @@ namespace GarriNix.StickGangWriter.Setup {
 
             byte[] sendData = new byte[DATASIZE];    // 送信ﾃﾞｰﾀ
             // 書込みｱﾄﾞﾚｽset
-            BitConverter.GetBytes(this.serialAddress).CopyTo(sendData, (int)ADDRESS_POS);   
+            BitConverter.GetBytes(this.serialAddress).CopyTo(sendData, ADDRESS_POS);   
             // ﾊﾞｲﾄｻｲｽﾞ
             sendData[BYTESIZE_POS] = (byte)this.SerialSize;
             // 各ｱﾄﾞﾚｽ毎の値ｾｯﾄ
@@ -283,7 +283,7 @@ namespace GarriNix.StickGangWriter.Setup {
                 serialNoEach = this.getNextSerialNo(serialMax, nextSerial, i, algo);
                 // Each serial occupies a full 8-byte slot in machine byte order, whatever
                 // serialSize is.
-                BitConverter.GetBytes(serialNoEach).CopyTo(sendData, (int)COUNT_POS + ENTRY_SIZE * i);
+                BitConverter.GetBytes(serialNoEach).CopyTo(sendData, COUNT_POS + ENTRY_SIZE * i);
             }
 
             // targetCommandCompleted casts this result back to StickWriterAccessResult.
@@ -356,7 +356,7 @@ namespace GarriNix.StickGangWriter.Setup {
             //各ｿｹｯﾄ分処理
             SerialNumberedSettingForm form = new SerialNumberedSettingForm();
             int algo = form.AlgorithmInt(this.algorithm);               // shootされるアルゴリズム
-            string missingNumber = String.Empty;                        // 各ｱﾄﾞﾚｽ毎の結果出力ﾒｯｾｰｼﾞ
+            string errorMessages = String.Empty;                        // 各ｱﾄﾞﾚｽ毎の結果出力ﾒｯｾｰｼﾞ
             // maxSocketNum must not exceed 8, the width of dispData.
             for (int i = 0; i < maxSocketNum; i++) {
                 // Recomputes each socket's serial with the same formula used when sending, so a
@@ -408,7 +408,7 @@ namespace GarriNix.StickGangWriter.Setup {
                         this.richTextBoxMissingNo.ScrollToCaret();
 
                         // ｴﾗｰ絡みメッセージ表示
-                        missingNumber += String.Format("SW{0}:" + LogMessageTable.Instance.GetMessageString(errorCode[i]) + Environment.NewLine, i + 1);
+                        errorMessages += String.Format("SW{0}:" + LogMessageTable.Instance.GetMessageString(errorCode[i]) + Environment.NewLine, i + 1);
                         
                         // errorCode is indexed by socket, as the message above it is.
                         TraceLog.Instance.Add(">SW" + (i+1).ToString() + ":" + LogMessageTable.Instance.GetMessageString(errorCode[i]));
@@ -425,8 +425,8 @@ namespace GarriNix.StickGangWriter.Setup {
             this.swSerialNoChangeEvent.Invoke(dispData, new EventArgs());                // Serial表示処理
 
             // One box lists every failing socket together.
-            if (!String.IsNullOrEmpty(missingNumber)) {
-                MessageBox.Show(missingNumber, StickWriterMessageResources.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (!String.IsNullOrEmpty(errorMessages)) {
+                MessageBox.Show(errorMessages, StickWriterMessageResources.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             #endregion

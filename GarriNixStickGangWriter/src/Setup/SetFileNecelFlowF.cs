@@ -461,10 +461,10 @@ namespace GarriNix.StickGangWriter.Setup
         {
             // The signature is 30 bytes, which matches the fixed copy lengths used on read and on
             // parameter load.
-            this.signature = new byte[30];
+            this.signature = new byte[SETFileNecelNewFlow.SIGNATURE_PARAMETER_SIG_SIZE];
             this.progMemoryBlock = new uint[SETFileNecelNewFlow.MEMORYBLOCK_COUNT];
             this.dataMemoryBlock = new uint[SETFileNecelNewFlow.MEMORYBLOCK_COUNT];
-            this.parameterBlock = new uint[100];
+            this.parameterBlock = new uint[SETFileNecelNewFlow.PARAMETERBLOCKTABLE_PARAMETER_COUNT];
             this.kTable = new byte[SETFileNecelNewFlow.KTABLE_PARAMETER_COUNT];
             this.optionByteData = new uint[SETFileNecelNewFlow.OPTION_MAX_LENGTH];
             this.optionByteFlg = new byte[SETFileNecelNewFlow.OPTION_BYTE_NUM];
@@ -1114,7 +1114,7 @@ namespace GarriNix.StickGangWriter.Setup
                 tempBuf = BitConverter.GetBytes(this.dataMemoryBlock[index]);
                 Buffer.BlockCopy(tempBuf, 0, buffer, INDEX_DMEMORYBLOCKTABLE_PARAMETER + (index * 4), 4);
             }
-            uint[] prmBlock = new uint[100];
+            uint[] prmBlock = new uint[PARAMETERBLOCKTABLE_PARAMETER_COUNT];
 
             // PRMB in the signature setting counts from 1, while the PrmBlock rows count from 0,
             // hence the decrement. The saved parameter block is rebuilt from the parameter data
@@ -1122,7 +1122,7 @@ namespace GarriNix.StickGangWriter.Setup
             // not used here.
             int prmb = this.paramData.SignatureSetting[sigNo].PRMB;
             prmb--;
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < PARAMETERBLOCKTABLE_PARAMETER_COUNT; i++)
             {
                 prmBlock[i] = this.paramData.PrmBlock[prmb, i];
             }
@@ -1393,7 +1393,7 @@ namespace GarriNix.StickGangWriter.Setup
         {
             try
             {
-                Buffer.BlockCopy(paramData, INDEX_SIGNATURE, this.signature, 0, 30);
+                Buffer.BlockCopy(paramData, INDEX_SIGNATURE, this.signature, 0, SIGNATURE_PARAMETER_SIG_SIZE);
 
                 this.progMemorySize = BitConverter.ToUInt32(paramData, INDEX_PMEMSIZE);
                 this.progStartBlock = BitConverter.ToUInt16(paramData, INDEX_PSBLOCK);
@@ -1479,7 +1479,7 @@ namespace GarriNix.StickGangWriter.Setup
         {
             try
             {
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < PARAMETERBLOCKTABLE_PARAMETER_COUNT; i++)
                 {
                     int tableIndex = INDEX_PARAMETERBLOCKTABLE_PARAMETER + (4 * i);
                     this.parameterBlock[i] = BitConverter.ToUInt32(paramData, tableIndex);
@@ -1666,7 +1666,7 @@ namespace GarriNix.StickGangWriter.Setup
                 // The first signature entry with a nonzero PBLOCK supplies the defaults. fsEnd
                 // becomes its last block index, for example a PBLOCK of 64 gives 63.
                 int s = 0;
-                for (s = 0; s < 32; s++)
+                for (s = 0; s < SIGNATURE_PARAMETER_COUNT; s++)
                 {
                     if (this.paramData.SignatureSetting[s].PBLOCK > 0)
                     {
@@ -1726,7 +1726,7 @@ namespace GarriNix.StickGangWriter.Setup
                 // This uses the same first-nonzero-PBLOCK rule as the global defaults, so fsEnd
                 // and progEndBlock agree.
                 int s = 0;
-                for (s = 0; s < 32; s++)
+                for (s = 0; s < SIGNATURE_PARAMETER_COUNT; s++)
                 {
                     if (this.paramData.SignatureSetting[s].PBLOCK > 0)
                     {
@@ -1734,7 +1734,7 @@ namespace GarriNix.StickGangWriter.Setup
                     }
                 }
 
-                Array.Copy(this.paramData.SignatureSetting[s].SIG, this.signature, 30);
+                Array.Copy(this.paramData.SignatureSetting[s].SIG, this.signature, SIGNATURE_PARAMETER_SIG_SIZE);
                 this.progMemorySize = this.paramData.SignatureSetting[s].PMEMSIZE;
                 this.progStartBlock = 0;
                 this.progEndBlock = (ushort)(this.paramData.SignatureSetting[s].PBLOCK - 1);
@@ -1832,7 +1832,7 @@ namespace GarriNix.StickGangWriter.Setup
                 // sigNo must already be set by setSignatureFromParam. PRMB counts from 1.
                 int prmb = this.paramData.SignatureSetting[this.sigNo].PRMB;
                 prmb--;
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < PARAMETERBLOCKTABLE_PARAMETER_COUNT; i++)
                 {
                     this.parameterBlock[i] = this.paramData.PrmBlock[prmb,i];
                 }

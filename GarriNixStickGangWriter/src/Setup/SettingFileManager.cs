@@ -89,7 +89,7 @@ namespace GarriNix.StickGangWriter.Setup
 		
 		#region --- デストラクタ ---
 		
-		private bool isDispose = true; // Dispose()が呼ばれたらfalseにする
+		private bool notYetDisposed = true; // Dispose()が呼ばれたらfalseにする
 	
 		#endregion
 
@@ -281,9 +281,9 @@ namespace GarriNix.StickGangWriter.Setup
 
 		protected virtual void Dispose(bool disposing)
 		{
-			// isDispose starts true and is cleared after the first disposal, so later calls do
+			// notYetDisposed starts true and is cleared after the first disposal, so later calls do
 			// nothing.
-			if (disposing && this.isDispose)
+			if (disposing && this.notYetDisposed)
 			{
 				// Dispose固有のメソッド呼び出し
 				if (settingFileTable != null)
@@ -292,7 +292,7 @@ namespace GarriNix.StickGangWriter.Setup
 					settingFileTable = null;
 				}
 				
-				isDispose = false;
+				notYetDisposed = false;
 			}
 		}
 

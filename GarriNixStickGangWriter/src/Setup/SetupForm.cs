@@ -665,7 +665,6 @@ namespace GarriNix.StickGangWriter.Setup
                 if (propNECEL.settingFile.TypeSe == SeType.TYPE_3 ||
                     propNECEL.settingFile.TypeSe == SeType.TYPE_14)
                 {
-                        String StrMemSize = propNECEL.TargetDevice;
                         uint memSize = 0x00000000;
 
                         // The last signature whose name matches wins. Names are compared with
@@ -823,7 +822,6 @@ namespace GarriNix.StickGangWriter.Setup
         private int OnTargetCheck()
         {
             string multiRate;
-            uint dvicClk;
             SupplyOscllator SupOsc;
             uint clkx1Max;
             uint clkx1Min;
@@ -856,7 +854,6 @@ namespace GarriNix.StickGangWriter.Setup
 
             }
             multiRate = SupOsc.MultipleRate;
-            string suppKloc = SupOsc.SupplyClock;    
             // MultipleRate is parsed as a double with the current culture and then truncated, so
             // "2.5" counts as 2. A rate that isn't a number makes double.Parse throw
             // FormatException here.

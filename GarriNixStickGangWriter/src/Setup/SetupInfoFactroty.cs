@@ -38,7 +38,7 @@ namespace GarriNix.StickGangWriter.Setup
 
 
 		
-		private bool isDispose = true;
+		private bool notYetDisposed = true;
 		private SetupInfoFactroty()
 		{
 			
@@ -158,9 +158,8 @@ namespace GarriNix.StickGangWriter.Setup
 			}
 
 
-			SetupInfo setup = new SetupInfo(set, prm as PRMFile, prop);
 			#endregion
-			return setup;
+			return new SetupInfo(set, prm, prop);
 
 		}
 
@@ -215,7 +214,7 @@ namespace GarriNix.StickGangWriter.Setup
 				{
 				    prm = new PRMFileNECEL();
 				    prm.AnalyzedData(parameterFileData);
-				    set =new SETFileNECEL((PRMFile)(PRMFileNECEL)prm, settingFileName);
+				    set =new SETFileNECEL(prm, settingFileName);
 				    prop = PropertyHolderNECEL.Instance;
 				}
 				prop.SetPropertyData(prm, set);
@@ -246,23 +245,20 @@ namespace GarriNix.StickGangWriter.Setup
 			}
 
 
-			SetupInfo setup = new SetupInfo(set, prm as PRMFile, prop);
-
-
-			return setup; 
+			return new SetupInfo(set, prm, prop);
 			#endregion
 		}
 
 		/// <summary>
-		/// Only clears the isDispose flag, so repeated calls have no further effect.
+		/// Only clears the notYetDisposed flag, so repeated calls have no further effect.
 		/// </summary>
 		protected virtual void Dispose(bool dispose)
 		{
 			if (dispose)
 			{
-				if (isDispose == true)
+				if (notYetDisposed == true)
 				{
-					isDispose = false;
+					notYetDisposed = false;
 				}
 			}
 		

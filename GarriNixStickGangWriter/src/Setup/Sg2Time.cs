@@ -189,33 +189,33 @@ namespace GarriNix.StickGangWriter.Setup {
 			if(flow == FlowType.FlowB) {
 				// AS_IS packs the value without scaling by frequency. Flow-B adds the reset time
 				// to slot 80 and every other flow adds it to slot 81.
-				uiPrmBlk[80] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, (uint)(uiPrmBlk[80] + uiResetTime), flow);
+				uiPrmBlk[80] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, uiPrmBlk[80] + uiResetTime, flow);
 				uiPrmBlk[81] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, uiPrmBlk[81], flow);
 			} else {
 				uiPrmBlk[80] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, uiPrmBlk[80], flow);
-				uiPrmBlk[81] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, (uint)(uiPrmBlk[81] + uiResetTime), flow);
+				uiPrmBlk[81] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.AS_IS, false, uiPrmBlk[81] + uiResetTime, flow);
 			}
 
 			// ACK delay time
 			if(flow == FlowType.FlowF) {
 				// Flow-F values are not divided by the clock in Prm2SetPTBL, so the ACK time is
 				// added in plain microseconds.
-				uiPrmBlk[82] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, (uint)(uiPrmBlk[82] + uiAckTime), flow);
+				uiPrmBlk[82] = Prm2SetPTBL(uiChkFreq, baudrate, Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[82] + uiAckTime, flow);
 			} else if(flow == FlowType.FlowE) {
 				// The ACK time is turned into clock counts using whole MHz, then divided back by
 				// the clock inside Prm2SetPTBL. At 12 MHz, 5 µs adds 60, which becomes 5 after the
 				// division. A fractional MHz is dropped, and below 1 MHz it adds nothing.
 				uiPrmBlk[82] = Prm2SetPTBL(uiChkFreq, baudrate, 
-					Sg2TimeCalcType.DIVIDE_BY_FX, false, (uint)(uiPrmBlk[82] + uiAckTime*(frq/1000000)), flow);
+					Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[82] + uiAckTime*(frq/1000000), flow);
 			} else {
 				if(multiFix) {
 					uiPrmBlk[82] = Prm2SetPTBL(uiChkFreq, baudrate, 
-						Sg2TimeCalcType.DIVIDE_BY_FX, false, (uint)(uiPrmBlk[82] + uiAckTime*(frq/1000000)), flow);
+						Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[82] + uiAckTime*(frq/1000000), flow);
 				} else {
 					// Without multiFix the unmultiplied clock is used for both the count and the
 					// division.
 					uiPrmBlk[82] = Prm2SetPTBL(argFrequency, baudrate, 
-						Sg2TimeCalcType.DIVIDE_BY_FX, false, (uint)(uiPrmBlk[82] + uiAckTime*(argFrequency/1000000)), flow);
+						Sg2TimeCalcType.DIVIDE_BY_FX, false, uiPrmBlk[82] + uiAckTime*(argFrequency/1000000), flow);
 				}
 			}
 
@@ -369,7 +369,7 @@ namespace GarriNix.StickGangWriter.Setup {
 				if (TimeFlg) {
 					// The extra time is added after the division, so it is in the same unit as the
 					// scaled value.
-					tmpdb = (float)tmpdb + AddTimeVal(flow,bps)  ;
+					tmpdb = tmpdb + AddTimeVal(flow,bps)  ;
 				}
 				GetSg2TimeValue(tmpdb,sg2time);
 				return BitConverter.ToUInt32(ToByteArray(sg2time),0);

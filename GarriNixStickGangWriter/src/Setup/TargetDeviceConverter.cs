@@ -40,7 +40,7 @@ namespace GarriNix.StickGangWriter.Setup
         public override StandardValuesCollection
             GetStandardValues(ITypeDescriptorContext context)
         {
-            List<string> emulatorColl = new List<string>();
+            List<string> deviceNames = new List<string>();
 
             // Each holder type has its own PRM file and signature type, so the device names are
             // read along three separate paths.
@@ -56,10 +56,10 @@ namespace GarriNix.StickGangWriter.Setup
                     {
                         // DEVNAME is padded with NUL characters, so they are trimmed off and names
                         // that become empty are skipped.
-                        string emulator = signature.DEVNAME.Trim('\0');
-                        if (emulator.Length > 0)
+                        string deviceName = signature.DEVNAME.Trim('\0');
+                        if (deviceName.Length > 0)
                         {
-                            emulatorColl.Add(emulator);
+                            deviceNames.Add(deviceName);
                         }
                     }
                 }
@@ -75,10 +75,10 @@ namespace GarriNix.StickGangWriter.Setup
                     // listed.
                     if (signature.PBLOCK > 0)
                     {
-                        string emulator = signature.DEVNAME.Trim('\0');
-                        if (emulator.Length > 0)
+                        string deviceName = signature.DEVNAME.Trim('\0');
+                        if (deviceName.Length > 0)
                         {
-                            emulatorColl.Add(emulator);
+                            deviceNames.Add(deviceName);
                         }
                     }
                 }
@@ -92,10 +92,10 @@ namespace GarriNix.StickGangWriter.Setup
                 {
                     if (signature.PBLOCK > 0)
                     {
-                        string emulator = signature.DEVNAME.Trim('\0');
-                        if (emulator.Length > 0)
+                        string deviceName = signature.DEVNAME.Trim('\0');
+                        if (deviceName.Length > 0)
                         {
-                            emulatorColl.Add(emulator);
+                            deviceNames.Add(deviceName);
                         }
                     }
                 }
@@ -103,7 +103,7 @@ namespace GarriNix.StickGangWriter.Setup
 
             // Duplicate device names are not removed, so each one appears as many times as it
             // occurs in the file.
-            return new StandardValuesCollection(emulatorColl);
+            return new StandardValuesCollection(deviceNames);
         }
 
         /// <summary>

@@ -52,9 +52,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             get
             {
-                FunctionSupportState[] retMode;
-                retMode = new FunctionSupportState[1];
-                return retMode;
+                return new FunctionSupportState[1];
             } 
             set
                 {

@@ -642,7 +642,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 					List<byte> strDeviceName = new List<byte>();
                     // The device name field is read for at most 32 bytes and stops at the first
                     // zero byte, the same rule as the file name.
-                    for (int j = 0; j < 32; j++)
+                    for (int j = 0; j < PRMFileRenesas.DEVNAME_LENGTH; j++)
                     {
 						if (paramData[baseIndex + j] == 0)
 						{

@@ -719,8 +719,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 {
                     multipleRateCpuList = new List<int>();
                     PRMFileGenericBoot pRMFileGenericBoot = (PRMFileGenericBoot)Instance.PRMFile;
-                    byte[] mul = pRMFileGenericBoot.Mul1;
-                    foreach (byte item in mul)
+                    foreach (byte item in pRMFileGenericBoot.Mul1)
                     {
                         if (item != 0 && (item & 0xFF) > 0)
                         {
@@ -741,8 +740,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 {
                     multipleRatePeripheralList = new List<int>();
                     PRMFileGenericBoot pRMFileGenericBoot = (PRMFileGenericBoot)Instance.PRMFile;
-                    byte[] mul2 = pRMFileGenericBoot.Mul2;
-                    foreach (byte item in mul2)
+                    foreach (byte item in pRMFileGenericBoot.Mul2)
                     {
                         if (item != 0 && (item & 0xFF) > 0)
                         {
@@ -825,12 +823,10 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             try
             {
-                string text = null;
                 // The setting file stores the clock divided by SPY_OSC_CONV. setGlobalParameter
                 // divides it again and drops any remainder, so "123456" is saved as 12 and reloads
                 // as "120000".
-                text = ((int)settingFile.Clk * SPY_OSC_CONV).ToString();
-                supplyClock = text;
+                supplyClock = ((int)settingFile.Clk * SPY_OSC_CONV).ToString();
                 multipleRateCpu = settingFile.Mul1.ToString();
                 // Goes through the property so the error margin event fires, after supplyClock is
                 // already stored. At this point speed may hold an earlier value or none, and
@@ -1137,8 +1133,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         public override ReadOnlyCollection<string> GetUartItemCollection()
         {
             List<string> list = new List<string>();
-            int[] array = genericModeStringTable;
-            foreach (int num in array)
+            foreach (int num in genericModeStringTable)
             {
                 list.Add(string.Format("{0,0:D} bps", num));
             }
@@ -1302,59 +1297,59 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         /// </summary>
         public string GetErrorMargin()
         {
-            string text = "0.0";
+            string noMargin = "0.0";
             try
             {
-                double result = 0.0;
-                double result2 = 0.0;
-                double num = 0.0;
-                double num2 = 0.0;
-                if (!double.TryParse(SupplyClock, out result))
+                double clock = 0.0;
+                double peripheralMultiplier = 0.0;
+                double marginPercent = 0.0;
+                double baudRate = 0.0;
+                if (!double.TryParse(SupplyClock, out clock))
                 {
-                    return text;
+                    return noMargin;
                 }
                 // The clock must be greater than SPY_OSC_CONV. An unset clock reads back as "",
                 // which already fails the parse above.
-                if (result <= (double)SPY_OSC_CONV)
+                if (clock <= (double)SPY_OSC_CONV)
                 {
-                    return text;
+                    return noMargin;
                 }
-                if (!double.TryParse(MultipleRatePeripheral, out result2))
+                if (!double.TryParse(MultipleRatePeripheral, out peripheralMultiplier))
                 {
-                    return text;
+                    return noMargin;
                 }
                 // MultipleRatePeripheral reads back as "0" while unset, so an unset multiplier
                 // stops here.
-                if (result2 <= 0.0)
+                if (peripheralMultiplier <= 0.0)
                 {
-                    return text;
+                    return noMargin;
                 }
                 // speed must have a space after the number, as the "{0,0:D} bps" format produces.
                 // The text before the space is the baud rate.
                 string value = speed.Substring(0, speed.IndexOf(' '));
-                if (!double.TryParse(value, out num2))
+                if (!double.TryParse(value, out baudRate))
                 {
-                    return text;
+                    return noMargin;
                 }
-                if (num2 <= 0.0)
+                if (baudRate <= 0.0)
                 {
-                    return text;
+                    return noMargin;
                 }
                 // 64 * 2^-1 is a divisor of 32. Example: SupplyClock "320000", peripheral
                 // multiplier "4" and "9600 bps" give 1280000 / 307200 - 1 = 3.17, which rounds to
                 // 3.
-                double num3 = Math.Round(result * result2 / (64.0 * num2 * Math.Pow(2.0, -1.0)) - 1.0, 0);
+                double divisorSetting = Math.Round(clock * peripheralMultiplier / (64.0 * baudRate * Math.Pow(2.0, -1.0)) - 1.0, 0);
                 // A result of zero or less means the clock is too slow for the 32 divisor. The
                 // calculation is then repeated with 16 (32 * 2^-1). If that also rounds to zero or
                 // less, no margin is given.
-                if (num3 <= 0.0)
+                if (divisorSetting <= 0.0)
                 {
-                    num3 = Math.Round(result * result2 / (32.0 * num2 * Math.Pow(2.0, -1.0)) - 1.0, 0);
-                    if (num3 <= 0.0)
+                    divisorSetting = Math.Round(clock * peripheralMultiplier / (32.0 * baudRate * Math.Pow(2.0, -1.0)) - 1.0, 0);
+                    if (divisorSetting <= 0.0)
                     {
-                        return text;
+                        return noMargin;
                     }
-                    num = Math.Round((result * result2 / (num2 * 32.0 * Math.Pow(2.0, -1.0) * (num3 + 1.0)) - 1.0) * 100.0, 2);
+                    marginPercent = Math.Round((clock * peripheralMultiplier / (baudRate * 32.0 * Math.Pow(2.0, -1.0) * (divisorSetting + 1.0)) - 1.0) * 100.0, 2);
                 }
                 else
                 {
@@ -1362,13 +1357,13 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                     // chosen one. With the example above, 1280000 / (9600 * 32 * 4) - 1 = 0.0417,
                     // shown as "4.17 %". cheakErrorMargin rejects that value because it is not
                     // below 4.
-                    num = Math.Round((result * result2 / (num2 * 64.0 * Math.Pow(2.0, -1.0) * (num3 + 1.0)) - 1.0) * 100.0, 2);
+                    marginPercent = Math.Round((clock * peripheralMultiplier / (baudRate * 64.0 * Math.Pow(2.0, -1.0) * (divisorSetting + 1.0)) - 1.0) * 100.0, 2);
                 }
-                return num.ToString("F") + " %";
+                return marginPercent.ToString("F") + " %";
             }
             catch
             {
-                return text;
+                return noMargin;
             }
         }
 
@@ -1498,9 +1493,9 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             settingFile.Count = (byte)logRecord;
             settingFile.Standalone = standAloneModeType;
             // speed must contain a space with a whole number before it, or this parse throws.
-            int num = speed.IndexOf(' ');
-            string text = speed.Substring(0, num);
-            settingFile.Baudrate = uint.Parse(text);
+            int spaceIndex = speed.IndexOf(' ');
+            string baudText = speed.Substring(0, spaceIndex);
+            settingFile.Baudrate = uint.Parse(baudText);
             // A clock that does not parse leaves Clk as it was.
             if (uint.TryParse(SupplyClock, out var result))
             {
@@ -1523,36 +1518,36 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             settingFile.RTime = uint.Parse(customResetTime);
             settingFile.RdTime = uint.Parse(customWaitTime);
             Sg2Time sg2Time = new Sg2Time();
-            uint[] array = new uint[2];
-            byte[] array2 = new byte[8];
-            array[0] = uint.Parse(customResetTime);
-            array[1] = uint.Parse(customWaitTime);
+            uint[] times = new uint[2];
+            byte[] timeBytes = new byte[8];
+            times[0] = uint.Parse(customResetTime);
+            times[1] = uint.Parse(customWaitTime);
             // Each time becomes a 4-byte Sg2Time value: reset in bytes 0-3, wait in bytes 4-7.
             // Both are read back with BitConverter in the machine's byte order.
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < times.Length; i++)
             {
-                Sg2Time.GetSg2TimeValue(array[i], sg2Time);
-                Array.Copy(Sg2Time.ToByteArray(sg2Time), 0, array2, i * 4, 4);
+                Sg2Time.GetSg2TimeValue(times[i], sg2Time);
+                Array.Copy(Sg2Time.ToByteArray(sg2Time), 0, timeBytes, i * 4, 4);
             }
-            settingFile.RTimeT = BitConverter.ToUInt32(array2, 0);
-            settingFile.RdTimeT = BitConverter.ToUInt32(array2, 4);
-            int num2 = 0;
-            int num3 = 0;
+            settingFile.RTimeT = BitConverter.ToUInt32(timeBytes, 0);
+            settingFile.RdTimeT = BitConverter.ToUInt32(timeBytes, 4);
+            int idIndex = 0;
+            int byteIndex = 0;
             // Each DataCheckID entry is parsed as hex into one byte. The high ID fills Id[0..7]
             // and the low ID fills Id[8..15]. Text that is not hex throws FormatException, and a
             // value above FF throws OverflowException.
-            while (num2 < ID_DISP_LENGTH)
+            while (idIndex < ID_DISP_LENGTH)
             {
-                settingFile.Id[num3] = Convert.ToByte(securityIDHigh.DataCheckID[num2], 16);
-                num2++;
-                num3++;
+                settingFile.Id[byteIndex] = Convert.ToByte(securityIDHigh.DataCheckID[idIndex], 16);
+                idIndex++;
+                byteIndex++;
             }
-            num2 = 0;
-            while (num2 < ID_DISP_LENGTH)
+            idIndex = 0;
+            while (idIndex < ID_DISP_LENGTH)
             {
-                settingFile.Id[num3] = Convert.ToByte(securityIDLow.DataCheckID[num2], 16);
-                num2++;
-                num3++;
+                settingFile.Id[byteIndex] = Convert.ToByte(securityIDLow.DataCheckID[idIndex], 16);
+                idIndex++;
+                byteIndex++;
             }
             // Cleared first, so options switched off since the last save do not stay set.
             settingFile.Co = (CommandOptionsType)0;
@@ -1656,8 +1651,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 
         private void setBlockAddressInfo()
         {
-            uint[] eBlockAddr = parameterFile.GetEBlockAddr(parameterFile.Signature[nowSigNo].BATN);
-            settingFile.BlockAddr = eBlockAddr;
+            settingFile.BlockAddr = parameterFile.GetEBlockAddr(parameterFile.Signature[nowSigNo].BATN);
         }
 
         private void setLockBitStatusInfo()
@@ -1692,7 +1686,6 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         /// </summary>
         public override byte[] ToByteArray()
         {
-            byte[] result = new byte[16384];
             setSettingFileInfo();
             setCommunicationModeSetting();
             setGlobalParameter();
@@ -1701,7 +1694,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             setBlockAddressInfo();
             setLockBitStatusInfo();
             setLockBitLastAddress();
-            result = settingFile.ToByteArray();
+            byte[] result = settingFile.ToByteArray();
             return result;
         }
 
@@ -1742,20 +1735,20 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 
         public bool checkCpuClock()
         {
-            if (!int.TryParse(supplyClock, out var result))
+            if (!int.TryParse(supplyClock, out var clock))
             {
                 return false;
             }
-            if (!int.TryParse(multipleRateCpu, out var result2))
+            if (!int.TryParse(multipleRateCpu, out var multiplier))
             {
                 return false;
             }
             // Example: SupplyClock "120000" and multiplier "4" give 480000. This passes when
             // CclkMin * 10000 <= 480000 <= CclkMax * 10000; both bounds are inclusive.
-            int num = result * result2;
-            int num2 = parameterFile.CclkMax * SPY_OSC_CONV;
-            int num3 = parameterFile.CclkMin * SPY_OSC_CONV;
-            if (num3 > num || num2 < num)
+            int product = clock * multiplier;
+            int maxClock = parameterFile.CclkMax * SPY_OSC_CONV;
+            int minClock = parameterFile.CclkMin * SPY_OSC_CONV;
+            if (minClock > product || maxClock < product)
             {
                 return false;
             }
@@ -1764,18 +1757,18 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 
         public bool checkPeripheralClock()
         {
-            if (!int.TryParse(supplyClock, out var result))
+            if (!int.TryParse(supplyClock, out var clock))
             {
                 return false;
             }
-            if (!int.TryParse(multipleRatePeripheral, out var result2))
+            if (!int.TryParse(multipleRatePeripheral, out var multiplier))
             {
                 return false;
             }
-            int num = result * result2;
-            int num2 = parameterFile.PclkMax * SPY_OSC_CONV;
-            int num3 = parameterFile.PclkMin * SPY_OSC_CONV;
-            if (num3 > num || num2 < num)
+            int product = clock * multiplier;
+            int maxClock = parameterFile.PclkMax * SPY_OSC_CONV;
+            int minClock = parameterFile.PclkMin * SPY_OSC_CONV;
+            if (minClock > product || maxClock < product)
             {
                 return false;
             }
@@ -1784,7 +1777,6 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 
         public bool cheakErrorMargin()
         {
-            double num = ERROR_MARGIN_MAX;
             // errorMargin must contain a space, as in "4.17 %".
             int spaceIndex = errorMargin.IndexOf(' ');
             if (spaceIndex < 0)
@@ -1797,7 +1789,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 return false;
             }
             // The limit is strict: exactly 4.00 % fails, and so does -4.00 %.
-            if (Math.Abs(result) >= num)
+            if (Math.Abs(result) >= ERROR_MARGIN_MAX)
             {
                 return false;
             }

@@ -1228,12 +1228,12 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             // ターゲットのHardware Sequence Adjust Time
             // PRMファイルから設定値を取り出す。
             // PRMファイルにある値をベースにカスタム設定の値を足しこむ
-            this.settingFile.ParameterBlockTwm[0] = (uint)(this.parameterFile.ParameterBlockTwm[0] + uint.Parse(this.customResetTime));
+            this.settingFile.ParameterBlockTwm[0] = this.parameterFile.ParameterBlockTwm[0] + uint.Parse(this.customResetTime);
             // The target's sequence adjust time is the parameter file's base plus the custom
             // value. A base of 100 with a custom wait of 50 stores 150. The base is read fresh
             // from the parameter file each time, so repeated saves do not add the custom value
             // twice.
-            this.settingFile.ParameterBlockTwm[1] = (uint)(this.parameterFile.ParameterBlockTwm[1] + uint.Parse(this.customWaitTime));
+            this.settingFile.ParameterBlockTwm[1] = this.parameterFile.ParameterBlockTwm[1] + uint.Parse(this.customWaitTime);
 
             // The setting file's own serialization produces the returned bytes. Every section
             // above must be copied into settingFile before this call.

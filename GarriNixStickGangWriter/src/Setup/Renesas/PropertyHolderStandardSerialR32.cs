@@ -706,7 +706,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
             {
                 // The field is written directly, so changeVoltageType is not triggered; the same
                 // visibility rule follows inline.
-                volTageType = (VolTageType)settingFile.Vdd;
+                volTageType = settingFile.Vdd;
 
                 // TargetVoltageRange is shown only when the parameter file supports VST and the
                 // supply is OutputTarget. Its value mirrors settingFile.Vstf.
@@ -777,7 +777,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 // The field is written rather than Mod, because the Mod setter dereferences the
                 // operation mode objects created just below. As a result, loading does not update
                 // the ChecksumAfterProgram read-only state.
-                operationAreaType = (OperationAreaType)settingFile.MOD;
+                operationAreaType = settingFile.MOD;
 
                 //エリア
                 HexFileProgramFlash = settingFile.ProgramArea;
@@ -973,7 +973,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             try
             {
-                StandAloneModeType = (StandAloneModeType)settingFile.Standalone;
+                StandAloneModeType = settingFile.Standalone;
                 // The log flag is stored in settingFile.Count as a byte. setGlobalParameter writes
                 // it back with the reverse cast.
                 LogRecord = (EnableStateMode)settingFile.Count;
@@ -1596,8 +1596,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         private void setBlockAddressInfo()
         {
             // The block end address table of the current device replaces the stored one.
-            uint[] eBlockAddr = parameterFile.GetEBlockAddr(parameterFile.Signature[nowSigNo].BATN);
-            settingFile.BlockAddr = eBlockAddr;
+            settingFile.BlockAddr = parameterFile.GetEBlockAddr(parameterFile.Signature[nowSigNo].BATN);
         }
 
         private void setLockBitStatusInfo()

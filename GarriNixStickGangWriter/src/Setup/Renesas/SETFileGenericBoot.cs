@@ -1511,7 +1511,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             try
             {
-                byte[] devByte = new byte[32];
+                byte[] devByte = new byte[SIGNATURE_PARAMETER_SIG_SIZE];
                 Buffer.BlockCopy(byteData, INDEX_SIGNATURE_BASE, devByte, 0, devByte.Length);
 
                 int len;
@@ -1520,7 +1520,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 // but the text is read from INDEX_DeviceName.
                 len = Array.FindIndex(devByte, n => n == 0);
 
-                if ((0 < len) && (len < 32))
+                if ((0 < len) && (len < SIGNATURE_PARAMETER_SIG_SIZE))
                 {
                     this.signature.DeviceName = System.Text.Encoding.ASCII.GetString(byteData, INDEX_DeviceName, len);
                 }

@@ -1186,7 +1186,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             try
             {
-                byte[] ByteArray = new byte[32];
+                byte[] ByteArray = new byte[SETFileRenesas.SIGNATURE_PARAMETER_SIG_SIZE];
                 // The 32 bytes are copied from INDEX_SIGNATURE_BASE, but the name is decoded from
                 // INDEX_DeviceName; the length n is only correct while those two offsets are
                 // equal.
@@ -1195,7 +1195,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 // n is -1 when no zero byte appears in the 32 bytes and 0 when the name is empty;
                 // both give an empty DeviceName, so a name must be at most 31 characters and
                 // zero-terminated to be read.
-                if (n > 0 && n < 32)
+                if (n > 0 && n < SETFileRenesas.SIGNATURE_PARAMETER_SIG_SIZE)
                 {
                     this.signature.DeviceName = Encoding.ASCII.GetString(byteData, SETFileRenesas.INDEX_DeviceName, n);
                 }

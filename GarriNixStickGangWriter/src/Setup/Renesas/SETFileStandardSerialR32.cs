@@ -765,23 +765,23 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 
             buf.Append(Enum.GetName(typeof(OperationAreaType), MOD));
 
-            string etUpl = ProgramStartAddress.ToString("X8");
+            string tempStr = ProgramStartAddress.ToString("X8");
             // A space is inserted before the last four hex digits, so 0x00FF8000 becomes "00FF
             // 8000".
-            string etUpp = etUpl.Insert(etUpl.Length - 4, " ");
+            string startAddressStr = tempStr.Insert(tempStr.Length - 4, " ");
 
-            etUpl = ProgramEndAddress.ToString("X8");
-            string etUcp = etUpl.Insert(etUpl.Length - 4, " ");
+            tempStr = ProgramEndAddress.ToString("X8");
+            string endAddressStr = tempStr.Insert(tempStr.Length - 4, " ");
 
             // The printed range runs from start to end only when BlockAddr[0] is less than
             // BlockAddr[1]. Otherwise the end address is printed first.
             if (BlockAddr[0] < BlockAddr[1])
             {
-                buf.AppendFormat(" {0} - {1}", etUpp, etUcp);
+                buf.AppendFormat(" {0} - {1}", startAddressStr, endAddressStr);
             }
             else
             {
-                buf.AppendFormat(" {0} - {1}", etUcp, etUpp);
+                buf.AppendFormat(" {0} - {1}", endAddressStr, startAddressStr);
             }
 
             return buf.ToString();
@@ -1426,7 +1426,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
         {
             try
             {
-                byte[] baseData = new byte[32];
+                byte[] baseData = new byte[SETFileRenesas.SIGNATURE_PARAMETER_SIG_SIZE];
 
                 System.Buffer.BlockCopy(byteData, SETFileRenesas.INDEX_SIGNATURE_BASE, baseData, 0, baseData.Length);
                 // The name length is the position of the first zero byte within the 32 bytes
@@ -1434,7 +1434,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
                 // for that many bytes. When the first byte is zero, or no zero occurs among the 32
                 // bytes, the name is left empty.
                 int i = System.Array.FindIndex(baseData, delegate(byte n) { return n == 0; });
-                if ((i > 0) && (i < 32))
+                if ((i > 0) && (i < SETFileRenesas.SIGNATURE_PARAMETER_SIG_SIZE))
                 {
                     this.signature.DeviceName = System.Text.Encoding.ASCII.GetString(byteData, SETFileRenesas.INDEX_DeviceName, i);
                 }

@@ -31,8 +31,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 			{
 				// Each call builds a new array, so changing the returned array does not change the
 				// ID bytes.
-				string[] returnString = new string[]{id_0, id_1 ,id_2 , id_3, id_4, id_5, id_6 };
-				return returnString;
+				return new string[]{id_0, id_1 ,id_2 , id_3, id_4, id_5, id_6 };
 			}
 			set
 			{

@@ -36,8 +36,7 @@ namespace GarriNix.StickGangWriter.Setup.Renesas
 		{
 			get
 			{
-				string[] returnString = new string[]{id_0, id_1 ,id_2 , id_3, id_4, id_5, id_6,  id_7};
-				return returnString;
+				return new string[]{id_0, id_1 ,id_2 , id_3, id_4, id_5, id_6,  id_7};
 			}
 			set
 			{
