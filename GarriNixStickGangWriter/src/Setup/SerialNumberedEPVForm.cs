@@ -292,34 +292,21 @@ namespace GarriNix.StickGangWriter.Setup {
 
         private void targetCommandCompleted(object sender, RunWorkerCompletedEventArgs e) {
 
-            if (e.Error != null) {
-                this.Cursor = Cursors.Default;
-
-                MessageBox.Show(e.Error.Message, StickWriterMessageResources.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-                this.progressBarEvent.Invoke(0, new EventArgs());
-                this.messageChangeEvent.Invoke(TargetCommandCode.SerialEpv + " Failure", new EventArgs());
-
-                // xLiteのギャングスイッチボタンチェック処理を開始
-                GangController.StartButtonChecker.StartButtonStatus = true;
-
-                this.EpvButton.Enabled = true;
-                this.SettingButton.Enabled = true;
-                this.cancelButton.Enabled = true;
-
-                return;
-            }
-
-            StickWriterAccessResult result = (StickWriterAccessResult)e.Result;
+            // A worker that threw has no result; it fails like a refused command.
+            StickWriterAccessResult result = (e.Error == null) ? (StickWriterAccessResult)e.Result : null;
 
             this.Cursor = Cursors.Default;
             
             // On failure the serial number and option are left unchanged, so the same numbers are
             // used again on the next run.
-            if (result.AccessStickWriterResult != StickwriterResult.NormalEnd) {
+            if (e.Error != null || result.AccessStickWriterResult != StickwriterResult.NormalEnd) {
 
-                StickWriterAccessErrProc Err = new StickWriterAccessErrProc(result);
-                Err.resultDialogMsgDisp();
+                if (e.Error != null) {
+                    MessageBox.Show(e.Error.Message, StickWriterMessageResources.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                } else {
+                    StickWriterAccessErrProc Err = new StickWriterAccessErrProc(result);
+                    Err.resultDialogMsgDisp();
+                }
 
                 this.progressBarEvent.Invoke(0, new EventArgs());
                 this.messageChangeEvent.Invoke(TargetCommandCode.SerialEpv + " Failure", new EventArgs());

@@ -62,19 +62,10 @@ namespace Soldevan.SW_VerUp_APL
         {
             StickWriterAccess.StickwriterResult result;
 
-            if (e.Error != null)
+            if (e.Error != null || e.Result != null)
             {
-                MessageBox.Show(
-                    Messaging.StickWriterVerUpResource.StickwriterInitializeFailure,
-                    Messaging.StickWriterVerUpResource.MessageBoxTitleError,
-                    MessageBoxButtons.OK,
-                    MessageBoxIcon.Error);
-
-                SW_VerUpForm.Instance.Close();
-            }
-            else if (e.Result != null)
-            {
-                result = (StickWriterAccess.StickwriterResult)e.Result;
+                // A read that threw fails like one that answered with an error.
+                result = (e.Error != null) ? StickWriterAccess.StickwriterResult.OtherError : (StickWriterAccess.StickwriterResult)e.Result;
 
                 // Any result other than NormalEnd is fatal on the first start, so the form is
                 // closed after the message.
@@ -136,17 +127,10 @@ namespace Soldevan.SW_VerUp_APL
         {
             StickWriterAccess.StickwriterResult result;
 
-            if (e.Error != null)
+            if (e.Error != null || e.Result != null)
             {
-                MessageBox.Show(
-                    Messaging.StickWriterVerUpResource.StickwriterInitializeFailure,
-                    Messaging.StickWriterVerUpResource.MessageBoxTitleError,
-                    MessageBoxButtons.OK,
-                    MessageBoxIcon.Error);
-            }
-            else if (e.Result != null)
-            {
-                result = (StickWriterAccess.StickwriterResult)e.Result;
+                // A read that threw fails like one that answered with an error.
+                result = (e.Error != null) ? StickWriterAccess.StickwriterResult.OtherError : (StickWriterAccess.StickwriterResult)e.Result;
 
                 if (result != StickWriterAccess.StickwriterResult.NormalEnd)
                 {
@@ -199,19 +183,10 @@ namespace Soldevan.SW_VerUp_APL
         {
             StickWriterAccess.StickwriterResult result;
 
-            if (e.Error != null)
+            if (e.Error != null || e.Result != null)
             {
-                MessageBox.Show(
-                    Messaging.StickWriterVerUpResource.StickwriterInitializeFailure,
-                    Messaging.StickWriterVerUpResource.MessageBoxTitleError,
-                    MessageBoxButtons.OK,
-                    MessageBoxIcon.Error);
-
-                SW_VerUpForm.Instance.Close();
-            }
-            else if (e.Result != null)
-            {
-                result = (StickWriterAccess.StickwriterResult)e.Result;
+                // A read that threw fails like one that answered with an error.
+                result = (e.Error != null) ? StickWriterAccess.StickwriterResult.OtherError : (StickWriterAccess.StickwriterResult)e.Result;
 
                 if (result !=
                     StickWriterAccess.StickwriterResult.NormalEnd)
