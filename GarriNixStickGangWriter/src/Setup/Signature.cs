@@ -202,32 +202,6 @@ namespace GarriNix.StickGangWriter.Setup
         }
 
         /// <summary>
-        /// バイト配列の内容を比較する
-        /// </summary>
-        private static bool BytesEqual(byte[] a, byte[] b)
-        {
-            if (a == b)
-            {
-                return true;
-            }
-
-            if (a == null || b == null || a.Length != b.Length)
-            {
-                return false;
-            }
-
-            for (int i = 0; i < a.Length; i++)
-            {
-                if (a[i] != b[i])
-                {
-                    return false;
-                }
-            }
-
-            return true;
-        }
-
-        /// <summary>
         /// Object.Equals override
         /// </summary>
         /// <param name="obj">比較対象</param>
@@ -246,7 +220,7 @@ namespace GarriNix.StickGangWriter.Setup
             // SIG is compared by its bytes, so equal bytes held in different arrays are equal.
             // MEMBO takes no part in equality, and SIG, PRMB, DEVNAME and the four firmware versions
             // take no part in the hash.
-            if (BytesEqual(info.SIG, this.SIG) && info.MEMSIZE == this.MEMSIZE && info.BLOCK == this.BLOCK && info.PRMB == this.PRMB && info.DEVNAME == this.DEVNAME && info.DFWV1== this.DFWV1 && info.DFWV2 == this.DFWV2 && info.DFWV3 == this.DFWV3 && info.DFWV4 == this.DFWV4)
+            if (System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(info.SIG, this.SIG) && info.MEMSIZE == this.MEMSIZE && info.BLOCK == this.BLOCK && info.PRMB == this.PRMB && info.DEVNAME == this.DEVNAME && info.DFWV1== this.DFWV1 && info.DFWV2 == this.DFWV2 && info.DFWV3 == this.DFWV3 && info.DFWV4 == this.DFWV4)
             {
                 return true;
             }
