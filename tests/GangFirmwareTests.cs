@@ -103,7 +103,8 @@ public class GangFirmwareTests : IDisposable
         Assert.Null(result);
 
         // A signed file with a broken record checksum near its end is refused whole.
-        string[] lines = File.ReadAllLines(HexFile("broken.hex", Unit.FirmwareImage(1300, Unit.StickSignature)));
+        path = HexFile("broken.hex", Unit.FirmwareImage(1300, Unit.StickSignature));
+        string[] lines = File.ReadAllLines(path);
         string last = lines[lines.Length - 2];
         lines[lines.Length - 2] = last.Substring(0, last.Length - 1) + (last.EndsWith("0") ? "1" : "0");
         File.WriteAllLines(path, lines);
