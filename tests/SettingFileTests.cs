@@ -136,6 +136,16 @@ public class SettingFileRoundTripTests
     }
 
     [Fact]
+    public void FlowETimeFlaggedSlotsAddHalfTheTimeAtTwiceTheBaudRate()
+    {
+        uint[] block = new uint[100];
+        byte[] at9600 = SettingConverter.ToParameterBlockFlowE(block, 12000000, 9600, 0x10, 0, 0);
+        block[2] = 573 * 12;                                  // 573 at 12 MHz, plus the 19200 time, is the 9600 time
+        byte[] at19200 = SettingConverter.ToParameterBlockFlowE(block, 12000000, 19200, 0x10, 0, 0);
+        Assert.Equal(at9600.Skip(4 * 2).Take(4), at19200.Skip(4 * 2).Take(4));
+    }
+
+    [Fact]
     public void RenesasParameterFileReadsEachSignaturesBlocksAndMarginErrorsAreRefused()
     {
         byte[] p = new byte[0x4000];

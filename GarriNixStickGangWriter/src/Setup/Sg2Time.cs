@@ -405,7 +405,7 @@ namespace GarriNix.StickGangWriter.Setup {
 						retVal = 1146;
 						break;
 					case 19200:
-						retVal = 537;
+						retVal = 573;
 						break;
 					case 31250:
 						retVal = 352;
