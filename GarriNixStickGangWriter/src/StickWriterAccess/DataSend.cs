@@ -267,6 +267,15 @@ namespace GarriNix.StickGangWriter.StickWriterAccess
                             }
 
                             //Success
+                            if (Enum.IsDefined(typeof(StickwriterResult), receiveByteData[0]))
+                            {
+                                this.threadResult = (StickwriterResult)receiveByteData[0];
+                            }
+                            else
+                            {
+                                this.threadResult = StickwriterResult.OtherError;
+                            }
+
                             this.callBackMethod(this.threadResult, this.receiveData);
                             this.DisplayProgress(commandName + " " + StickWriterMessageResources.ProgressCommandCompletion,
                                     sentSize, totalSize);
