@@ -255,8 +255,8 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
 
                     if (convertRecord != null)
                     {
-                        // The return value is ignored, so data records that fail to copy are
-                        // silently dropped.
+                        // The return value is ignored. An Intel data record that does not fit
+                        // the buffer throws NotHexFileException.
                         updataRecordInformation(convertRecord,fileType);
                     }
                 }
@@ -501,7 +501,7 @@ namespace Soldevan.SW_VerUp_APL.HexFileManagement.HexFileConverter
                 }
                 catch
                 {
-                    return false;
+                    throw new NotHexFileException();
                 }
             }
             else if (updataRecord.RecordType == INTEL_RECORD_TYPE_END) //終了レコード
